@@ -1,0 +1,15 @@
+namespace Seguridad
+{
+    /// <summary>
+    /// A single claim stored against one identity user.
+    /// </summary>
+    public class AspNetUserClaims
+    {
+        public int Id { get; set; }
+        public string UserId { get; set; }
+        public string ClaimType { get; set; }
+        public string ClaimValue { get; set; }
+    
+        public virtual AspNetUsers AspNetUsers { get; set; }
+    }
+}

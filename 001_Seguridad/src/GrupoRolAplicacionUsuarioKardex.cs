@@ -1,0 +1,16 @@
+namespace Seguridad
+{
+    /// <summary>
+    /// Scopes a group to one user kardex record, keyed by IdUsuarioKardex.
+    /// </summary>
+    public class GrupoRolAplicacionUsuarioKardex
+    {
+        public int IdGrupoRolAplicacionUsuarioKardex { get; set; }
+        public short IdGrupo { get; set; }
+        public int IdUsuarioKardex { get; set; }
+
+        public virtual Grupo Grupo { get; set; }
+        public virtual GrupoRolAplicacion GrupoRolAplicacion { get; set; }
+        public virtual UsuarioKardex UsuarioKardex { get; set; }
+    }
+}

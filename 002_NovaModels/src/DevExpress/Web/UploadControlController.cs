@@ -1,0 +1,3 @@
+namespace DevExpress.Web {
+    public class UploadControlController {}
+}

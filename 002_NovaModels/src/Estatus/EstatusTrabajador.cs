@@ -1,0 +1,23 @@
+using System.Collections.Generic;
+using System.Linq;
+using System.Web;
+using System.Data.Entity;
+using System.ComponentModel.DataAnnotations;
+using Nova.Managers;
+
+namespace Nova.Models.Estatus
+{
+    public class EstatusTrabajador
+    {
+        private static bdNovaEntities db = new bdNovaEntities();
+
+        /// <summary>
+        /// Loads every status group, with no filter and no ordering. Each call goes back to the
+        /// database.
+        /// </summary>
+        public static List<Catalogos_ctGrupoEstatusTrabajador> ObtenGrupoEstatus()
+        {
+            return db.Catalogos_ctGrupoEstatusTrabajador.Select(GrupoEstatus => GrupoEstatus).ToList();
+        }
+    }
+}

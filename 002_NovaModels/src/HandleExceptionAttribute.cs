@@ -1,0 +1,31 @@
+using System;
+using System.Web;
+using System.Web.Mvc;
+
+public class HandleExceptionAttribute : HandleErrorAttribute
+{
+    public override void OnException(ExceptionContext filterContext)
+    {
+        // Verificar si la solicitud es AJAX y si hay una excepción
+        if (filterContext.HttpContext.Request.IsAjaxRequest() && filterContext.Exception != null)
+        {
+            // Si es una solicitud AJAX, devolver una respuesta JSON
+            filterContext.HttpContext.Response.StatusCode = 500; // Código de estado para un error del servidor
+            filterContext.Result = new JsonResult
+            {
+                JsonRequestBehavior = JsonRequestBehavior.AllowGet,
+                Data = new
+                {
+                    ErrorMessage = filterContext.Exception.Message,
+                    ErrorTrace = filterContext.Exception.StackTrace
+                }
+            };
+            filterContext.ExceptionHandled = true;
+        }
+        else
+        {
+            // En otro caso, llamar al comportamiento predeterminado del atributo
+            base.OnException(filterContext);
+        }
+    }
+}

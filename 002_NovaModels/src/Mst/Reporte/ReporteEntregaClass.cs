@@ -1,0 +1,23 @@
+using Nova.Libraries;
+using System.ComponentModel.DataAnnotations;
+using System.ComponentModel.DataAnnotations.Schema;
+using Dapper;
+using Nova.Controllers;
+using System.Data.SqlClient;
+using System.Web.Mvc;
+using Nova.Resources.Nova;
+using DevExpress.XtraPrinting;
+using System.Web;
+using DevExpress.XtraReports.UI;
+using Rotativa;
+
+
+namespace Nova.Models.Mst.Reporte
+{
+    /// <summary>
+    /// Declares no members, so its namespace imports are not used by anything declared here.
+    /// </summary>
+    public class ReporteEntregaClass
+    {
+    }
+}

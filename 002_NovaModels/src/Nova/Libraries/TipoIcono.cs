@@ -1,0 +1,11 @@
+using System.Web;
+
+namespace Nova.Libraries
+{
+    public enum TipoIcono
+    {
+        aviso,
+        campana,
+        descarga
+    }
+}

@@ -1,0 +1,12 @@
+using System.Web;
+
+namespace Nova.Libraries
+{
+    public enum TipoMensaje
+    {
+        Error,
+        Information,
+        Warning,
+        Success,
+    };
+}
