@@ -17,8 +17,7 @@ namespace Nova.Models
     /// Validation attributes for these properties are declared on Kardex_ctDatosPersonalesMetaData
     /// rather than here, so that this class can stay a plain entity shape.
     /// </summary>
-    [MetadataType(typeof(Kardex_ctDatosPersonalesMetaData))]
-    public class Kardex_ctDatosPersonales : ValidacionModelos
+    public partial class Kardex_ctDatosPersonales : ValidacionModelos
     {
         /// <summary>
         /// Every navigation collection starts as an empty set, so callers can add related rows to a

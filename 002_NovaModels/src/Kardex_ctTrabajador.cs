@@ -12,8 +12,7 @@ namespace Nova.Models
     /// Validation and display attributes come from Kardex_ctTrabajadorMetaData, so they survive
     /// when this class is regenerated.
     /// </summary>
-    [MetadataType(typeof(Kardex_ctTrabajadorMetaData))]
-    public class Kardex_ctTrabajador
+    public partial class Kardex_ctTrabajador
     {
         /// <summary>
         /// Every navigation collection starts empty rather than null, so code may enumerate or add

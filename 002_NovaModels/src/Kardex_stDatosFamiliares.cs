@@ -12,8 +12,7 @@ namespace Nova.Models
     /// Validation attributes come from the metadata class, so regenerating this file does not drop
     /// them.
     /// </summary>
-    [MetadataType(typeof(Kardex_stDatosFamiliaresMetaData))]
-    public class Kardex_stDatosFamiliares : ValidacionModelos
+    public partial class Kardex_stDatosFamiliares : ValidacionModelos
     {
         /// <summary>
         /// Starts the benefits collection empty so it is never null before loading.

@@ -14,7 +14,7 @@ using Seguridad;
 
 namespace Nova.Controllers
 {
-    public class IncidenciaReporteTrabajadoresController : BaseController
+    public partial class IncidenciaReporteTrabajadoresController : BaseController
     {
         /// <summary>
         /// This returns the view as HTML labelled as an Excel file, so the spreadsheet program

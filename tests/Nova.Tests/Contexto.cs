@@ -1,0 +1,40 @@
+using System;
+using System.IO;
+using System.Security.Principal;
+using System.Web;
+using System.Web.Mvc;
+using System.Web.Routing;
+using System.Web.SessionState;
+
+namespace Nova.Tests
+{
+    /// <summary>
+    /// Arma un HttpContext real (con sesión) y el contexto de una acción, como lo hace MVC.
+    /// </summary>
+    static class Contexto
+    {
+        public static HttpContext Nuevo(string usuario = null, string url = "http://localhost/")
+        {
+            var ctx = new HttpContext(new HttpRequest("", url, ""), new HttpResponse(new StringWriter()));
+            var sesion = new HttpSessionStateContainer("s", new SessionStateItemCollection(), new HttpStaticObjectsCollection(), 20, true, HttpCookieMode.UseCookies, SessionStateMode.InProc, false);
+            SessionStateUtility.AddHttpSessionStateToContext(ctx, sesion);
+            ctx.User = usuario == null
+                ? new GenericPrincipal(new GenericIdentity(""), new string[0])
+                : new GenericPrincipal(new GenericIdentity(usuario, "Forms"), new string[0]);
+            HttpContext.Current = ctx;
+            return ctx;
+        }
+
+        public static ActionExecutingContext Accion(Controller controlador, string accion)
+        {
+            var http = new HttpContextWrapper(HttpContext.Current);
+            var ruta = new RouteData();
+            var nombre = controlador.GetType().Name.Replace("Controller", "");
+            ruta.Values["controller"] = nombre;
+            ruta.Values["action"] = accion;
+            controlador.ControllerContext = new ControllerContext(http, ruta, controlador);
+            var descriptor = new ReflectedControllerDescriptor(controlador.GetType()).FindAction(controlador.ControllerContext, accion);
+            return new ActionExecutingContext(controlador.ControllerContext, descriptor, new System.Collections.Generic.Dictionary<string, object>());
+        }
+    }
+}
