@@ -25,6 +25,20 @@ namespace Nova.Tests
             return ctx;
         }
 
+        /// <summary>
+        /// Sustituye la caché de permisos (que se llena de la base) por una vacía que la prueba llena.
+        /// </summary>
+        public static Seguridad.RolesUsuario CachePermisos()
+        {
+            // Fuera de la petición: bajo Mono la configuración de EF no se lee con un HttpContext a medias.
+            var actual = HttpContext.Current;
+            HttpContext.Current = null;
+            var cache = (Seguridad.RolesUsuario)System.Runtime.Serialization.FormatterServices.GetUninitializedObject(typeof(Seguridad.RolesUsuario));
+            typeof(Seguridad.RolesUsuario).GetField("instance", System.Reflection.BindingFlags.NonPublic | System.Reflection.BindingFlags.Static).SetValue(null, cache);
+            HttpContext.Current = actual;
+            return cache;
+        }
+
         public static ActionExecutingContext Accion(Controller controlador, string accion)
         {
             var http = new HttpContextWrapper(HttpContext.Current);
