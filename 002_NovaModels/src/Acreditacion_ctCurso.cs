@@ -1,0 +1,7 @@
+namespace Nova.Models
+{
+    public partial class Acreditacion_ctCurso
+    {
+        public short IdCurso { get; set; }
+    }
+}

@@ -1,0 +1,7 @@
+namespace Nova.Models
+{
+    public partial class Acreditacion_ctMomento
+    {
+        public short IdMomento { get; set; }
+    }
+}

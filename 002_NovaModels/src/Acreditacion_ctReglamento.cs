@@ -1,0 +1,7 @@
+namespace Nova.Models
+{
+    public partial class Acreditacion_ctReglamento
+    {
+        public short IdReglamento { get; set; }
+    }
+}

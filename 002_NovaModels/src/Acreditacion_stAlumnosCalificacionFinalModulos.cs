@@ -1,0 +1,7 @@
+namespace Nova.Models
+{
+    public partial class Acreditacion_stAlumnosCalificacionFinalModulos
+    {
+        public int IdAlumnosCalificacionFinalModulos { get; set; }
+    }
+}

@@ -1,0 +1,7 @@
+namespace Nova.Models
+{
+    public partial class Acreditacion_stAlumnosCalificacionGradoPlantel
+    {
+        public int IdAlumnosCalificacionGradoPlantel { get; set; }
+    }
+}

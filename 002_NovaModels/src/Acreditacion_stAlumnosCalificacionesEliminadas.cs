@@ -1,0 +1,7 @@
+namespace Nova.Models
+{
+    public partial class Acreditacion_stAlumnosCalificacionesEliminadas
+    {
+        public int IdAlumnosCalificacionesEliminadas { get; set; }
+    }
+}

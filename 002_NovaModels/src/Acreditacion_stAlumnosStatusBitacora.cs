@@ -1,0 +1,7 @@
+namespace Nova.Models
+{
+    public partial class Acreditacion_stAlumnosStatusBitacora
+    {
+        public int IdAlumnosStatusBitacora { get; set; }
+    }
+}

@@ -1,0 +1,7 @@
+namespace Nova.Models
+{
+    public partial class Acreditacion_stCursoPeriodoMomento
+    {
+        public int IdCursoPeriodoMomento { get; set; }
+    }
+}

@@ -1,0 +1,7 @@
+namespace Nova.Models
+{
+    public partial class Acreditacion_stEquivalenciasAsignaturas
+    {
+        public int IdEquivalenciasAsignaturas { get; set; }
+    }
+}

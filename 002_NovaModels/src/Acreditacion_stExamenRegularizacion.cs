@@ -1,0 +1,7 @@
+namespace Nova.Models
+{
+    public partial class Acreditacion_stExamenRegularizacion
+    {
+        public int IdExamenRegularizacion { get; set; }
+    }
+}

@@ -1,0 +1,7 @@
+namespace Nova.Models
+{
+    public partial class Acreditacion_stPortabilidadSolicitud
+    {
+        public int IdPortabilidadSolicitud { get; set; }
+    }
+}

@@ -1,0 +1,7 @@
+namespace Nova.Models
+{
+    public partial class CalificacionGradoTemporal
+    {
+        public int IdCalificacionGradoTemporal { get; set; }
+    }
+}

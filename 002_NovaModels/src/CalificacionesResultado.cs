@@ -1,0 +1,7 @@
+namespace Nova.Models
+{
+    public partial class CalificacionesResultado
+    {
+        public int IdCalificacionesResultado { get; set; }
+    }
+}

@@ -1,0 +1,10 @@
+namespace Nova.Models
+{
+    public partial class ctAlumnos
+    {
+        public string Curp { get; set; }
+        public string Nombre { get; set; }
+        public string ApPaterno { get; set; }
+        public string ApMaterno { get; set; }
+    }
+}

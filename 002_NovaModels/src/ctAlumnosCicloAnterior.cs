@@ -1,0 +1,7 @@
+namespace Nova.Models
+{
+    public partial class ctAlumnosCicloAnterior
+    {
+        public short IdAlumnosCicloAnterior { get; set; }
+    }
+}

@@ -1,0 +1,7 @@
+namespace Nova.Models
+{
+    public partial class ctArea
+    {
+        public short IdArea { get; set; }
+    }
+}

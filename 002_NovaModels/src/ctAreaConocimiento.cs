@@ -1,0 +1,8 @@
+namespace Nova.Models
+{
+    public partial class ctAreaConocimiento
+    {
+        public short IdAreaConocimiento { get; set; }
+        public string Nombre { get; set; }
+    }
+}

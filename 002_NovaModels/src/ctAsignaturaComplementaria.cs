@@ -1,0 +1,7 @@
+namespace Nova.Models
+{
+    public partial class ctAsignaturaComplementaria
+    {
+        public int IdAsignaturaComplementaria { get; set; }
+    }
+}

@@ -1,0 +1,7 @@
+namespace Nova.Models
+{
+    public partial class ctAsignaturasAreaCompartidas
+    {
+        public short IdAsignaturasAreaCompartidas { get; set; }
+    }
+}

@@ -1,0 +1,7 @@
+namespace Nova.Models
+{
+    public partial class ctAula
+    {
+        public short IdAula { get; set; }
+    }
+}

@@ -1,0 +1,7 @@
+namespace Nova.Models
+{
+    public partial class ctBanco
+    {
+        public short IdBanco { get; set; }
+    }
+}

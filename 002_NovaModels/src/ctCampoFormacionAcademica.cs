@@ -1,0 +1,7 @@
+namespace Nova.Models
+{
+    public partial class ctCampoFormacionAcademica
+    {
+        public int IdCampoFormacionAcademica { get; set; }
+    }
+}

@@ -1,0 +1,7 @@
+namespace Nova.Models
+{
+    public partial class ctCampusDistribucionHoras
+    {
+        public short IdCampusDistribucionHoras { get; set; }
+    }
+}

@@ -1,0 +1,7 @@
+namespace Nova.Models
+{
+    public partial class ctCampusDistribucionRangos
+    {
+        public short IdCampusDistribucionRangos { get; set; }
+    }
+}

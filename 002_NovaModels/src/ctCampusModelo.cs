@@ -1,0 +1,7 @@
+namespace Nova.Models
+{
+    public partial class ctCampusModelo
+    {
+        public short IdCampusModelo { get; set; }
+    }
+}

@@ -1,0 +1,7 @@
+namespace Nova.Models
+{
+    public partial class ctCausaDesercion
+    {
+        public short IdCausaDesercion { get; set; }
+    }
+}

@@ -1,0 +1,7 @@
+namespace Nova.Models
+{
+    public partial class ctConfiguracionInstitucion
+    {
+        public short IdConfiguracionInstitucion { get; set; }
+    }
+}

@@ -1,0 +1,7 @@
+namespace Nova.Models
+{
+    public partial class ctConfiguracionSistema
+    {
+        public short IdConfiguracionSistema { get; set; }
+    }
+}

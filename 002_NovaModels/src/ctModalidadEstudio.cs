@@ -1,0 +1,7 @@
+namespace Nova.Models
+{
+    public partial class ctModalidadEstudio
+    {
+        public short IdModalidadEstudio { get; set; }
+    }
+}

@@ -1,0 +1,7 @@
+namespace Nova.Models
+{
+    public partial class ctModalidadEstudioReglamento
+    {
+        public short IdModalidadEstudioReglamento { get; set; }
+    }
+}

@@ -1,0 +1,7 @@
+namespace Nova.Models
+{
+    public partial class ctNivelEstudio
+    {
+        public short IdNivelEstudio { get; set; }
+    }
+}

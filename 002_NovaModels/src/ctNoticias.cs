@@ -1,0 +1,7 @@
+namespace Nova.Models
+{
+    public partial class ctNoticias
+    {
+        public short IdNoticias { get; set; }
+    }
+}

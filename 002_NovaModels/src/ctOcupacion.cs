@@ -1,0 +1,7 @@
+namespace Nova.Models
+{
+    public partial class ctOcupacion
+    {
+        public short IdOcupacion { get; set; }
+    }
+}

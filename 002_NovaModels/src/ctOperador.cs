@@ -1,0 +1,7 @@
+namespace Nova.Models
+{
+    public partial class ctOperador
+    {
+        public short IdOperador { get; set; }
+    }
+}

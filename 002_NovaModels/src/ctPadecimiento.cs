@@ -1,0 +1,7 @@
+namespace Nova.Models
+{
+    public partial class ctPadecimiento
+    {
+        public short IdPadecimiento { get; set; }
+    }
+}

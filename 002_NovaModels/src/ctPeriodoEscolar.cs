@@ -1,0 +1,7 @@
+namespace Nova.Models
+{
+    public partial class ctPeriodoEscolar
+    {
+        public short IdPeriodoEscolar { get; set; }
+    }
+}

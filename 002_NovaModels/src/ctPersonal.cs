@@ -1,0 +1,7 @@
+namespace Nova.Models
+{
+    public partial class ctPersonal
+    {
+        public int IdPersonal { get; set; }
+    }
+}

@@ -1,0 +1,7 @@
+namespace Nova.Models
+{
+    public partial class ctPersonalArea
+    {
+        public short IdPersonalArea { get; set; }
+    }
+}

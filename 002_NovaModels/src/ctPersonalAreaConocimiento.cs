@@ -1,0 +1,7 @@
+namespace Nova.Models
+{
+    public partial class ctPersonalAreaConocimiento
+    {
+        public short IdPersonalAreaConocimiento { get; set; }
+    }
+}

@@ -1,0 +1,7 @@
+namespace Nova.Models
+{
+    public partial class ctPersonalCarrera
+    {
+        public short IdPersonalCarrera { get; set; }
+    }
+}

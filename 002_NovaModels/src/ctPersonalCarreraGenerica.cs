@@ -1,0 +1,7 @@
+namespace Nova.Models
+{
+    public partial class ctPersonalCarreraGenerica
+    {
+        public short IdPersonalCarreraGenerica { get; set; }
+    }
+}

@@ -1,0 +1,7 @@
+namespace Nova.Models
+{
+    public partial class ctPersonalCategoria
+    {
+        public short IdPersonalCategoria { get; set; }
+    }
+}

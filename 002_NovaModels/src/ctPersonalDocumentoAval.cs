@@ -1,0 +1,7 @@
+namespace Nova.Models
+{
+    public partial class ctPersonalDocumentoAval
+    {
+        public short IdPersonalDocumentoAval { get; set; }
+    }
+}

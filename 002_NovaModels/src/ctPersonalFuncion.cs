@@ -1,0 +1,7 @@
+namespace Nova.Models
+{
+    public partial class ctPersonalFuncion
+    {
+        public int IdPersonalFuncion { get; set; }
+    }
+}

@@ -1,0 +1,7 @@
+namespace Nova.Models
+{
+    public partial class ctPersonalInstitucion
+    {
+        public short IdPersonalInstitucion { get; set; }
+    }
+}

@@ -1,0 +1,7 @@
+namespace Nova.Models
+{
+    public partial class ctPersonalJornada
+    {
+        public short IdPersonalJornada { get; set; }
+    }
+}

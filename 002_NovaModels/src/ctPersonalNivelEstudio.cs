@@ -1,0 +1,7 @@
+namespace Nova.Models
+{
+    public partial class ctPersonalNivelEstudio
+    {
+        public short IdPersonalNivelEstudio { get; set; }
+    }
+}

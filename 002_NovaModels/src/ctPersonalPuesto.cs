@@ -1,0 +1,7 @@
+namespace Nova.Models
+{
+    public partial class ctPersonalPuesto
+    {
+        public short IdPersonalPuesto { get; set; }
+    }
+}

@@ -1,0 +1,7 @@
+namespace Nova.Models
+{
+    public partial class ctPersonalSituacionAcademica
+    {
+        public short IdPersonalSituacionAcademica { get; set; }
+    }
+}

@@ -1,0 +1,7 @@
+namespace Nova.Models
+{
+    public partial class ctPersonalStatus
+    {
+        public short IdPersonalStatus { get; set; }
+    }
+}

@@ -1,0 +1,7 @@
+namespace Nova.Models
+{
+    public partial class ctPersonalStatusGrupal
+    {
+        public short IdPersonalStatusGrupal { get; set; }
+    }
+}

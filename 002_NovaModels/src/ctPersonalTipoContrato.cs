@@ -1,0 +1,7 @@
+namespace Nova.Models
+{
+    public partial class ctPersonalTipoContrato
+    {
+        public short IdPersonalTipoContrato { get; set; }
+    }
+}

@@ -1,0 +1,7 @@
+namespace Nova.Models
+{
+    public partial class ctPlanEstudio
+    {
+        public int IdPlanEstudio { get; set; }
+    }
+}

@@ -1,0 +1,7 @@
+namespace Nova.Models
+{
+    public partial class ctPortabilidadAsignatura
+    {
+        public short IdPortabilidadAsignatura { get; set; }
+    }
+}

@@ -1,0 +1,7 @@
+namespace Nova.Models
+{
+    public partial class ctPortabilidadCarrera
+    {
+        public short IdPortabilidadCarrera { get; set; }
+    }
+}

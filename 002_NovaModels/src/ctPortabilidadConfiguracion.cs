@@ -1,0 +1,7 @@
+namespace Nova.Models
+{
+    public partial class ctPortabilidadConfiguracion
+    {
+        public short IdPortabilidadConfiguracion { get; set; }
+    }
+}

@@ -1,0 +1,7 @@
+namespace Nova.Models
+{
+    public partial class ctPortabilidadRoles
+    {
+        public short IdPortabilidadRoles { get; set; }
+    }
+}

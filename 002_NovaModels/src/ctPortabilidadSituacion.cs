@@ -1,0 +1,7 @@
+namespace Nova.Models
+{
+    public partial class ctPortabilidadSituacion
+    {
+        public short IdPortabilidadSituacion { get; set; }
+    }
+}

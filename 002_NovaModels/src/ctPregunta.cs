@@ -1,0 +1,7 @@
+namespace Nova.Models
+{
+    public partial class ctPregunta
+    {
+        public short IdPregunta { get; set; }
+    }
+}

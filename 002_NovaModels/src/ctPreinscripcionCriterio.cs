@@ -1,0 +1,7 @@
+namespace Nova.Models
+{
+    public partial class ctPreinscripcionCriterio
+    {
+        public short IdPreinscripcionCriterio { get; set; }
+    }
+}

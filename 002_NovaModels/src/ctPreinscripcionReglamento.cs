@@ -1,0 +1,7 @@
+namespace Nova.Models
+{
+    public partial class ctPreinscripcionReglamento
+    {
+        public short IdPreinscripcionReglamento { get; set; }
+    }
+}

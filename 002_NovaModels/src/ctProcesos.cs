@@ -1,0 +1,7 @@
+namespace Nova.Models
+{
+    public partial class ctProcesos
+    {
+        public short IdProcesos { get; set; }
+    }
+}

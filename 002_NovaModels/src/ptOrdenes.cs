@@ -1,0 +1,7 @@
+namespace Nova.Models
+{
+    public partial class ptOrdenes
+    {
+        public int IdOrden { get; set; }
+    }
+}
