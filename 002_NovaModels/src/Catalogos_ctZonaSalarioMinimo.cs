@@ -1,4 +1,3 @@
-using Nova.MetaData;
 using System.Collections.Generic;
 using System.ComponentModel.DataAnnotations;
  

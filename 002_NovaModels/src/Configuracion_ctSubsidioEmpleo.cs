@@ -1,4 +1,3 @@
-using Nova.MetaData;
 using System;
 using System.ComponentModel.DataAnnotations;
 

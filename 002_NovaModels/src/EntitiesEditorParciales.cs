@@ -5,7 +5,6 @@ using System.Collections.Generic;
 using System.Data.Entity;
 using Nova.Models;
 using System.Web.Mvc;
-using Nova.Logica;
 
 
 namespace Nova.Models

@@ -1,0 +1,7 @@
+namespace Nova.Models
+{
+    // Sin reglas de validación
+    public class Capacitacion_ctInstructoresMetaData
+    {
+    }
+}

@@ -1,0 +1,7 @@
+namespace Nova.Models
+{
+    // Sin reglas de validación
+    public class IncidenciaPermiso_stIncidenciaTrabajadorMetaData
+    {
+    }
+}

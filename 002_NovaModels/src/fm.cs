@@ -1,0 +1,10 @@
+namespace Nova.Models
+{
+    using System;
+
+    // Clave de cuatro valores, se compara como Tuple
+    public class fm<T1, T2, T3, T4> : Tuple<T1, T2, T3, T4>
+    {
+        public fm(T1 item1, T2 item2, T3 item3, T4 item4) : base(item1, item2, item3, item4) { }
+    }
+}
