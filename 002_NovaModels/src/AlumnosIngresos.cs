@@ -1,5 +1,4 @@
 using Dapper;
-using EntityFramework.BulkInsert.Extensions;
 using GenCode128;
 using Nova.Libraries;
 using System;

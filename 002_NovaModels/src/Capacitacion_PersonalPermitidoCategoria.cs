@@ -1,15 +1,3 @@
-using Componentes;
-using Nova.Controllers.BusinessLayer;
-using Nova.Models.Correo;
-using Nova.Models.DataLayer.Avance;
-using Nova.Models.DataLayer.Avance.Catalogos;
-using Nova.Models.DataLayer.Reportes;
-using Nova.Models.DataLayer.Reportes.cuadrosControl;
-using Nova.Models.Reclutamiento;
-using PlazasExternos.Controllers.BusinessLayer;
-using Rotativa;
-using Seguridad.Models.BussinessLayer;
-using Seguridad.Models.DataLayer;
 using System;
 using System.Collections;
 using System.Collections.Generic;
@@ -18,9 +6,7 @@ using System.Linq.Expressions;
 using System.Web;
 using System.Web.Mvc;
 using System.Web.UI;
-using Seguridad.Models.DataLayer.Entidades;
 using System.Security.Cryptography;
-using Nova.Resources.Tools;
 
 namespace Nova.Models
 {

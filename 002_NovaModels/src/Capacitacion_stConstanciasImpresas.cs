@@ -1,4 +1,3 @@
-using Helper;
 using System;
 using System.ComponentModel.DataAnnotations;
 

@@ -5,8 +5,6 @@ using System.Linq;
 using System.Web;
 using Dapper;
 using Nova.Libraries;
-using Nova.Resources.Views.ConvenioLaboral;
-using Nova.Resources.Views.Kardex;
 
 namespace Nova.Models
 {

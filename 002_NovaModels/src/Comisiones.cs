@@ -1,7 +1,4 @@
 using Dapper;
-using Nova.Code.Util;
-using Nova.Tools.Mail;
-using Nova.Tools.Mail.Entidades;
 using System;
 using System.ComponentModel.DataAnnotations;
 using System.ComponentModel.DataAnnotations.Schema;

@@ -8,8 +8,6 @@ using System.Data.SqlClient;
 using System.Web.UI;
 using System.Web.UI.WebControls;
 using Nova.Libraries;
-using Rotativa.Options;
-using Rotativa;
 using Dapper;
 
 namespace Nova.Models

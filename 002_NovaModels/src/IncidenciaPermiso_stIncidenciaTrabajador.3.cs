@@ -8,7 +8,6 @@ using System.ComponentModel.DataAnnotations.Schema;
 using System.Web.Mvc;
 using Nova.Libraries;
 using System.CodeDom;
-using Rotativa;
 using Dapper;
 
 namespace Nova.Models

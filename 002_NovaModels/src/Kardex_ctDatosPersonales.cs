@@ -9,7 +9,6 @@ using System.Web.Mvc;
 using System.Data.Entity.SqlServer;
 using System.Web.ModelBinding;
 using Dapper;
-using static Nova.Controllers.UtilidadesController;
 
 namespace Nova.Models
 {

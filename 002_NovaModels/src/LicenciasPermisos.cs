@@ -1,5 +1,4 @@
 using Dapper;
-using DevExpress.Xpo;
 using Nova.Libraries;
 using Nova.Models;
 using System;

@@ -1,6 +1,4 @@
-using DevExpress.Xpo.DB.Helpers;
 using Nova.Controllers;
-using SeguridadAlumnos.Controllers;
 using System.Web;
 using System.Web.Mvc;
 

@@ -1,5 +1,4 @@
 using FastMember;
-using Nova.Librerias.Seguridad;
 using System;
 using System.Collections.Generic;
 using System.ComponentModel.DataAnnotations;

@@ -1,4 +1,3 @@
-using Nova.Librerias.Seguridad;
 using System;
 using System.ComponentModel.DataAnnotations;
 using System.Web;

@@ -8,7 +8,6 @@ using Nova.Models;
 using System.Data;
 using Dapper;
 using System.Data.Entity;
-using Nova.ViewModels;
 using System.Transactions;
 using Nova.Models.Sindicato;
 

@@ -1,4 +1,3 @@
-using DevExpress.Utils.Extensions;
 using Nova.Models.DataTable;
 using Nova.Models.Nomina;
 using SeguridadAlumnos;

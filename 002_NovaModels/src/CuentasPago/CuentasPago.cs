@@ -5,7 +5,6 @@ namespace Nova.Models.CuentasPago
     using System.Data.Entity;
     using System.Linq;
 
-    using Nova.Resources.Nomina.Models.Kardex.Cuentas;
 
     /// <summary>
     /// Static helpers for a worker's payment accounts, using one shared context for the lifetime of

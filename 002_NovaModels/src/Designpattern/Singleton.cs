@@ -2,8 +2,6 @@ using System;
 using System.Collections.Generic;
 using System.Linq;
 using System.Web;
-using Nova.Models.NominaDataModel;
-using Nova.Models.Sistema;
 
 namespace Nova.Models.Designpattern
 {

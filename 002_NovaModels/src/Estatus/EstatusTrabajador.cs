@@ -3,7 +3,6 @@ using System.Linq;
 using System.Web;
 using System.Data.Entity;
 using System.ComponentModel.DataAnnotations;
-using Nova.Managers;
 
 namespace Nova.Models.Estatus
 {

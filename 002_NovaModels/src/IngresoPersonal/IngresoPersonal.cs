@@ -1,6 +1,5 @@
 namespace Nova.Models.IngresoPersonal
 {
-    using Nova.Models.Correo;
     using System;
     using System.Collections.Specialized;
     using System.Linq;

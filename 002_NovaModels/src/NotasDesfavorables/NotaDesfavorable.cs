@@ -4,13 +4,9 @@ namespace Nova.Models.NotasDesfavorables
     using System.Linq;
     using System.Web;
     using System.ComponentModel.DataAnnotations;
-    using Nova.Resources.Nomina.Models;
     using System.Collections;
-    using Nova.Controllers.Sistema.Manage;
     using System.Data.Entity;
-    using Nova.Resources.Nomina.Models.Kardex.NotasDesfavorables;
     using System.Data.SqlClient;
-    using Nova.Models.Sistema;
 
     /// <summary>
     /// Static helpers that read adverse notes through one shared context held for the lifetime of

@@ -1,6 +1,5 @@
 using Dapper;
 using Nova.Libraries;
-using Nova.Resources.Personalizacion.Nomina;
 using System;
 using System.Collections.Generic;
 using System.Data;

@@ -1,7 +1,5 @@
 using log4net;
 using Nova.Models.Calculos.Percepciones;
-using Nova.Models.Calculos.Percepciones.SalariosDiarios;
-using Nova.Models.Calculos.Prenomina;
 using Nova.Models.Nomina;
 using System;
 using System.Linq;

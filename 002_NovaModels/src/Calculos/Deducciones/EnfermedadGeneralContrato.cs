@@ -1,4 +1,3 @@
-using Nova.Logic;
 using Nova.Models;
 using Nova.Models.Nomina;
 using System;

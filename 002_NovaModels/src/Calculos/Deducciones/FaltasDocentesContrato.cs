@@ -1,5 +1,4 @@
 using Nova.Models.Nomina;
-using Nova.Properties;
 using System;
 using System.Collections.Generic;
 using System.Linq;

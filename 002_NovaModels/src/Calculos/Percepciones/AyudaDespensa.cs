@@ -1,4 +1,3 @@
-using Nova.Models.Configuracion;
 using Nova.Models.Nomina;
 using System;
 using System.Linq;

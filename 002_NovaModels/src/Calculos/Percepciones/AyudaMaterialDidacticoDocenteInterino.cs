@@ -7,7 +7,6 @@ using Nova.Models.Nomina;
 using Nova.Libraries;
 using System.Data;
 using System.Data.SqlClient;
-using Nova.Models.Calculos.Plazas;
 
 
 namespace Nova.Models.Calculos.Percepciones

@@ -1,14 +1,8 @@
-using Catalogos;
-using Convenios;
-using IncidenciasPermisos;
 using Nova.Models.Nomina;
-using Plazas;
 using Seguridad;
-using Seguridad.Models;
 using System;
 using System.Collections.Generic;
 using System.Linq;
-using Tabuladores;
 
 namespace Nova.Models.Calculos.Percepciones
 {

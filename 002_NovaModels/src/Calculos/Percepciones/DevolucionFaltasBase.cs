@@ -1,9 +1,5 @@
-using Catalogos;
-using Convenios;
-using IncidenciasPermisos;
 using Nova.Models.Nomina;
 using Seguridad;
-using Seguridad.Models;
 using System;
 using System.Collections.Generic;
 using System.Linq;

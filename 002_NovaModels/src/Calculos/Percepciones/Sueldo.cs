@@ -1,13 +1,5 @@
-using DevExpress.Xpo.DB;
 using FastMember;
-using Nova.Areas.Nomina.Controllers;
-using Nova.Areas.Nomina.Models;
-using Nova.Clases;
 using Nova.Controllers;
-using Nova.Models.Alumnos;
-using Nova.Models.Plazas;
-using Nova.Models.RH;
-using Rotativa;
 using System;
 using System.Collections.Generic;
 using System.Data.SqlTypes;

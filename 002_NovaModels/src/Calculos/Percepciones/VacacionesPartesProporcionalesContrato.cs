@@ -2,10 +2,8 @@ using System;
 using System.Linq;
 using Nova.Libraries;
 using Nova.Models.Nomina;
-using Nova.ViewModels.Nomina;
 using System.Web.UI;
 using System.Collections.Generic;
-using DevExpress.Utils.Extensions;
 using Dapper;
 
 namespace Nova.Models.Calculos.Percepciones

@@ -2,7 +2,6 @@ using System;
 using System.Linq;
 using Nova.Libraries;
 using Nova.Models.Nomina;
-using Nova.ViewModels.Nomina;
 using System.Web.UI;
 
 namespace Nova.Models.Calculos.Percepciones

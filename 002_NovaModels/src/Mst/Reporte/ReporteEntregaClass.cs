@@ -5,11 +5,7 @@ using Dapper;
 using Nova.Controllers;
 using System.Data.SqlClient;
 using System.Web.Mvc;
-using Nova.Resources.Nova;
-using DevExpress.XtraPrinting;
 using System.Web;
-using DevExpress.XtraReports.UI;
-using Rotativa;
 
 
 namespace Nova.Models.Mst.Reporte

@@ -6,7 +6,6 @@ using System.Web.Mvc;
 using Nova.Models;
 using System.Dynamic;
 using System.Data.Entity;
-using Nova.Models.ReportesAlumnos;
 using Nova.Libraries;
 using Dapper;
 using System.Data.Common;

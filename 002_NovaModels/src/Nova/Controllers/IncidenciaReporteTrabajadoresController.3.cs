@@ -6,10 +6,8 @@ using System.Web;
 using System.Web.Mvc;
 using Nova.Libraries;
 using Nova.Models;
-using GenCode128;
 using Dapper;
 
-using Rotativa;
 using Seguridad;
 
 namespace Nova.Controllers

@@ -9,8 +9,6 @@ using System.Web.Mvc;
 using Nova.Libraries;
 using Nova.Libraries.Attributes;
 using Nova.Models;
-using Rotativa;
-using DevExpress.XtraReports.UI;
 using System.Net.Mail;
 using System.Data.Entity;
 

@@ -11,7 +11,6 @@ using System.Linq;
 using System.Web;
 using System.Web.Mvc;
 using System.Web.Services.Description;
-using static Nova.Libraries.Caracteres;
 
 namespace Nova.Controllers.Credenciales
 {

@@ -3,9 +3,7 @@ using System.Web;
 using System.Web.Mvc;
 using Nova.Models;
 using System.Web.UI.WebControls;
-using DevExpress.Web.Mvc;
 using System.Data.Entity;
-using DevExpress.XtraReports.UI;
 using System.Net.Mail;
 using System.Security.Cryptography;
 

@@ -5,7 +5,6 @@ using System.Transactions;
 using System.Web;
 using System.Web.Mvc;
 using Nova.Models;
-using Nova.Servicios;
 
 namespace Nova.Controllers.Poa.PoaProgramacion
 {
