@@ -59,7 +59,7 @@ namespace Nova.Models
                     try
                     {
                         //Asignamos grupo al usuario de categoria
-                        GrupoRolAplicacionUsuarioKardex usuariokardex = new GrupoRolAplicacionUsuarioKardex();
+                        Nova.Models.GrupoRolAplicacionUsuarioKardex usuariokardex = new Nova.Models.GrupoRolAplicacionUsuarioKardex();
                         // FirstOrDefault returns null for an unknown group name, and reading
                         // IdGrupo then throws, which the catch below swallows.
                         usuariokardex.IdGrupo = basedatos.Grupo.Where(g => g.Grupo1 == rol).FirstOrDefault().IdGrupo;
@@ -74,7 +74,7 @@ namespace Nova.Models
                             int UsuarioKardexActivo = dpq.connection.ExecuteScalar<int>(SqlUsuarioKardexActivo);
 
                             //ELiminamos autorizador a quien solicita la alta
-                            GrupoRolAplicacionUsuarioKardex tobeDeleted = new GrupoRolAplicacionUsuarioKardex();
+                            Nova.Models.GrupoRolAplicacionUsuarioKardex tobeDeleted = new Nova.Models.GrupoRolAplicacionUsuarioKardex();
 
                             // SingleOrDefault throws if the active user holds the group twice, and
                             // that exception is swallowed too.

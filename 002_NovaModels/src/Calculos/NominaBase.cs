@@ -221,7 +221,7 @@ namespace Nova.Models.Calculos
 
         public override void GenerarPensiones(Convenios_stConvenioLaboralTrabajadorCategoria cltc)
         {
-            Pension pension = new Pension();
+            Deducciones.Pension pension = new Deducciones.Pension();
             pension.Calcular(cltc, NominaTrabajador);
         }
 

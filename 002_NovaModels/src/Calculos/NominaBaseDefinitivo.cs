@@ -136,7 +136,7 @@ namespace Nova.Models.Calculos
         }
         public override void GenerarPensiones(Convenios_stConvenioLaboralTrabajadorCategoria cltc)
         {
-                    Pension Pension = new Pension();
+                    Deducciones.Pension Pension = new Deducciones.Pension();
                     Pension.Calcular(cltc, NominaTrabajador);
         }
         public override void CalcularNomina()

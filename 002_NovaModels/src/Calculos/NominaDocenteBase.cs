@@ -206,7 +206,7 @@ namespace Nova.Models.Calculos
 
         public override void GenerarPensiones(Convenios_stConvenioLaboralTrabajadorCategoria cltc)
         {
-            Pension P = new Pension();
+            Deducciones.Pension P = new Deducciones.Pension();
             P.Calcular(cltc, NominaTrabajador);
         }
 

@@ -20,8 +20,8 @@ namespace Nova.Controllers
         /// </summary>
         public ActionResult PuntualidadAsistenciaTrabajadoresSegundoSemXls(string year = null, string relacionlaboral = null, string modalidad = null, string periodo = null)
         {
-            ViewBag.JefeRecursosHumanos = Kardex_ctDatosPersonales.getJefeRecursosHumanos();
-            ViewBag.DirectorAdministrativo = Kardex_ctDatosPersonales.getDirectorAdministrativo();
+            ViewBag.JefeRecursosHumanos = Nova.Models.Kardex_ctDatosPersonales.getJefeRecursosHumanos();
+            ViewBag.DirectorAdministrativo = Nova.Models.Kardex_ctDatosPersonales.getDirectorAdministrativo();
             // This builds the "prepared by" name from the signed-in user's personal record as
             // given name and two surnames separated by spaces.
             ViewBag.Elaboro = Identidad.Usuario().Convenios_stConvenioLaboralTrabajador.Kardex_ctTrabajador.Kardex_ctDatosPersonales.Nombre + " " + Identidad.Usuario().Convenios_stConvenioLaboralTrabajador.Kardex_ctTrabajador.Kardex_ctDatosPersonales.ApellidoPaterno + " " + Identidad.Usuario().Convenios_stConvenioLaboralTrabajador.Kardex_ctTrabajador.Kardex_ctDatosPersonales.ApellidoMaterno;
@@ -61,7 +61,7 @@ namespace Nova.Controllers
                                  where EstatusTrabajador = 'ALTA'
                                  group by IdModalidadEstudio";
 
-            DapperQuery dq = new DapperQuery("bdNovaEntities");
+            Nova.Libraries.DapperQuery dq = new Nova.Libraries.DapperQuery("bdNovaEntities");
 
             // Dapper's Query returns an IEnumerable that is a List when buffered, which is why the
             // cast succeeds; an unbuffered query would make this cast throw.
@@ -107,8 +107,8 @@ namespace Nova.Controllers
 
         public ActionResult PuntualidadAsistenciaTrabajadoresMesas(string year = null, string relacionlaboral = null, string modalidad = null, string periodo = null)
         {
-            ViewBag.JefeRecursosHumanos = Kardex_ctDatosPersonales.getJefeRecursosHumanos();
-            ViewBag.DirectorAdministrativo = Kardex_ctDatosPersonales.getDirectorAdministrativo();
+            ViewBag.JefeRecursosHumanos = Nova.Models.Kardex_ctDatosPersonales.getJefeRecursosHumanos();
+            ViewBag.DirectorAdministrativo = Nova.Models.Kardex_ctDatosPersonales.getDirectorAdministrativo();
             ViewBag.Elaboro = Identidad.Usuario().Convenios_stConvenioLaboralTrabajador.Kardex_ctTrabajador.Kardex_ctDatosPersonales.Nombre + " " + Identidad.Usuario().Convenios_stConvenioLaboralTrabajador.Kardex_ctTrabajador.Kardex_ctDatosPersonales.ApellidoPaterno + " " + Identidad.Usuario().Convenios_stConvenioLaboralTrabajador.Kardex_ctTrabajador.Kardex_ctDatosPersonales.ApellidoMaterno;
             
             List<IncidenciasDiasEconomicos> Incidencias = IncidenciaPermiso_stIncidenciaTrabajador.getIncidenciasPuntualidadAsistenciaTrabajadoresMesas(year, relacionlaboral, modalidad, periodo);

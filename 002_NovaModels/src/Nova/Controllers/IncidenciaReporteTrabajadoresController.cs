@@ -27,7 +27,7 @@ namespace Nova.Controllers
             // only workers with status 'ALTA' are counted, so a modality without active staff is
             // not offered.
             string queryModalidad = "select IdModalidadEstudio,\r\n                                        CASE WHEN IdModalidadEstudio = 0 THEN 'OFICINAS CENTRALES'WHEN IdModalidadEstudio = 1 THEN 'PLANTEL' ELSE 'EMSAD'\r\n                                        END AS ModalidadEstudio\r\n                                        from vwDatosAspirantesTrabajadores\r\n                                        where EstatusTrabajador = 'ALTA'\r\n                                        group by IdModalidadEstudio";
-            var connection = new DapperQuery("bdNovaEntities");
+            var connection = new Nova.Libraries.DapperQuery("bdNovaEntities");
             var listRelLaboral = (from s in connection.connection.Query<RelLaboralSeguimiento>(queryRelLaboral).ToList()
                                   select new SelectListItem
                                   {
@@ -74,7 +74,7 @@ namespace Nova.Controllers
             string queryRelLaboral = " select IdRelacionLaboral, RelacionLaboral From Catalogos_ctRelacionLaboral where  IdRelacionLaboral < 3 ";
             string query = " select year (a.FechaInicio) as year  from IncidenciaPermiso_stIncidenciaTrabajador a\r\n                                        inner join Catalogos_ctTipoIncidencia b on a.IdTipoIncidencia=b.IdTipoIncidencia\r\n" + "\t\t\t\t\t\t\t\t\t\tinner join  Catalogos_ctTipoIncidenciaPermiso c on b.IdTipoIncidenciaPermiso=c.IdTipoIncidenciaPermiso\r\n" + "\t\t\t\t\t\t\t\t\t\tinner join vwDatosAspirantesTrabajadoresHistorial t on t.IdConvenioLaboralTrabajadorCategoria=a.IdConvenioLaboralTrabajadorCategoria\r\n" + "\t\t\t\t\t\t\t\t\t\tINNER JOIN [Incidencia_ctJustificacion] J ON J .IdIncidenciaJustificacion=A.IdIncidenciaJustificacion\r\n" + "\t\t\t\t\t\t\t\t\t\tWHERE c.TipoIncidenciaPermiso in('INCIDENCIA')  AND J.IncidenciaJustificacion IN('DÍA ECONÓMICO') \r\n" + "\t\t\t\t\t\t\t\t\t\tand ((Autorizo=1 and a.IdIncidenciaJustificacion>0) )\r\n" + "                                        group by year (a.FechaInicio)\r\n" + "                                        order by year (a.FechaInicio)";
             string queryModalidad = "select IdModalidadEstudio,\r\n                                        CASE WHEN IdModalidadEstudio = 0 THEN 'OFICINAS CENTRALES'WHEN IdModalidadEstudio = 1 THEN 'PLANTEL' ELSE 'EMSAD'\r\n                                        END AS ModalidadEstudio\r\n                                        from vwDatosAspirantesTrabajadores\r\n                                        where EstatusTrabajador = 'ALTA'\r\n                                        group by IdModalidadEstudio";
-            var connection = new DapperQuery("bdNovaEntities");
+            var connection = new Nova.Libraries.DapperQuery("bdNovaEntities");
             var listRelLaboral = (from s in connection.connection.Query<RelLaboralSeguimiento>(queryRelLaboral).ToList()
                                   select new SelectListItem
                                   {
@@ -107,8 +107,8 @@ namespace Nova.Controllers
         {
             // The signer names and the preparer name below are read by the PDF view for the
             // signature block.
-            ViewBag.JefeRecursosHumanos = Kardex_ctDatosPersonales.getJefeRecursosHumanos();
-            ViewBag.DirectorAdministrativo = Kardex_ctDatosPersonales.getDirectorAdministrativo();
+            ViewBag.JefeRecursosHumanos = Nova.Models.Kardex_ctDatosPersonales.getJefeRecursosHumanos();
+            ViewBag.DirectorAdministrativo = Nova.Models.Kardex_ctDatosPersonales.getDirectorAdministrativo();
             // Builds "Nombre ApellidoPaterno ApellidoMaterno" of the logged-in user, separated by
             // single spaces.
             ViewBag.Elaboro = Identidad.Usuario().Convenios_stConvenioLaboralTrabajador.Kardex_ctTrabajador.Kardex_ctDatosPersonales.Nombre + " " + Identidad.Usuario().Convenios_stConvenioLaboralTrabajador.Kardex_ctTrabajador.Kardex_ctDatosPersonales.ApellidoPaterno + " " + Identidad.Usuario().Convenios_stConvenioLaboralTrabajador.Kardex_ctTrabajador.Kardex_ctDatosPersonales.ApellidoMaterno;
@@ -145,8 +145,8 @@ namespace Nova.Controllers
         {
             // Filled the same way as for the PDF so the Excel view can show the same signature
             // block.
-            ViewBag.JefeRecursosHumanos = Kardex_ctDatosPersonales.getJefeRecursosHumanos();
-            ViewBag.DirectorAdministrativo = Kardex_ctDatosPersonales.getDirectorAdministrativo();
+            ViewBag.JefeRecursosHumanos = Nova.Models.Kardex_ctDatosPersonales.getJefeRecursosHumanos();
+            ViewBag.DirectorAdministrativo = Nova.Models.Kardex_ctDatosPersonales.getDirectorAdministrativo();
             ViewBag.Elaboro = Identidad.Usuario().Convenios_stConvenioLaboralTrabajador.Kardex_ctTrabajador.Kardex_ctDatosPersonales.Nombre + " " + Identidad.Usuario().Convenios_stConvenioLaboralTrabajador.Kardex_ctTrabajador.Kardex_ctDatosPersonales.ApellidoPaterno + " " + Identidad.Usuario().Convenios_stConvenioLaboralTrabajador.Kardex_ctTrabajador.Kardex_ctDatosPersonales.ApellidoMaterno;
 
             List<IncidenciasDiasEconomicos> incidenciaReporteTrabajador = IncidenciaPermiso_stIncidenciaTrabajador.getIncidenciasDiasEconomicosTrabajadores(year, relacionlaboral, modalidad);

@@ -32,15 +32,15 @@ namespace Nova.Controllers.Asignaturas
         public ActionResult TopRanking()
         {
             var usuarios = Usuario.Alumno();
-            ViewBag.RankingCampus = Alumnos.getRankingCampus(usuarios.Curp, usuarios.Matricula);
-            ViewBag.RankingCarrera = Alumnos.getRankingCarrera(usuarios.Curp, usuarios.Matricula);
+            ViewBag.RankingCampus = Models.Alumnos.getRankingCampus(usuarios.Curp, usuarios.Matricula);
+            ViewBag.RankingCarrera = Models.Alumnos.getRankingCarrera(usuarios.Curp, usuarios.Matricula);
             return View();
         }
         [AllowAnonymous]
         public JsonResult getAprovechamiento()
         {
             var usuarios = Usuario.Alumno();
-            List<AlumnosAprovechamiento> aprovechamiento = Alumnos.getAprovechamiento(usuarios.Curp, usuarios.Matricula);
+            List<AlumnosAprovechamiento> aprovechamiento = Models.Alumnos.getAprovechamiento(usuarios.Curp, usuarios.Matricula);
             JavaScriptSerializer serializer = new JavaScriptSerializer();
             string resultado = serializer.Serialize(aprovechamiento);
             return Json(resultado, JsonRequestBehavior.AllowGet);
@@ -49,7 +49,7 @@ namespace Nova.Controllers.Asignaturas
         public JsonResult getAprovechamientoArea()
         {
             var usuarios = Usuario.Alumno();
-            List<AlumnosAprovechamientoArea> aprovechamiento = Alumnos.getAprovechamientoArea(usuarios.Curp, usuarios.Matricula);
+            List<AlumnosAprovechamientoArea> aprovechamiento = Models.Alumnos.getAprovechamientoArea(usuarios.Curp, usuarios.Matricula);
             JavaScriptSerializer serializer = new JavaScriptSerializer();
             string resultado = serializer.Serialize(aprovechamiento);
             return Json(resultado, JsonRequestBehavior.AllowGet);
@@ -61,7 +61,7 @@ namespace Nova.Controllers.Asignaturas
         {
             var usuarios = Usuario.Alumno();
             ViewBag.Layout = "~/Views/Shared/_Alumnos2017.cshtml";
-            return View("_HorarioVigente", Alumnos.getHorarioVigente(usuarios.Curp, usuarios.Matricula));
+            return View("_HorarioVigente", Models.Alumnos.getHorarioVigente(usuarios.Curp, usuarios.Matricula));
         }
 
         [Authorize]
@@ -85,14 +85,14 @@ namespace Nova.Controllers.Asignaturas
                 var quincena = db.Catalogos_ctQuincenaMes.Where(z => z.IdQuincenaMes == qna).FirstOrDefault();
                 var ndiasmes = DateTime.DaysInMonth(anio, quincena.IdMes);
                 DateTime fecha = DateTime.Parse(anio.ToString() + "-" + quincena.IdMes.ToString() + "-" + ndiasmes.ToString());
-                horario = Alumnos.getHorarioDocenteVigente(det.IdKardex, fecha.ToString("yyyyMMdd"));
+                horario = Models.Alumnos.getHorarioDocenteVigente(det.IdKardex, fecha.ToString("yyyyMMdd"));
                 horariovigente = horario.Vigente;
                 if (horariovigente.Count() == 0)
                 {
-                    horariovigente = Alumnos.getHorarioEspecialVigente(det.IdKardex);
+                    horariovigente = Models.Alumnos.getHorarioEspecialVigente(det.IdKardex);
                     if (horariovigente.Count() == 0)
                     {
-                        horariovigente = Alumnos.getHorarioConvenioVigente(det.IdKardex);
+                        horariovigente = Models.Alumnos.getHorarioConvenioVigente(det.IdKardex);
                         if (horariovigente.Count > 0)
                             ViewBag.TipoHorario = "Convenio Laboral";
                     }
@@ -111,10 +111,10 @@ namespace Nova.Controllers.Asignaturas
                 }
             }else
             {
-                horariovigente = Alumnos.getHorarioEspecialVigente(det.IdKardex);
+                horariovigente = Models.Alumnos.getHorarioEspecialVigente(det.IdKardex);
                 if (horariovigente.Count() == 0)
                 {
-                    horariovigente = Alumnos.getHorarioConvenioVigente(det.IdKardex);
+                    horariovigente = Models.Alumnos.getHorarioConvenioVigente(det.IdKardex);
                     if (horariovigente.Count() > 0)
                         ViewBag.TipoHorario = "Convenio Laboral";
                     return PartialView("_HorarioAdministrativo", horariovigente);
@@ -129,13 +129,13 @@ namespace Nova.Controllers.Asignaturas
         [HasPermission("Alumnos")]
         public ActionResult HorarioAsignatura(long Id)
         {
-            return PartialView("_HorarioAsignatura", Alumnos.getHorarioAsignatura(Id));
+            return PartialView("_HorarioAsignatura", Models.Alumnos.getHorarioAsignatura(Id));
         }
         [HttpPost]
         [AllowAnonymous]
         public JsonResult getCalificacionesHorarios(long Id)
         {
-            var diap = Json(Alumnos.getCalificaciones(Id), JsonRequestBehavior.AllowGet);
+            var diap = Json(Models.Alumnos.getCalificaciones(Id), JsonRequestBehavior.AllowGet);
             return diap;
         }
         [AlumnosAuthorize]
@@ -143,18 +143,18 @@ namespace Nova.Controllers.Asignaturas
         public ActionResult Kardex()
         {
             var usuarios = Usuario.Alumno();
-            return View(Alumnos.getKardex(usuarios.Curp, usuarios.Matricula));
+            return View(Models.Alumnos.getKardex(usuarios.Curp, usuarios.Matricula));
         }
         [AllowAnonymous]
         public ActionResult Boletas(short idgruponombre, short idcicloescolar, short idcampus, string periodo)
         {
             ViewBag.Layout = null;
             var pdfname = "Boleta_" + DateTime.Now.ToShortDateString() + ".pdf";
-            var alumnos = Alumnos.getAlumnosPorGrupo(idgruponombre, idcampus, idcicloescolar);
+            var alumnos = Models.Alumnos.getAlumnosPorGrupo(idgruponombre, idcampus, idcicloescolar);
             List<List<KardexAlumno>> dats = new List<List<KardexAlumno>>();
             foreach (var alumno in alumnos)
             {
-                dats.Add(Alumnos.getBoleta(alumno.Curp, alumno.Matricula, alumno.IdCicloEscolar, periodo));
+                dats.Add(Models.Alumnos.getBoleta(alumno.Curp, alumno.Matricula, alumno.IdCicloEscolar, periodo));
             }
 
 
@@ -175,11 +175,11 @@ namespace Nova.Controllers.Asignaturas
         {
             ViewBag.Layout = " ~/Views/Shared/_Alumnos2017.cshtml";
 
-            var alumnos = Alumnos.getAlumnosCiclos(Usuario.Alumno().Curp, Usuario.Alumno().Matricula);
+            var alumnos = Models.Alumnos.getAlumnosCiclos(Usuario.Alumno().Curp, Usuario.Alumno().Matricula);
             List<List<KardexAlumno>> dats = new List<List<KardexAlumno>>();
             foreach (var alumno in alumnos)
             {
-                dats.Add(Alumnos.getBoleta(alumno.Curp, alumno.Matricula, alumno.IdCicloEscolar, alumno.Periodo));
+                dats.Add(Models.Alumnos.getBoleta(alumno.Curp, alumno.Matricula, alumno.IdCicloEscolar, alumno.Periodo));
             }
             return View(dats);
         }
@@ -189,11 +189,11 @@ namespace Nova.Controllers.Asignaturas
         {
             ViewBag.Layout = " ~/Views/Shared/_Alumnos2017.cshtml";
 
-            var alumnos = Alumnos.getAlumnosCiclos(curp, matricula);
+            var alumnos = Models.Alumnos.getAlumnosCiclos(curp, matricula);
             List<List<KardexAlumno>> dats = new List<List<KardexAlumno>>();
             foreach (var alumno in alumnos)
             {
-                dats.Add(Alumnos.getBoleta(alumno.Curp, alumno.Matricula, alumno.IdCicloEscolar, alumno.Periodo));
+                dats.Add(Models.Alumnos.getBoleta(alumno.Curp, alumno.Matricula, alumno.IdCicloEscolar, alumno.Periodo));
             }
             return View("Boleta",dats);
         }
@@ -212,7 +212,7 @@ namespace Nova.Controllers.Asignaturas
             M.Top = 5;
 
             List<List<KardexAlumno>> dats = new List<List<KardexAlumno>>();
-            dats.Add(Alumnos.getBoleta(curp, matricula, cicloescolar, periodo));
+            dats.Add(Models.Alumnos.getBoleta(curp, matricula, cicloescolar, periodo));
 
 
             return new Rotativa.ViewAsPdf(dats) { PageSize = Size.Letter, PageOrientation = Orientation.Portrait, PageMargins = M, FileName = pdfname };
@@ -231,7 +231,7 @@ namespace Nova.Controllers.Asignaturas
             string curp = id.Substring(0, 10);
             var fotografia = db.Kardex_ctDatosPersonalesFotografias.Where(e => e.IdKardex == ConvertToInt.ConvertToInt32(id)).FirstOrDefault();
             string format = "jpg";
-            var response = Alumnos.getFotografiaDocente(id, ref format, fotografia);
+            var response = Models.Alumnos.getFotografiaDocente(id, ref format, fotografia);
             string foto = "";
             if (response != null)
                 foto = Convert.ToBase64String(response);
@@ -250,7 +250,7 @@ namespace Nova.Controllers.Asignaturas
             dpq.Close();
 
             string format = "jpg";
-            var response = Alumnos.getFotografia(id, ref format, fotografias);
+            var response = Models.Alumnos.getFotografia(id, ref format, fotografias);
             if (response != null)
                 return File(response, format);
             return null;

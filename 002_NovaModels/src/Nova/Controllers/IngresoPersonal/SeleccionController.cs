@@ -23,7 +23,7 @@ namespace Nova.Controllers.IngresoPersonal
         {
             Kardex_SolicitudEvaluaciones modelo = new Kardex_SolicitudEvaluaciones();
 
-            modelo = IngresoPersonal.ObtenKardexSolicitudEvaluaciones(token);
+            modelo = Nova.Models.IngresoPersonal.IngresoPersonal.ObtenKardexSolicitudEvaluaciones(token);
 
             ViewBag.IdKardex = modelo.IdKardexCandidato;
             List<Kardex_stAspiranteProceso> tareasTerminadas = new List<Kardex_stAspiranteProceso>();
@@ -66,10 +66,10 @@ namespace Nova.Controllers.IngresoPersonal
         {
             Kardex_SolicitudEvaluaciones modelo = new Kardex_SolicitudEvaluaciones();
 
-            modelo = IngresoPersonal.ObtenKardexSolicitudEvaluaciones(token);
+            modelo = Nova.Models.IngresoPersonal.IngresoPersonal.ObtenKardexSolicitudEvaluaciones(token);
             try
             {
-                var guardado = IngresoPersonal.guardaTareaTerminada(modelo.IdKardexSolicitudEvaluacion, AspiranteTareasContratacion.DatosPersonales);
+                var guardado = Nova.Models.IngresoPersonal.IngresoPersonal.guardaTareaTerminada(modelo.IdKardexSolicitudEvaluacion, AspiranteTareasContratacion.DatosPersonales);
             }
 
             catch (Exception ex)
@@ -84,10 +84,10 @@ namespace Nova.Controllers.IngresoPersonal
         public JsonResult InformacionDigital(string token)
         {
             Kardex_SolicitudEvaluaciones modelo = new Kardex_SolicitudEvaluaciones();
-            modelo = IngresoPersonal.ObtenKardexSolicitudEvaluaciones(token);
+            modelo = Nova.Models.IngresoPersonal.IngresoPersonal.ObtenKardexSolicitudEvaluaciones(token);
             try
             {
-                var guardado = IngresoPersonal.guardaTareaTerminada(modelo.IdKardexSolicitudEvaluacion, AspiranteTareasContratacion.ExpedienteDigital);
+                var guardado = Nova.Models.IngresoPersonal.IngresoPersonal.guardaTareaTerminada(modelo.IdKardexSolicitudEvaluacion, AspiranteTareasContratacion.ExpedienteDigital);
             }
 
             catch (Exception ex)
@@ -104,7 +104,7 @@ namespace Nova.Controllers.IngresoPersonal
             Kardex_SolicitudEvaluaciones modelo = new Kardex_SolicitudEvaluaciones();
 
             //jalar la info del kardex mediante el token
-            modelo = IngresoPersonal.ObtenKardexSolicitudEvaluaciones(token);
+            modelo = Nova.Models.IngresoPersonal.IngresoPersonal.ObtenKardexSolicitudEvaluaciones(token);
 
             //aqui esta el resto de la info
             Kardex_CitasContratacion cita = new Kardex_CitasContratacion();
@@ -136,7 +136,7 @@ namespace Nova.Controllers.IngresoPersonal
                     db.SaveChanges();
 
                     //actualizamos el estatus para que de por hecho que la tarea de la notificacion ya se actualizo.
-                    var guardado = IngresoPersonal.guardaTareaTerminada(cita.IdKardexSolicitudEvaluacion, AspiranteTareasContratacion.NotificarTareasCompletadas);
+                    var guardado = Nova.Models.IngresoPersonal.IngresoPersonal.guardaTareaTerminada(cita.IdKardexSolicitudEvaluacion, AspiranteTareasContratacion.NotificarTareasCompletadas);
 
                     ts.Complete();
                 }
@@ -156,10 +156,10 @@ namespace Nova.Controllers.IngresoPersonal
         public JsonResult EditarDatosAcademicos(string token)
         {
             Kardex_SolicitudEvaluaciones modelo = new Kardex_SolicitudEvaluaciones();
-            modelo = IngresoPersonal.ObtenKardexSolicitudEvaluaciones(token);
+            modelo = Nova.Models.IngresoPersonal.IngresoPersonal.ObtenKardexSolicitudEvaluaciones(token);
             try
             {
-                var guardado = IngresoPersonal.guardaTareaTerminada(modelo.IdKardexSolicitudEvaluacion, AspiranteTareasContratacion.DatosAcademicos);
+                var guardado = Nova.Models.IngresoPersonal.IngresoPersonal.guardaTareaTerminada(modelo.IdKardexSolicitudEvaluacion, AspiranteTareasContratacion.DatosAcademicos);
             }
 
             catch (Exception ex)
@@ -174,10 +174,10 @@ namespace Nova.Controllers.IngresoPersonal
         public JsonResult InformacionAdicional(string token)
         {
             Kardex_SolicitudEvaluaciones modelo = new Kardex_SolicitudEvaluaciones();
-            modelo = IngresoPersonal.ObtenKardexSolicitudEvaluaciones(token);
+            modelo = Nova.Models.IngresoPersonal.IngresoPersonal.ObtenKardexSolicitudEvaluaciones(token);
             try
             {
-                var guardado = IngresoPersonal.guardaTareaTerminada(modelo.IdKardexSolicitudEvaluacion, AspiranteTareasContratacion.InformacionAdicional);
+                var guardado = Nova.Models.IngresoPersonal.IngresoPersonal.guardaTareaTerminada(modelo.IdKardexSolicitudEvaluacion, AspiranteTareasContratacion.InformacionAdicional);
             }
 
             catch (Exception ex)
@@ -192,7 +192,7 @@ namespace Nova.Controllers.IngresoPersonal
         public ActionResult CrearCita(string token)
         {
             var totalHorasAFiltrar = 0;
-            Kardex_SolicitudEvaluaciones datos = IngresoPersonal.ObtenKardexSolicitudEvaluaciones(token);
+            Kardex_SolicitudEvaluaciones datos = Nova.Models.IngresoPersonal.IngresoPersonal.ObtenKardexSolicitudEvaluaciones(token);
             Kardex_CitasContratacionDto cita = new Kardex_CitasContratacionDto();
             cita.IdKardexSolicitudEvaluacion = datos.IdKardexSolicitudEvaluacion;
             cita.CicloEscolar = datos.CicloEscolar;
@@ -312,7 +312,7 @@ namespace Nova.Controllers.IngresoPersonal
                         db.SaveChanges();
 
                         //actualizamos el estatus para que de por hecho que la tarea de la cita ya se actualizo.
-                        var guardado = IngresoPersonal.guardaTareaTerminada(ct.IdKardexSolicitudEvaluacion, AspiranteTareasContratacion.Cita);
+                        var guardado = Nova.Models.IngresoPersonal.IngresoPersonal.guardaTareaTerminada(ct.IdKardexSolicitudEvaluacion, AspiranteTareasContratacion.Cita);
 
                         //Enviar email de confirmacion de cita:
                         IngresoPersonal.enviaMailConfirmacionCita(ct.IdKardexSolicitudEvaluacion);

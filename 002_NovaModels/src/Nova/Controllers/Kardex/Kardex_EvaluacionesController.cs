@@ -194,7 +194,7 @@ namespace Nova.Controllers.Kardex
                             else
                             {
                                 llave.IdEstatusContratacion = 3; // < Evaluación Reprobatoria
-                                IngresoPersonal.enviaResultadoEvaluacionNegativo(llave.IdKardexSolicitudEvaluacion);
+                                Nova.Models.IngresoPersonal.IngresoPersonal.enviaResultadoEvaluacionNegativo(llave.IdKardexSolicitudEvaluacion);
                             }
 
                             db.Entry(llave).State = System.Data.Entity.EntityState.Modified;
@@ -214,7 +214,7 @@ namespace Nova.Controllers.Kardex
                                 // when the user asked for it.
                                 if (EnviarCorreo)
                                 {
-                                    IngresoPersonal.enviaMailIngresoPersonal(UrlAsignado, llave.IdKardexSolicitudEvaluacion);
+                                    Nova.Models.IngresoPersonal.IngresoPersonal.enviaMailIngresoPersonal(UrlAsignado, llave.IdKardexSolicitudEvaluacion);
                                 }
                             }
 
@@ -296,7 +296,7 @@ namespace Nova.Controllers.Kardex
                             else
                             {
                                 llave.IdEstatusContratacion = 3; // < Evaluación Reprobatoria
-                                IngresoPersonal.enviaResultadoEvaluacionNegativo(llave.IdKardexSolicitudEvaluacion);
+                                Nova.Models.IngresoPersonal.IngresoPersonal.enviaResultadoEvaluacionNegativo(llave.IdKardexSolicitudEvaluacion);
                             }
 
                             db.Entry(llave).State = System.Data.Entity.EntityState.Modified;
@@ -316,7 +316,7 @@ namespace Nova.Controllers.Kardex
                                 if (EnviarCorreo)
                                 {
                                     
-                                    IngresoPersonal.enviaMailIngresoPersonal(UrlAsignado, llave.IdKardexSolicitudEvaluacion);
+                                    Nova.Models.IngresoPersonal.IngresoPersonal.enviaMailIngresoPersonal(UrlAsignado, llave.IdKardexSolicitudEvaluacion);
                                 }
                                
                             }

@@ -16,7 +16,7 @@ namespace Nova.Controllers.Kardex
         public FileResult DescargarInfo(int idkardexdocumentosexpedientetrabajador)
         {
 
-            DapperQuery con = new DapperQuery("bdNovaEntities");
+            Nova.Libraries.DapperQuery con = new Nova.Libraries.DapperQuery("bdNovaEntities");
             string consulta = @"select* from bdNovaDocumentacion.dbo.Kardex_DocumentosExpedienteTrabajador
             where bdNovaDocumentacion.dbo.Kardex_DocumentosExpedienteTrabajador.IdKardexDocumentosExpedienteTrabajador = @idkardexdocumentosexpedientetrabajador";
             var documentos = con.connection.Query<Kardex_DocumentosExpedienteTrabajador>(consulta, new { idkardexdocumentosexpedientetrabajador = idkardexdocumentosexpedientetrabajador }).ToList();
@@ -66,7 +66,7 @@ namespace Nova.Controllers.Kardex
                         ";
             ViewBag.IdKardex = idkardex;
             ViewBag.IdKardexDocumentosExpediente = id;
-            DapperQuery dbconexion = new DapperQuery("bdNovaEntities");
+            Nova.Libraries.DapperQuery dbconexion = new Nova.Libraries.DapperQuery("bdNovaEntities");
 
             var documentos = dbconexion.connection.Query<KardexDocumentosExpedienteTrabajador>(consultar, new { IdKardex = idkardex }).ToList();
 
@@ -133,7 +133,7 @@ namespace Nova.Controllers.Kardex
 
                         using (var trans = new System.Transactions.TransactionScope(System.Transactions.TransactionScopeOption.Required))
                         {
-                            DapperQuery con = new DapperQuery("bdNovaEntities");
+                            Nova.Libraries.DapperQuery con = new Nova.Libraries.DapperQuery("bdNovaEntities");
                             string editR1 = "UPDATE bdNova.dbo.Kardex_DocumentosExpediente SET IdKardex = @IdKardex,IdKardexTipoDocumento = @IdKardexTipoDocumento,IdConvenioLaboralTrabajadorCategoriaRegistro = @Categoria,FechaActualizacion = @FechaActualizacion,FechaEntrega = @FechaEntrega,CicloEscolar = @CicloEscolar WHERE IdKardexDocumentosExpediente = @IdKardexDocumentosExpediente";
                             var affectedRows = con.connection.Execute(editR1, new
                             {
@@ -187,7 +187,7 @@ namespace Nova.Controllers.Kardex
                     {
                         using (var trans = new System.Transactions.TransactionScope(System.Transactions.TransactionScopeOption.Required))
                         {
-                            DapperQuery con = new DapperQuery("bdNovaEntities");
+                            Nova.Libraries.DapperQuery con = new Nova.Libraries.DapperQuery("bdNovaEntities");
                             string editR1 = "UPDATE bdNova.dbo.Kardex_DocumentosExpediente SET IdKardex = @IdKardex,IdKardexTipoDocumento = @IdKardexTipoDocumento,IdConvenioLaboralTrabajadorCategoriaRegistro = @Categoria,FechaActualizacion = @FechaActualizacion,FechaEntrega = @FechaEntrega,CicloEscolar = @CicloEscolar WHERE IdKardexDocumentosExpediente = @IdKardexDocumentosExpediente";
                             var affectedRows = con.connection.Execute(editR1, new
                             {

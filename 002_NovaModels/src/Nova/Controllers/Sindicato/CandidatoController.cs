@@ -39,7 +39,7 @@ namespace Nova.Controllers.Sindicato
             string urlSeleccion = "https://" + Request.Url.Host + Url.Action("Index", "Seleccion", new { token = encryptedUrl.EncryptedQueryString });
             try
             {
-                IngresoPersonal.enviaMailIngresoPersonal(urlSeleccion, kse.IdKardexSolicitudEvaluacion);
+                Nova.Models.IngresoPersonal.IngresoPersonal.enviaMailIngresoPersonal(urlSeleccion, kse.IdKardexSolicitudEvaluacion);
             }
             catch (Exception error)
             {
@@ -50,7 +50,7 @@ namespace Nova.Controllers.Sindicato
         [AllowAnonymous]
         public ActionResult DatosPersonales(string token)
         {
-            Kardex_SolicitudEvaluaciones kse = IngresoPersonal.ObtenKardexSolicitudEvaluaciones(token);
+            Kardex_SolicitudEvaluaciones kse = Nova.Models.IngresoPersonal.IngresoPersonal.ObtenKardexSolicitudEvaluaciones(token);
             int IdKardex = kse.IdKardexCandidato;
             ViewBag.IdKardexSolicitudEvaluacion = kse.IdKardexSolicitudEvaluacion;
             ViewBag.adscripcion = "";
@@ -194,7 +194,7 @@ namespace Nova.Controllers.Sindicato
                                 dbNova.SaveChanges();
                             }
                             MessageBox.Show(ViewData, TipoMensaje.Information, msg: "Los datos Personales se han grabado exitosamente." + msPlusSolicitudCambioCorreo);
-                            bool tareaCompletadaExitosamente = IngresoPersonal.guardaTareaTerminada(idKardexSolicitudEvaluacion, AspiranteTareasContratacion.DatosPersonales);
+                            bool tareaCompletadaExitosamente = Nova.Models.IngresoPersonal.IngresoPersonal.guardaTareaTerminada(idKardexSolicitudEvaluacion, AspiranteTareasContratacion.DatosPersonales);
                             transaccion.Complete();
                         }
                     }
@@ -249,7 +249,7 @@ namespace Nova.Controllers.Sindicato
         [AllowAnonymous]
         public ActionResult PreguntasAdicionalesContrato(string token)
         {
-            Kardex_SolicitudEvaluaciones kse = IngresoPersonal.ObtenKardexSolicitudEvaluaciones(token);
+            Kardex_SolicitudEvaluaciones kse = Nova.Models.IngresoPersonal.IngresoPersonal.ObtenKardexSolicitudEvaluaciones(token);
             int IdKardex = kse.IdKardexCandidato;
             List<Kardex_PreguntaAdicionalContrato> preguntas = dbNova.Kardex_PreguntaAdicionalContrato.Where(x => (x.Kardex_KardexEncuesta.IdKardexEncuesta == (int)Encuesta.AdicionalesContrato)).ToList();
             ViewBag.IdKardex = IdKardex;
@@ -260,7 +260,7 @@ namespace Nova.Controllers.Sindicato
         public ActionResult PreguntasEncuestaSatisfaccion(string token)
         {
 
-            Kardex_SolicitudEvaluaciones model = IngresoPersonal.ObtenKardexSolicitudEvaluaciones(token);
+            Kardex_SolicitudEvaluaciones model = Nova.Models.IngresoPersonal.IngresoPersonal.ObtenKardexSolicitudEvaluaciones(token);
 
             int IdKardex = model.IdKardexCandidato;
             List<Kardex_PreguntaAdicionalContratoRespuesta> contestada = dbNova.Kardex_PreguntaAdicionalContratoRespuesta.Where(x => ((x.IdKardexSolicitudEvaluacion == model.IdKardexSolicitudEvaluacion) && x.Kardex_PreguntaAdicionalContrato.Kardex_KardexEncuesta.IdKardexEncuesta == (int)Encuesta.SatisfaccionContratacion)).ToList();
@@ -298,7 +298,7 @@ namespace Nova.Controllers.Sindicato
                         dbNova.Kardex_PreguntaAdicionalContratoRespuesta.AddRange(respuestas);
                         dbNova.SaveChanges();
                         //guaradar bitacora de tarea completada
-                        bool tareaCompletadaExitosamente = IngresoPersonal.guardaTareaTerminada(idKS.Value, AspiranteTareasContratacion.InformacionAdicional);
+                        bool tareaCompletadaExitosamente = Nova.Models.IngresoPersonal.IngresoPersonal.guardaTareaTerminada(idKS.Value, AspiranteTareasContratacion.InformacionAdicional);
                         scope.Complete();
                         return Json(new { result = true, someImportantInfo = "Registro guardado con éxito!" });
                     }
@@ -320,7 +320,7 @@ namespace Nova.Controllers.Sindicato
                         string error = ex.GetOriginalException().Message;
                         if (error.Contains("No se puede insertar una fila de clave duplicada"))
                         {
-                            bool tareaCompletadaExitosamente = IngresoPersonal.guardaTareaTerminada(idKS.Value, AspiranteTareasContratacion.InformacionAdicional);
+                            bool tareaCompletadaExitosamente = Nova.Models.IngresoPersonal.IngresoPersonal.guardaTareaTerminada(idKS.Value, AspiranteTareasContratacion.InformacionAdicional);
                             error = "El token ya no es válido o el cuestionario ya fue contestado !";
                         }
 
@@ -340,7 +340,7 @@ namespace Nova.Controllers.Sindicato
         [AllowAnonymous]
         public ActionResult ImprimirPreguntasAdicionalesContrato(string token)
         {
-            Kardex_SolicitudEvaluaciones evaluacion = IngresoPersonal.ObtenKardexSolicitudEvaluaciones(token);
+            Kardex_SolicitudEvaluaciones evaluacion = Nova.Models.IngresoPersonal.IngresoPersonal.ObtenKardexSolicitudEvaluaciones(token);
             ViewBag.DatosCandidato = dbNova.Kardex_ctDatosPersonales.Find(evaluacion.IdKardexCandidato);
             List<Kardex_PreguntaAdicionalContratoRespuesta> preguntas = dbNova.Kardex_PreguntaAdicionalContratoRespuesta.Where(i => i.IdKardexSolicitudEvaluacion == evaluacion.IdKardexSolicitudEvaluacion).ToList();
             return new ViewAsPdf(preguntas);

@@ -204,7 +204,7 @@ namespace Nova.Controllers.Poa.Productos
             }
             // Fills the unrestricted filter lists: every tree year (newest first), every project
             // in a tree and every area with a tree assignment.
-            DapperQuery dapper = new DapperQuery("bdNovaEntities");
+            Nova.Libraries.DapperQuery dapper = new Nova.Libraries.DapperQuery("bdNovaEntities");
             string anios = "SELECT \r\n" +
                         "      AñoArbol\r\n" +
                         "  FROM Poa_ProyectoArbol\r\n" +
@@ -247,7 +247,7 @@ namespace Nova.Controllers.Poa.Productos
             anio = anios.Select(s => Int16.Parse(s)).ToArray();
             proyecto = proyectos;
             area = areas;
-            DapperQuery dapper = new DapperQuery("bdNovaEntities");
+            Nova.Libraries.DapperQuery dapper = new Nova.Libraries.DapperQuery("bdNovaEntities");
             PoaMir mir = new PoaMir();
             // Passed only to queryUser. The administrator query ignores it.
             int idUsuario = Seguridad.Identidad.Usuario().IdConvenioLaboralTrabajadorCategoria;
@@ -271,7 +271,7 @@ namespace Nova.Controllers.Poa.Productos
             anio = anios.Select(s => Int16.Parse(s)).ToArray();
             proyecto = proyectos;
             area = areas;
-            DapperQuery dapper = new DapperQuery("bdNovaEntities");
+            Nova.Libraries.DapperQuery dapper = new Nova.Libraries.DapperQuery("bdNovaEntities");
             PoaMir mir = new PoaMir();
             int idUsuario = Seguridad.Identidad.Usuario().IdConvenioLaboralTrabajadorCategoria;
             List<ProductosPresupuestadosMes> model = new List<ProductosPresupuestadosMes>();
@@ -327,7 +327,7 @@ namespace Nova.Controllers.Poa.Productos
             anio = anios.Select(s => Int16.Parse(s)).ToArray();
             proyecto = proyectos;
             area = areas;
-            DapperQuery dapper = new DapperQuery("bdNovaEntities");
+            Nova.Libraries.DapperQuery dapper = new Nova.Libraries.DapperQuery("bdNovaEntities");
             PoaMir mir = new PoaMir();
             int idUsuario = Seguridad.Identidad.Usuario().IdConvenioLaboralTrabajadorCategoria;
             List<ProductosPresupuestadosMes> model = new List<ProductosPresupuestadosMes>();
@@ -364,7 +364,7 @@ namespace Nova.Controllers.Poa.Productos
 
             PoaMir mir = new PoaMir();
 
-            DapperQuery dapper = new DapperQuery("bdNovaEntities");
+            Nova.Libraries.DapperQuery dapper = new Nova.Libraries.DapperQuery("bdNovaEntities");
             // This local query hides the field of the same name; the report field is not used
             // here.
             string query = "SELECT \r\n" +
