@@ -6,10 +6,12 @@ namespace Nova.Models
     /// Base for model validators; each overload returns a shared result until a subclass overrides
     /// it.
     /// </summary>
-    public class validacionModelos
+    public class ValidacionModelos
     {
         #region Propiedades
         public ResultadoValidacion parenresult = new ResultadoValidacion();
+        // Resultado que llenan las subclases en sus ValidaModelo
+        public ResultadoValidacion resultado = new ResultadoValidacion();
         #endregion
 
         #region Metodos
@@ -18,6 +20,10 @@ namespace Nova.Models
             return parenresult;
         }
         public virtual ResultadoValidacion ValidaModelo(int id)
+        {
+            return parenresult;
+        }
+        public virtual ResultadoValidacion ValidaModelo(System.DateTime fecha,int id)
         {
             return parenresult;
         }
