@@ -1,10 +1,97 @@
 namespace Nova.Models
 {
+    using System;
+    
     public partial class ctAlumnos
     {
         public string Curp { get; set; }
+        public string Matricula { get; set; }
         public string Nombre { get; set; }
         public string ApPaterno { get; set; }
         public string ApMaterno { get; set; }
+        public string Sexo { get; set; }
+        public Nullable<DateTime> FechaNacimiento { get; set; }
+        public short IdLocalidadNac { get; set; }
+        public short IdMpioNac { get; set; }
+        public short IdEstadoNac { get; set; }
+        public string Calle { get; set; }
+        public string Numero { get; set; }
+        public string Colonia { get; set; }
+        public Nullable<int> CodigoPostal { get; set; }
+        public short IdLocalidadViv { get; set; }
+        public short IdMpioViv { get; set; }
+        public short IdEstadoViv { get; set; }
+        public string ClaveLada { get; set; }
+        public string Telefono { get; set; }
+        public string CorreoElectronico { get; set; }
+        public Nullable<short> IdTipoSanguineo { get; set; }
+        public Nullable<short> IdGrupoEtnico { get; set; }
+        public string BecaOportunidades { get; set; }
+        public Nullable<short> IdEstadoCivil { get; set; }
+        public string NombrePadre { get; set; }
+        public string ApPaternoPadre { get; set; }
+        public string ApMaternoPadre { get; set; }
+        public Nullable<short> IdOcupacionPadre { get; set; }
+        public string TelefonoPadre { get; set; }
+        public string NombreMadre { get; set; }
+        public string ApPaternoMadre { get; set; }
+        public string ApMaternoMadre { get; set; }
+        public Nullable<short> IdOcupacionMadre { get; set; }
+        public string TelefonoMadre { get; set; }
+        public string NombreTutor { get; set; }
+        public string ApPaternoTutor { get; set; }
+        public string ApMaternoTutor { get; set; }
+        public Nullable<short> IdOcupacionTutor { get; set; }
+        public string TelefonoTutor { get; set; }
+        public Nullable<short> IdTiempoTranslado { get; set; }
+        public Nullable<short> IdTransporte { get; set; }
+        public string cveSecundaria { get; set; }
+        public Nullable<decimal> PromedioSecundaria { get; set; }
+        public int IdPlanEstudio { get; set; }
+        public short IdValorCicloIngreso { get; set; }
+        public short IdCicloEscolar { get; set; }
+        public string NoImss { get; set; }
+        public short IdStatusAlumno { get; set; }
+        public short IdCampus { get; set; }
+        public short IdValorCiclo { get; set; }
+        public Nullable<DateTime> FechaModificacion { get; set; }
+        public Nullable<int> IdUsuario { get; set; }
+        public Nullable<short> IdStatusProceso { get; set; }
+        public Nullable<short> IdPlanEstudioA { get; set; }
+        public Nullable<short> IdPlanEstudioB { get; set; }
+        public Nullable<bool> CurpPorSistema { get; set; }
+        public Nullable<bool> EsRegular { get; set; }
+        public Nullable<short> IdGrupoCampus { get; set; }
+        public Nullable<short> IdGrupoNombre { get; set; }
+        public Nullable<short> IdCicloEscolarIngreso { get; set; }
+        public Nullable<DateTime> FechaSolicitud { get; set; }
+        public Nullable<decimal> PromedioSecundariaAdmision { get; set; }
+        public Nullable<bool> AsistenciaExamen { get; set; }
+        public Nullable<decimal> CalificacionExamenIngreso { get; set; }
+        public Nullable<bool> Condicionado { get; set; }
+        public Nullable<short> NumeroBajasTemporales { get; set; }
+        public Nullable<DateTime> FechaUltimaBajaTemporal { get; set; }
+        public Nullable<decimal> IngresoFamiliar { get; set; }
+        public Nullable<decimal> KmCasaaCampus { get; set; }
+        public Nullable<bool> NoRequiereTitulo { get; set; }
+        public Nullable<int> IdAlumno { get; set; }
+        public Nullable<DateTime> FechaNacimientoTutor { get; set; }
+        public Nullable<short> IdGradoEstudiosTutor { get; set; }
+        public Nullable<DateTime> FechaNacimientoPadre { get; set; }
+        public Nullable<short> IdGradoEstudiosPadre { get; set; }
+        public Nullable<bool> EsFinadoPadre { get; set; }
+        public Nullable<DateTime> FechaNacimientoMadre { get; set; }
+        public Nullable<short> IdGradoEstudiosMadre { get; set; }
+        public Nullable<bool> EsFinadaMadre { get; set; }
+        public Nullable<short> IdSituacionFamiliar { get; set; }
+        public Nullable<short> IdLocalidadVivTutor { get; set; }
+        public Nullable<short> IdMpioVivTutor { get; set; }
+        public Nullable<short> IdEstadoVivTutor { get; set; }
+        public string CalleTutor { get; set; }
+        public string NumeroTutor { get; set; }
+        public string ColoniaTutor { get; set; }
+        public Nullable<int> CodigoPostalTutor { get; set; }
+        public string ClaveLadaTutor { get; set; }
+        public string CorreoElectronicoTutor { get; set; }
     }
 }
