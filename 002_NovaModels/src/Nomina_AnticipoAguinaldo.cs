@@ -1,0 +1,9 @@
+namespace Nova.Models
+{
+    using System;
+    
+    public partial class Nomina_AnticipoAguinaldo
+    {
+        public int IdAnticipoAguinaldo { get; set; }
+    }
+}

@@ -1,0 +1,10 @@
+namespace Nova.Models
+{
+    using System;
+    
+    public partial class Nomina_ApoyoEstudios
+    {
+        public int IdApoyoEstudios { get; set; }
+        public decimal PorcentajeApoyo { get; set; }
+    }
+}

@@ -1,0 +1,9 @@
+namespace Nova.Models
+{
+    using System;
+    
+    public partial class Nomina_RelojChecadorAreas
+    {
+        public int IdRelojChecadorAreas { get; set; }
+    }
+}

@@ -1,0 +1,12 @@
+namespace Nova.Models
+{
+    using System;
+    
+    public partial class Nomina_RelojChecadorControl
+    {
+        public int IdRelojChecadorControl { get; set; }
+        public short IdEstructuraOrganica { get; set; }
+        public System.DateTime FechaRegistro { get; set; }
+        public bool ProcesoIncidenciasCompletado { get; set; }
+    }
+}

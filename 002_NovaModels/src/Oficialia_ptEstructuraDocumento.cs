@@ -1,0 +1,9 @@
+namespace Nova.Models
+{
+    using System;
+    
+    public partial class Oficialia_ptEstructuraDocumento
+    {
+        public int IdEstructuraDocumento { get; set; }
+    }
+}

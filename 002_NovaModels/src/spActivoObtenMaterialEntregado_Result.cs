@@ -1,0 +1,8 @@
+namespace Nova.Models
+{
+    using System;
+    
+    public partial class spActivoObtenMaterialEntregado_Result
+    {
+    }
+}

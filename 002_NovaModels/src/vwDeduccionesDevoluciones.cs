@@ -1,0 +1,9 @@
+namespace Nova.Models
+{
+    using System;
+    
+    public partial class vwDeduccionesDevoluciones
+    {
+        public long IdNominaTrabajadorDeduccion { get; set; }
+    }
+}

@@ -1,0 +1,13 @@
+namespace Nova.Models
+{
+    using System;
+    
+    public partial class vwLocalidades : Localidades
+    {
+        public short IdEstado { get; set; }
+        public int IdLocalidades { get; set; }
+        public short IdMpio { get; set; }
+        public string Estado { get; set; }
+        public string Municipio { get; set; }
+    }
+}
