@@ -5,5 +5,6 @@ namespace Nova.Models
     public partial class Nomina_AnticipoAguinaldo
     {
         public int IdAnticipoAguinaldo { get; set; }
+        public int IdTrabajador { get; set; }
     }
 }

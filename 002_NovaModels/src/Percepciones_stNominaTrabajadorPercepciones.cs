@@ -8,5 +8,7 @@ namespace Nova.Models
         public long IdNominaTrabajador { get; set; }
         public short IdPlantillaNominaPercepcion { get; set; }
         public decimal Importe { get; set; }
+    
+        public virtual Percepciones_stPlantillaNominaPercepciones Percepciones_stPlantillaNominaPercepciones { get; set; }
     }
 }

@@ -22,6 +22,7 @@ namespace Nova.Models
         public Nullable<decimal> CostoAyudaTransporte { get; set; }
         public Nullable<decimal> CostoApoyoCulturaDeporte { get; set; }
         public decimal CostoAyudaDespensa { get; set; }
+        public decimal CostoCompensacionGarantizada { get; set; }
         public decimal CostoValesDespensa { get; set; }
     
         public virtual Plazas_ctCategoria Plazas_ctCategoria { get; set; }
