@@ -7,9 +7,5 @@ namespace Nova.Models
         public int IdGrupoRolAplicacionUsuarioKardex { get; set; }
         public short IdGrupo { get; set; }
         public int IdUsuarioKardex { get; set; }
-    
-        public virtual Grupo Grupo { get; set; }
-        public virtual GrupoRolAplicacion GrupoRolAplicacion { get; set; }
-        public virtual UsuarioKardex UsuarioKardex { get; set; }
     }
 }

@@ -12,7 +12,7 @@ namespace Nova.Models
         public short IdEstructuraOrganica { get; set; }
         public Nullable<short> IdEstructuraOrganicaFisica { get; set; }
         public Nullable<long> IdIncidenciaTrabajador { get; set; }
-        public int IdKardexSolicitudEvaluacion { get; set; }
+        public long IdKardexSolicitudEvaluacion { get; set; }
         public int IdKardexSuplente { get; set; }
         public Nullable<int> IdKardexSuplido { get; set; }
         public Nullable<int> IdSuplenciaSolicitudPadre { get; set; }

@@ -8,8 +8,8 @@ namespace Nova.Models
         public Nullable<short> IdCategoria { get; set; }
         public Nullable<int> IdConvenioLaboralTrabajadorCategoria { get; set; }
         public short IdEstructuraOrganicaFisica { get; set; }
-        public int IdModalidadEstudio { get; set; }
-        public int IdRelacionConvenioLaboral { get; set; }
+        public short IdModalidadEstudio { get; set; }
+        public short IdRelacionConvenioLaboral { get; set; }
         public int IdTrabajador { get; set; }
         public string Categoria { get; set; }
         public bool EsPlazaBase { get; set; }
