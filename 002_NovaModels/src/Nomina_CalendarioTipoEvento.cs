@@ -5,5 +5,6 @@ namespace Nova.Models
     public partial class Nomina_CalendarioTipoEvento
     {
         public short IdCalendarioTipoEvento { get; set; }
+        public string CalendarioTipoEvento { get; set; }
     }
 }

@@ -5,5 +5,6 @@ namespace Nova.Models
     public partial class Nomina_RelojChecadorAreas
     {
         public int IdRelojChecadorAreas { get; set; }
+        public short IdEstructuraOrganica { get; set; }
     }
 }

@@ -4,9 +4,10 @@ namespace Nova.Models
     
     public partial class Nomina_RelojChecadorControl
     {
-        public int IdRelojChecadorControl { get; set; }
+        public int IdControlAsistencia { get; set; }
         public short IdEstructuraOrganica { get; set; }
         public System.DateTime FechaRegistro { get; set; }
+        public bool ProcesoDeFaltasCompletado { get; set; }
         public bool ProcesoIncidenciasCompletado { get; set; }
     }
 }

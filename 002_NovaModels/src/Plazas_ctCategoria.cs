@@ -9,6 +9,7 @@ namespace Nova.Models
         public bool CalcularNominaDiasCalendario { get; set; }
         public string Categoria { get; set; }
         public bool EsHomologado { get; set; }
+        public Nullable<short> OrdenEstructuraOrganica { get; set; }
     
         public virtual Catalogos_ctJornadaLaboral Catalogos_ctJornadaLaboral { get; set; }
         public virtual Convenios_stRelacionConvenioLaboral Convenios_stRelacionConvenioLaboral { get; set; }
