@@ -2,6 +2,7 @@ namespace Nova.Models
 {
     using System;
     
+    // Columnas y navegaciones; las listas y métodos del cálculo de nómina son otra parte parcial
     public partial class Nomina_stNominaTrabajador
     {
         public long IdNominaTrabajador { get; set; }

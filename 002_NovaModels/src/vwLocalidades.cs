@@ -2,6 +2,7 @@ namespace Nova.Models
 {
     using System;
     
+    // Localidades.cs devuelve esta vista como IEnumerable<Localidades>
     public partial class vwLocalidades : Localidades
     {
         public short IdEstado { get; set; }
