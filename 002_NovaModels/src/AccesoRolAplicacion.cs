@@ -1,0 +1,11 @@
+namespace Nova.Models
+{
+    using System;
+    
+    public partial class AccesoRolAplicacion
+    {
+        public int IdAccesoRolAplicacion { get; set; }
+    
+        public virtual RolAplicacion RolAplicacion { get; set; }
+    }
+}
