@@ -1,0 +1,9 @@
+namespace Nova.Models
+{
+    /// <summary>
+    /// Renglón del reporte del artículo 36 (se llena con Dapper).
+    /// </summary>
+    public class Articulo36
+    {
+    }
+}
