@@ -9,7 +9,7 @@ SITE=$PWD/002_NovaModels
 RUN=$(mktemp -d)
 export MONO_IOMAP=all
 
-[ -f "$SITE/bin/Nova.dll" ] || dotnet build Nova.slnx -v q
+dotnet build Nova.slnx -v q -nologo > "$RUN/build.log" || { cat "$RUN/build.log"; exit 1; }
 
 mkdir -p "$RUN"/{body,fastcgi,proxy,uwsgi,scgi}
 sed -e "s|@RUN@|$RUN|g; s|@SITE@|$SITE|g; s|@PORT@|$PORT|g; s|@FCGI@|$FCGI|g" conf/nginx.conf > "$RUN/nginx.conf"
