@@ -253,6 +253,105 @@ namespace Nova.Models
             return lista;
         }
 
+        /// <summary>
+        /// Días económicos del año por trabajador y ubicación física: los del mes y el total.
+        /// </summary>
+        public static List<IncidenciasDiasEconomicos> getIncidenciasDiasEconomicos(string year, string relacionlaboral, string modalidad)
+        {
+            return getIncidenciasDiasEconomicosTrabajadores(year, relacionlaboral, modalidad);
+        }
+
+        /// <summary>
+        /// Los días económicos de las áreas del reloj checador que controla el usuario.
+        /// </summary>
+        public static List<IncidenciasDiasEconomicos> getIncidenciasDiasEconomicosMesas(string year, string relacionlaboral, string modalidad)
+        {
+            return getIncidenciasDiasEconomicosTrabajadoresMesas(year, relacionlaboral, modalidad);
+        }
+
+        public static List<IncidenciasDiasEconomicos> getIncidenciasDiasEconomicosTrabajadores(string year, string relacionlaboral, string modalidad)
+        {
+            return consultaDiasEconomicos(year, relacionlaboral, modalidad, null);
+        }
+
+        public static List<IncidenciasDiasEconomicos> getIncidenciasDiasEconomicosTrabajadoresMesas(string year, string relacionlaboral, string modalidad)
+        {
+            return consultaDiasEconomicos(year, relacionlaboral, modalidad, Seguridad.Identidad.Usuario().IdConvenioLaboralTrabajadorCategoria);
+        }
+
+        /// <summary>
+        /// Puntualidad y asistencia en pantalla: los renglones del reporte por trabajador.
+        /// </summary>
+        public static List<IncidenciasDiasEconomicos> getIncidenciasPuntualidadAsistencia(string year, string relacionlaboral, string modalidad, string periodo)
+        {
+            return getIncidenciasPuntualidadAsistenciaTrabajadores(year, relacionlaboral, modalidad, periodo);
+        }
+
+        public static List<IncidenciasDiasEconomicos> getIncidenciasPuntualidadAsistenciaMesas(string year, string relacionlaboral, string modalidad, string periodo)
+        {
+            return getIncidenciasPuntualidadAsistenciaTrabajadoresMesas(year, relacionlaboral, modalidad, periodo);
+        }
+
+        /// <summary>
+        /// Cuenta por mes los días económicos autorizados de personal de base y definitivo SPD.
+        /// Sin año no consulta; relación laboral o modalidad vacías no filtran. Con idctLjas solo
+        /// quedan las áreas del reloj checador de ese usuario.
+        /// </summary>
+        private static List<IncidenciasDiasEconomicos> consultaDiasEconomicos(string year, string relacionlaboral, string modalidad, int? idctLjas)
+        {
+            if (year == null)
+                return new List<IncidenciasDiasEconomicos>();
+
+            string mesas = idctLjas == null ? "" : @"
+                    and g.EstructuraOrganica in (select e.EstructuraOrganica from Nomina_RelojChecadorControlUsuarios u
+                        inner join Nomina_RelojChecadorAreasEstructuraOrganica ae on u.IdRelojChecadorAreas = ae.IdRelojChecadorAreas
+                        inner join Catalogos_ctEstructuraOrganica e on ae.IdEstructuraOrganica = e.IdEstructuraOrganica
+                        where u.IdConvenioLaboralTrabajadorCategoria = @idctLjas)";
+            string query = @"SELECT b.IdTrabajador,
+                    MAX(f.Nombre) AS Nombre, MAX(f.ApellidoPaterno) AS ApellidoPaterno, MAX(f.ApellidoMaterno) AS ApellidoMaterno,
+                    g.EstructuraOrganica AS UbicacionFisica, MAX(q.EstructuraOrganica) AS PerteneceA, MAX(r.RelacionLaboral) AS RelacionLaboral,
+                    SUM(CASE WHEN MONTH(i.FechaInicio) = 1 THEN 1 ELSE 0 END) AS Enero,
+                    SUM(CASE WHEN MONTH(i.FechaInicio) = 2 THEN 1 ELSE 0 END) AS Febrero,
+                    SUM(CASE WHEN MONTH(i.FechaInicio) = 3 THEN 1 ELSE 0 END) AS Marzo,
+                    SUM(CASE WHEN MONTH(i.FechaInicio) = 4 THEN 1 ELSE 0 END) AS Abril,
+                    SUM(CASE WHEN MONTH(i.FechaInicio) = 5 THEN 1 ELSE 0 END) AS Mayo,
+                    SUM(CASE WHEN MONTH(i.FechaInicio) = 6 THEN 1 ELSE 0 END) AS Junio,
+                    SUM(CASE WHEN MONTH(i.FechaInicio) = 7 THEN 1 ELSE 0 END) AS Julio,
+                    SUM(CASE WHEN MONTH(i.FechaInicio) = 8 THEN 1 ELSE 0 END) AS Agosto,
+                    SUM(CASE WHEN MONTH(i.FechaInicio) = 9 THEN 1 ELSE 0 END) AS Septiembre,
+                    SUM(CASE WHEN MONTH(i.FechaInicio) = 10 THEN 1 ELSE 0 END) AS Octubre,
+                    SUM(CASE WHEN MONTH(i.FechaInicio) = 11 THEN 1 ELSE 0 END) AS Noviembre,
+                    SUM(CASE WHEN MONTH(i.FechaInicio) = 12 THEN 1 ELSE 0 END) AS Diciembre,
+                    COUNT(*) AS Total
+                FROM IncidenciaPermiso_stIncidenciaTrabajador i
+                    inner join Catalogos_ctTipoIncidencia ti on i.IdTipoIncidencia = ti.IdTipoIncidencia
+                    inner join Catalogos_ctTipoIncidenciaPermiso tp on ti.IdTipoIncidenciaPermiso = tp.IdTipoIncidenciaPermiso
+                    inner join Incidencia_ctJustificacion j on j.IdIncidenciaJustificacion = i.IdIncidenciaJustificacion
+                    inner join Convenios_stConvenioLaboralTrabajadorCategoria a on a.IdConvenioLaboralTrabajadorCategoria = i.IdConvenioLaboralTrabajadorCategoria
+                    inner join Convenios_stConvenioLaboralTrabajador b on a.IdConvenioLaboralTrabajador = b.IdConvenioLaboralTrabajador
+                    inner join Plazas_stDistribucionPlazaCategoria c on a.IdDistribucionPlazaCategoria = c.IdDistribucionPlazaCategoria
+                    inner join Kardex_ctTrabajador d on b.IdTrabajador = d.IdTrabajador
+                    inner join Kardex_ctDatosPersonales f on d.IdKardex = f.IdKardex
+                    inner join Catalogos_ctEstructuraOrganica g on g.IdEstructuraOrganica = a.IdEstructuraOrganica
+                    inner join Catalogos_ctEstructuraOrganica q on g.IdEstructuraOrganicaPadre = q.IdEstructuraOrganica
+                    inner join Plazas_ctCategoria m on c.IdCategoria = m.IdCategoria
+                    inner join Convenios_stRelacionConvenioLaboral n on n.IdRelacionConvenioLaboral = m.IdRelacionConvenioLaboral
+                    inner join Catalogos_ctConvenioLaboral p on n.IdConvenioLaboral = p.IdConvenioLaboral
+                    inner join Catalogos_ctRelacionLaboral r on r.IdRelacionLaboral = n.IdRelacionLaboral
+                WHERE tp.TipoIncidenciaPermiso in ('INCIDENCIA') and j.IncidenciaJustificacion in ('DÍA ECONÓMICO')
+                    and i.Autorizo = 1 and i.IdIncidenciaJustificacion > 0
+                    and YEAR(i.FechaInicio) = @year
+                    and p.ConvenioLaboral in ('BASE','DEFINITIVO SPD')
+                    and (@relacionlaboral = '' or r.RelacionLaboral = @relacionlaboral)
+                    and (@modalidad = '' or g.IdModalidadEstudio = @modalidad)" + mesas + @"
+                GROUP BY b.IdTrabajador, g.EstructuraOrganica
+                ORDER BY g.EstructuraOrganica, ApellidoPaterno, ApellidoMaterno, Nombre";
+
+            var dapper = new Nova.Libraries.DapperQuery("bdNovaEntities");
+            List<IncidenciasDiasEconomicos> lista = dapper.connection.Query<IncidenciasDiasEconomicos>(query, new { year, relacionlaboral, modalidad, idctLjas }).ToList();
+            dapper.Close();
+            return lista;
+        }
     }
 
 }
