@@ -8,7 +8,7 @@ using System.Transactions;
 using Nova.Models;
 using Nova.Libraries;
 using Dapper;
-using static Nova.Models.cicloescolarvigente;
+using static Nova.Models.Kardex.cicloescolar;
 using static Dapper.SqlMapper;
 using Nova.Models.IngresoPersonal;
 
@@ -124,7 +124,7 @@ namespace Nova.Controllers.Kardex
             // Find returns null for the id 0 that the GET sends when there is no result, which
             // sends the request down the insert branch.
             var ExisteResutladoEvaluacion = db.Kardex_ResultadoEvaluacion.Find(Kardex_resultadoevaluacion.IdEvaluacionIngreso);
-            string CicloEscolar = cicloescolarvigente.GetCiclosEscolares().FirstOrDefault().CicloEscolar;
+            string CicloEscolar = Models.Kardex.cicloescolar.GetCiclosEscolares().FirstOrDefault().CicloEscolar;
             var existeSolicitudCiclo = db.Kardex_SolicitudEvaluaciones.Where(x => x.IdKardexCandidato == Kardex_resultadoevaluacion.IdKardex && x.CicloEscolar == CicloEscolar);
 
 
@@ -208,7 +208,7 @@ namespace Nova.Controllers.Kardex
                                 UrlEncryptor query = new UrlEncryptor(new { llave.IdKardexSolicitudEvaluacion });
                                 // The absolute link uses the scheme, host and port of the current
                                 // request, so it points at whichever host served this post.
-                                var UrlAsignado = Request.Url.GetLeftPart(UriPartial.Authority) + Url.Action("Index", "Seleccion", new { q = query.EncryptedQueryString });
+                                var UrlAsignado = Request.Url.GetLeftPart(UriPartial.Authority) + Url.Action("Index", "Seleccion", new { token = query.EncryptedQueryString });
 
                                 // For a pass, the link is built every time, but it is mailed only
                                 // when the user asked for it.
@@ -308,7 +308,7 @@ namespace Nova.Controllers.Kardex
                             {
 
                                 UrlEncryptor query = new UrlEncryptor(new { llave.IdKardexSolicitudEvaluacion });
-                                var UrlAsignado = Request.Url.GetLeftPart(UriPartial.Authority) + Url.Action("Index", "Seleccion", new { q = query.EncryptedQueryString });
+                                var UrlAsignado = Request.Url.GetLeftPart(UriPartial.Authority) + Url.Action("Index", "Seleccion", new { token = query.EncryptedQueryString });
                                 
 
                                 
