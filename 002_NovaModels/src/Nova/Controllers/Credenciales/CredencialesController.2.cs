@@ -7,7 +7,6 @@ using System.Security.Principal;
 using System.Web;
 using System.Web.Mvc;
 using Nova.Libraries;
-using Nova.Libraries.Attributes;
 using Nova.Models;
 using System.Net.Mail;
 using System.Data.Entity;
