@@ -100,15 +100,13 @@ namespace Nova.Models
         }
 
         /// <summary>
-        /// Correo de las credenciales impresas que el centro no ha recogido.
+        /// Correo de las credenciales impresas que el centro no ha recogido. El llamador manda
+        /// formato = 1; no cambia el correo.
         /// </summary>
-        public CredencialesEmailReporte EmailReporteSinRecoleccion(List<OrdenesCredenciales> credenciales, Seguridad.Convenios_stConvenioLaboralTrabajadorCategoria usuario, Convenios_stConvenioLaboralTrabajadorCategoria remitente, int IdModalidadEstudio)
+        public CredencialesEmailReporte EmailReporteSinRecoleccion(List<OrdenesCredenciales> credenciales, Seguridad.Convenios_stConvenioLaboralTrabajadorCategoria usuario, Convenios_stConvenioLaboralTrabajadorCategoria remitente, int formato)
         {
-            string modalidad;
-            using (bdNovaEntities bd = new bdNovaEntities())
-                modalidad = bd.Catalogos_ctModalidadEstudio.Where(m => m.IdModalidadEstudio == IdModalidadEstudio).Select(m => m.ModalidadEstudio).FirstOrDefault();
             var personal = remitente.Convenios_stConvenioLaboralTrabajador.Kardex_ctTrabajador.Kardex_ctDatosPersonales;
-            string encabezado = "<p>Credenciales impresas sin recolectar en " + Html(remitente.Catalogos_ctEstructuraOrganica.EstructuraOrganica) + " (" + Html(modalidad) + ")</p>"
+            string encabezado = "<p>Credenciales impresas sin recolectar en " + Html(remitente.Catalogos_ctEstructuraOrganica.EstructuraOrganica) + "</p>"
                 + "<p>Responsable del centro: " + Html(personal.Nombre + " " + personal.ApellidoPaterno + " " + personal.ApellidoMaterno) + "</p>";
             return Reporte(encabezado, usuario, credenciales, "Días sin recoger", c => c.DiasSinRecorgerCredencial);
         }
