@@ -21,7 +21,6 @@ namespace Nova.Controllers.Credenciales
         // la forma que envía a ReduceFotografia (vacía: todas; una CURP: ese estudiante)
         public ActionResult Index()
         {
-            ViewBag.HayError = false;
             return View(new List<AlumnoInformacionFotografia>());
         }
 
