@@ -380,7 +380,7 @@ namespace Nova.Controllers.Poa.Productos
 
             // Mando medio is tested before indicator assignment, so a user who is both gets the
             // lists built from Poa_Mir.
-            if (mir.EsMandoMedio())
+            if (PoaCalendario.EsMandoMedio())
             {
                 // Projects linked through Poa_ProyectosAñoAreas to the user's own area that have a
                 // MIR for the year and user.
