@@ -80,7 +80,7 @@ namespace Nova.Controllers.Poa.PoaProgramacion
                     if (countenrebaano == 11)
                     {
                         indi.MsgError = "Meta mensual por calendarizar en su totalidad, <strong> recuerde que NO podrá eliminar </strong> los registros una vez guardados.</strong>";
-                        indi.MsgError = indi.MsgError + "<p>Usted lleva acumulado: <strong>" + string.Format("{0:N}", enrebaano) + "</strong> de un total bimestral: <strong>" + string.Format("{0:N}", metaanual) + "</strong></p>";
+                        indi.MsgError = indi.MsgError + "<p>Usted lleva acumulado: <strong>" + string.Format("{0:N}", enrebaano) + "</strong> de un total mensual: <strong>" + string.Format("{0:N}", metaanual) + "</strong></p>";
                         indi.Warning = true;
                         tabla.Valor = metaanual - enrebaano;
                     }
