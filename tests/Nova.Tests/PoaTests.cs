@@ -231,7 +231,7 @@ namespace Nova.Tests
             Assert.Equal("Admin", ((RedirectToRouteResult)productos.Index()).RouteValues["action"]);
 
             // Sin el rol: responsable de su área (EsMandoMedio siempre responde que sí) y la página sin filtros de administrador.
-            Firmado("MstAdministrador");
+            Firmado();
             Assert.Equal("Responsable", new PoaMir().setRol());
             Assert.IsType<ViewResult>(productos.Index());
             Assert.Equal("Index", ((RedirectToRouteResult)productos.Admin()).RouteValues["action"]);
