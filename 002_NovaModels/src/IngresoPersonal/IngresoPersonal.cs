@@ -115,18 +115,18 @@ namespace Nova.Models.IngresoPersonal
         public static Kardex_SolicitudEvaluaciones ObtenKardexSolicitudEvaluaciones(string token)
         {
             bdNovaEntities db = new bdNovaEntities();
-            // The token is an encrypted query string; after decryption it must carry an Id
-            // parameter, e.g. "Id=42".
-            string decryptedToken = UrlEncryptor.DecryptQueryString(token);
-            NameValueCollection decryptedParams = HttpUtility.ParseQueryString(decryptedToken);
-
-            // Parsed as int and then widened to long, so ids above Int32.MaxValue fail here; a
-            // missing or non-numeric Id throws outside the try, not as a 403.
-            long id = int.Parse(decryptedParams["Id"]);
             Kardex_SolicitudEvaluaciones model;
 
             try
             {
+                // The token is an encrypted query string; after decryption it must carry the
+                // IdKardexSolicitudEvaluacion parameter that UrlEncryptor writes, e.g.
+                // "IdKardexSolicitudEvaluacion=42". An empty or altered token ends in the 403 below.
+                string decryptedToken = UrlEncryptor.DecryptQueryString(token);
+                NameValueCollection decryptedParams = HttpUtility.ParseQueryString(decryptedToken);
+
+                // Parsed as int and then widened to long, so ids above Int32.MaxValue fail here.
+                long id = int.Parse(decryptedParams["IdKardexSolicitudEvaluacion"]);
                 model = db.Kardex_SolicitudEvaluaciones.Find(id);
 
                 // Rejection order: unknown request, then no payroll setup for its school year,

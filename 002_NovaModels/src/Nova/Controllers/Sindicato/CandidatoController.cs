@@ -1,4 +1,3 @@
-using Nova.IAM.Services;
 using Nova.Libraries;
 using Nova.Libraries.Helpers;
 using Nova.Models;
