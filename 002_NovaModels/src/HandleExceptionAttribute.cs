@@ -22,6 +22,12 @@ public class HandleExceptionAttribute : HandleErrorAttribute
             };
             filterContext.ExceptionHandled = true;
         }
+        // Una HttpException que no es 500 (403, 404) no se trata aquí, como en MVC bajo .NET
+        // (bajo Mono HandleErrorAttribute no ve su código y la volvería 500).
+        else if (filterContext.Exception is HttpException http && http.GetHttpCode() != 500)
+        {
+            return;
+        }
         else
         {
             // En otro caso, llamar al comportamiento predeterminado del atributo
