@@ -151,10 +151,11 @@ namespace Nova.Models.IngresoPersonal
                 // the generic one below.
                 throw;
             }
-            catch (Exception)
+            catch (Exception error)
             {
-                // Any other failure, such as a database error, is reported as a generic 403.
-                throw new HttpException(403, "No estas autorizado para realizar esta acción");
+                // Any other failure, such as an unreadable token or a database error, is reported
+                // as a generic 403 that keeps the cause.
+                throw new HttpException(403, "No estas autorizado para realizar esta acción", error);
             }
 
             return model;
