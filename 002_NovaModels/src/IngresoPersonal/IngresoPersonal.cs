@@ -121,7 +121,7 @@ namespace Nova.Models.IngresoPersonal
             {
                 // The token is an encrypted query string; after decryption it must carry the
                 // IdKardexSolicitudEvaluacion parameter that UrlEncryptor writes, e.g.
-                // "IdKardexSolicitudEvaluacion=42". An empty or altered token ends in the 403 below.
+                // "IdKardexSolicitudEvaluacion=42". An empty or unreadable token ends in the 403 below.
                 string decryptedToken = UrlEncryptor.DecryptQueryString(token);
                 NameValueCollection decryptedParams = HttpUtility.ParseQueryString(decryptedToken);
 
