@@ -115,18 +115,18 @@ namespace Nova.Models.IngresoPersonal
         public static Kardex_SolicitudEvaluaciones ObtenKardexSolicitudEvaluaciones(string token)
         {
             bdNovaEntities db = new bdNovaEntities();
-            // The token is an encrypted query string; after decryption it must carry an Id
-            // parameter, e.g. "Id=42".
-            string decryptedToken = UrlEncryptor.DecryptQueryString(token);
-            NameValueCollection decryptedParams = HttpUtility.ParseQueryString(decryptedToken);
-
-            // Parsed as int and then widened to long, so ids above Int32.MaxValue fail here; a
-            // missing or non-numeric Id throws outside the try, not as a 403.
-            long id = int.Parse(decryptedParams["Id"]);
             Kardex_SolicitudEvaluaciones model;
 
             try
             {
+                // The token is an encrypted query string; after decryption it must carry the
+                // IdKardexSolicitudEvaluacion parameter that UrlEncryptor writes, e.g.
+                // "IdKardexSolicitudEvaluacion=42". An empty or unreadable token ends in the 403 below.
+                string decryptedToken = UrlEncryptor.DecryptQueryString(token);
+                NameValueCollection decryptedParams = HttpUtility.ParseQueryString(decryptedToken);
+
+                // Parsed as int and then widened to long, so ids above Int32.MaxValue fail here.
+                long id = int.Parse(decryptedParams["IdKardexSolicitudEvaluacion"]);
                 model = db.Kardex_SolicitudEvaluaciones.Find(id);
 
                 // Rejection order: unknown request, then no payroll setup for its school year,
@@ -151,10 +151,11 @@ namespace Nova.Models.IngresoPersonal
                 // the generic one below.
                 throw;
             }
-            catch (Exception)
+            catch (Exception error)
             {
-                // Any other failure, such as a database error, is reported as a generic 403.
-                throw new HttpException(403, "No estas autorizado para realizar esta acción");
+                // Any other failure, such as an unreadable token or a database error, is reported
+                // as a generic 403 that keeps the cause.
+                throw new HttpException(403, "No estas autorizado para realizar esta acción", error);
             }
 
             return model;
