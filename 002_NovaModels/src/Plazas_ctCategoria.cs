@@ -6,6 +6,7 @@ namespace Nova.Models
     {
         public short IdCategoria { get; set; }
         public short IdRelacionConvenioLaboral { get; set; }
+        public short IdJornadaLaboral { get; set; }
         public bool CalcularNominaDiasCalendario { get; set; }
         public string Categoria { get; set; }
         public bool EsHomologado { get; set; }

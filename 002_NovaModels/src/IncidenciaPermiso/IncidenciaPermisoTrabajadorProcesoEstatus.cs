@@ -88,7 +88,7 @@ namespace Nova.Models.IncidenciaPermiso
         public bool IsAutorizado { get; private set; }
         public bool IsCerrado { get; private set; }
 
-        public ProcesoStatusHelper(List<Models.IncidenciaPermiso.IncidenciaPermiso_stIncidenciaTrabajadorProcesoEstatus> procesos)
+        public ProcesoStatusHelper(List<Models.IncidenciaPermiso_stIncidenciaTrabajadorProcesoEstatus> procesos)
         {
             IsRevisado = procesos.Any(p => p.IdProcesosEstatus == 1);
             IsAutorizado = procesos.Any(p => p.IdProcesosEstatus == 2);

@@ -189,7 +189,7 @@ namespace Nova.Models.Calculos.Deducciones
         /// <summary>
         /// Returns false only when both dates fall inside the pay period, edges included.
         /// </summary>
-        private Boolean EsUnaQna(DateTime FechaIncial, DateTime FechaFinal, Nova.Models.Nomina.Nomina_stNominaTrabajador NominaTrabajador)
+        private Boolean EsUnaQna(DateTime FechaIncial, DateTime FechaFinal, Nomina_stNominaTrabajador NominaTrabajador)
         {
             if (FechaIncial >= NominaTrabajador.Nomina.FechaInicio && FechaFinal <= NominaTrabajador.Nomina.FechaTermino)
                 return false;
@@ -197,7 +197,7 @@ namespace Nova.Models.Calculos.Deducciones
                 return true;
         }
 
-        private Int32 DiasIncidenciaQuincena(DateTime FechaIncial, DateTime FechaFinal, Nova.Models.Nomina.Nomina_stNominaTrabajador NominaTrabajador)
+        private Int32 DiasIncidenciaQuincena(DateTime FechaIncial, DateTime FechaFinal, Nomina_stNominaTrabajador NominaTrabajador)
         {
             Int32 DiasIncidencia = 0;
             if ((FechaIncial >= NominaTrabajador.Nomina.FechaInicio && FechaFinal <= NominaTrabajador.Nomina.FechaTermino) ||

@@ -11,7 +11,7 @@ namespace Nova.Models.Calculos.Deducciones
     /// </summary>
     public class PermisoSinGoceSueldoBase : IDeduccionBehavior
     {
-        public void Calcular(Convenios_stConvenioLaboralTrabajadorCategoria ConvenioLaboralTrabajadorCategoria, Nomina.Nomina_stNominaTrabajador NominaTrabajador)
+        public void Calcular(Convenios_stConvenioLaboralTrabajadorCategoria ConvenioLaboralTrabajadorCategoria, Nomina_stNominaTrabajador NominaTrabajador)
         {
           
             if (NominaTrabajador.IncidenciaTrabajador != null)

@@ -9,7 +9,7 @@ namespace Nova.Models.Calculos.Deducciones
     /// </summary>
     public class RiesgoTrabajo : IDeduccionBehavior
     {
-        public void Calcular(Convenios_stConvenioLaboralTrabajadorCategoria ConvenioLaboralTrabajadorCategoria, Nomina.Nomina_stNominaTrabajador NominaTrabajador)
+        public void Calcular(Convenios_stConvenioLaboralTrabajadorCategoria ConvenioLaboralTrabajadorCategoria, Nomina_stNominaTrabajador NominaTrabajador)
         {
             var db = new bdNovaEntities();
 
@@ -166,14 +166,14 @@ namespace Nova.Models.Calculos.Deducciones
         /// <summary>
         /// Returns true when the leave is not wholly inside the pay period, despite the name.
         /// </summary>
-        private bool EsUnaQna(DateTime FechaIncial, DateTime FechaFinal, Nomina.Nomina_stNominaTrabajador NominaTrabajador)
+        private bool EsUnaQna(DateTime FechaIncial, DateTime FechaFinal, Nomina_stNominaTrabajador NominaTrabajador)
         {
             if (FechaIncial >= NominaTrabajador.Nomina.FechaInicio && FechaFinal <= NominaTrabajador.Nomina.FechaTermino)
                 return false;
             return true;
         }
 
-        private int DiasIncidenciaQuincena(DateTime FechaIncial, DateTime FechaFinal, Nomina.Nomina_stNominaTrabajador NominaTrabajador)
+        private int DiasIncidenciaQuincena(DateTime FechaIncial, DateTime FechaFinal, Nomina_stNominaTrabajador NominaTrabajador)
         {
             int DiasIncapacidad = 0;
 

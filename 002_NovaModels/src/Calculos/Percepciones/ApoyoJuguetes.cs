@@ -86,5 +86,6 @@ namespace Nova.Models.Calculos.Percepciones
             }
             return tothijos;
         }
+        void IPercepcionBehavior.Calcular(Convenios_stConvenioLaboralTrabajadorCategoria ConvenioLaboralTrabajadorCategoria, Nomina_stNominaTrabajador NominaTrabajador, bool Ajuste) => Calcular(ConvenioLaboralTrabajadorCategoria, NominaTrabajador);
     }
 }

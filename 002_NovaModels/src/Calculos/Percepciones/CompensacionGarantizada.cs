@@ -64,5 +64,6 @@ namespace Nova.Models.Calculos.Percepciones
                     NominaTrabajador.ListaPercepcionesTrabajadores.Add(percepcion);
             }
         }
+        void IPercepcionBehavior.Calcular(Convenios_stConvenioLaboralTrabajadorCategoria ConvenioLaboralTrabajadorCategoria, Nomina_stNominaTrabajador NominaTrabajador, bool Ajuste) => Calcular(ConvenioLaboralTrabajadorCategoria, NominaTrabajador);
     }
 }

@@ -82,7 +82,7 @@ namespace Nova.Models.Calculos.Percepciones
                         // cost.
                         if (diaslaboradosporcct < 15)
                         {
-                            percepcionAyudaTransporte.Importe = (Categoria.CostoAyudaTransporte * diaslaboradosporcct * Categoria.Plazas_ctCategoria.Catalogos_ctJornadaLaboral.HorasMaximo / diasplantilla) * diasIncidencias;
+                            percepcionAyudaTransporte.Importe = ((Categoria.CostoAyudaTransporte ?? 0) * diaslaboradosporcct * Categoria.Plazas_ctCategoria.Catalogos_ctJornadaLaboral.HorasMaximo / diasplantilla) * diasIncidencias;
                         }
                         else
                         {
@@ -91,11 +91,11 @@ namespace Nova.Models.Calculos.Percepciones
 
                             if (bajasPorRenuncia != null || (ConvenioLaboralTrabajadorCategoria.FechaTermino != null && ConvenioLaboralTrabajadorCategoria.FechaTermino < NominaTrabajador.Nomina_stNomina.FechaTermino || NominaTrabajador.Nomina_stNomina.FechaInicio.AddDays(1) == ConvenioLaboralTrabajadorCategoria.FechaInicio))
                             {
-                                percepcionAyudaTransporte.Importe = Categoria.CostoAyudaTransporte * diaslaboradosporcct * Categoria.Plazas_ctCategoria.Catalogos_ctJornadaLaboral.HorasMaximo / diasplantilla * diasIncidencias;
+                                percepcionAyudaTransporte.Importe = (Categoria.CostoAyudaTransporte ?? 0) * diaslaboradosporcct * Categoria.Plazas_ctCategoria.Catalogos_ctJornadaLaboral.HorasMaximo / diasplantilla * diasIncidencias;
                             }
                             else
                             {
-                                percepcionAyudaTransporte.Importe = Categoria.CostoAyudaTransporte * diasplantilla * Categoria.Plazas_ctCategoria.Catalogos_ctJornadaLaboral.HorasMaximo / diasplantilla * diasIncidencias;
+                                percepcionAyudaTransporte.Importe = (Categoria.CostoAyudaTransporte ?? 0) * diasplantilla * Categoria.Plazas_ctCategoria.Catalogos_ctJornadaLaboral.HorasMaximo / diasplantilla * diasIncidencias;
                             }
                         }
                         ConfigurarPercepcion(percepcionAyudaTransporte, ConvenioLaboralTrabajadorCategoria, NominaTrabajador, "AYUDA PARA TRANSPORTE");

@@ -97,5 +97,6 @@ namespace Nova.Models.Calculos.Percepciones
                         NominaTrabajador.ListaPercepcionesTrabajadores.Add(pnt1);
             }
         }
+        void IPercepcionBehavior.Calcular(Convenios_stConvenioLaboralTrabajadorCategoria ConvenioLaboralTrabajadorCategoria, Nomina_stNominaTrabajador NominaTrabajador, bool Ajuste) => Calcular(ConvenioLaboralTrabajadorCategoria, NominaTrabajador);
     }
 }

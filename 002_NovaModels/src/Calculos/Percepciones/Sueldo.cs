@@ -287,7 +287,7 @@ namespace Nova.Models.Calculos.Percepciones
 
                     // Only the first cost-hour-jornada in force for the category is used. If there
                     // is none, processing stops with an error naming the category.
-                    Nova.Models.Plazas.Plazas_ctCostoHoraJornada costosConvenioPlaza = NominaTrabajador.Plazas_ctCostoHoraJornadaVigentes.Where(d => d.IdCategoria == ConvenioLaboralTrabajadorCategoria.Plazas_stDistribucionPlazaCategoria.Plazas_ctCategoria.IdCategoria).FirstOrDefault();
+                    Plazas_ctCostoHoraJornada costosConvenioPlaza = NominaTrabajador.Plazas_ctCostoHoraJornadaVigentes.Where(d => d.IdCategoria == ConvenioLaboralTrabajadorCategoria.Plazas_stDistribucionPlazaCategoria.Plazas_ctCategoria.IdCategoria).FirstOrDefault();
 
                     if (costosConvenioPlaza == null)
                         throw new ApplicationException("No existe costo-hora-jornada para la categoría: " + ConvenioLaboralTrabajadorCategoria.Plazas_stDistribucionPlazaCategoria.Plazas_ctCategoria.Categoria);
@@ -423,5 +423,6 @@ namespace Nova.Models.Calculos.Percepciones
                 }
             }
         }
+        void IPercepcionBehavior.Calcular(Convenios_stConvenioLaboralTrabajadorCategoria ConvenioLaboralTrabajadorCategoria, Nomina_stNominaTrabajador NominaTrabajador, bool Ajuste) => Calcular(ConvenioLaboralTrabajadorCategoria, NominaTrabajador);
     }
 }
