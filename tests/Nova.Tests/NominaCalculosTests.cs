@@ -1,0 +1,144 @@
+using System;
+using System.Collections.Generic;
+using System.Globalization;
+using System.Threading;
+using Nova.Libraries;
+using Nova.Models;
+using Nova.Models.Calculos.Percepciones;
+using Nova.Models.IncidenciaPermiso;
+using Nova.Models.Nomina;
+using Xunit;
+
+namespace Nova.Tests
+{
+    public class NominaCalculosTests
+    {
+        // Trabajador 7 en la categoría 5, con la plantilla de la nómina que se le pase
+        static Convenios_stConvenioLaboralTrabajadorCategoria Convenio(string categoria = "SUPERVISOR")
+        {
+            return new Convenios_stConvenioLaboralTrabajadorCategoria
+            {
+                IdConvenioLaboralTrabajadorCategoria = 5,
+                Convenios_stConvenioLaboralTrabajador = new Convenios_stConvenioLaboralTrabajador
+                {
+                    IdTrabajador = 7,
+                    Kardex_ctTrabajador = new Kardex_ctTrabajador { IdTrabajador = 7, EsCuotaSindical = true }
+                },
+                Plazas_stDistribucionPlazaCategoria = new Plazas_stDistribucionPlazaCategoria
+                {
+                    Plazas_ctCategoria = new Plazas_ctCategoria { IdCategoria = 9, Categoria = categoria }
+                }
+            };
+        }
+
+        static Nomina_stNominaTrabajador Nomina(DateTime inicio, DateTime termino, params string[] percepciones)
+        {
+            var nt = new Nomina_stNominaTrabajador { Nomina_stNomina = new Nomina_stNomina { FechaInicio = inicio, FechaTermino = termino } };
+            short id = 1;
+            foreach (var p in percepciones)
+                nt.PlantillaNominaPercepciones.Add(new Percepciones_stPlantillaNominaPercepciones { IdPlantillaNominaPercepcion = id++, Percepciones_ctPercepcion = new Percepciones_ctPercepcion { Percepcion = p } });
+            return nt;
+        }
+
+        [Fact]
+        public void ObtenerQuincenaNumeraLasQuincenasDelAño()
+        {
+            Assert.Equal("01", IncidenciaPermisoTrabajadorProcesoEstatus.ObtenerQuincena(new DateTime(2024, 1, 15)));
+            Assert.Equal("02", IncidenciaPermisoTrabajadorProcesoEstatus.ObtenerQuincena(new DateTime(2024, 1, 16)));
+            Assert.Equal("06", IncidenciaPermisoTrabajadorProcesoEstatus.ObtenerQuincena(new DateTime(2024, 3, 20)));
+            Assert.Equal("24", IncidenciaPermisoTrabajadorProcesoEstatus.ObtenerQuincena(new DateTime(2024, 12, 31)));
+        }
+
+        [Fact]
+        public void AyudaDespensaSoloParaLasCategoriasExceptuadas()
+        {
+            Assert.True(AyudaDespensaExcepciones.Calcular(Convenio("SECRETARIA DE DIRECTOR DE ÁREA")));
+            Assert.False(AyudaDespensaExcepciones.Calcular(Convenio("SECRETARIA DE DIRECTOR DE AREA")));
+            Assert.False(AyudaDespensaExcepciones.Calcular(Convenio("supervisor")));
+        }
+
+        [Fact]
+        public void FechasYNombresDeDiasYMeses()
+        {
+            Assert.Equal("5 de marzo de 2024", new FormatoFechaMesTexto().FormatoFechaTextoMes(new DateTime(2024, 3, 5)));
+            Assert.Equal("Miércoles", Dias.Nombre(3));
+            Assert.Equal("Desconocido", Dias.Nombre(8));
+            Assert.Equal("Do", Dias.AbreviaturaDiaSemana(DayOfWeek.Sunday));
+            Assert.Equal("FEBRERO", Meses.GetNombreMes(2));
+
+            var cultura = Thread.CurrentThread.CurrentCulture;
+            Thread.CurrentThread.CurrentCulture = new CultureInfo("es-MX");
+            try
+            {
+                Assert.Equal("MARZO", Meses.Nombre(3));
+                Assert.Equal("Desconocido", Meses.Nombre(14));
+            }
+            finally { Thread.CurrentThread.CurrentCulture = cultura; }
+
+            // Enero y marzo (que termina el 31) tienen 31 días; febrero no
+            Assert.Equal(2, Meses.NumeroDeMesesCon31Dias(new DateTime(2023, 1, 15), new DateTime(2023, 3, 31)));
+            Assert.Equal(0, Meses.NumeroDeMesesCon31Dias(new DateTime(2023, 3, 1), new DateTime(2023, 3, 30)));
+            // Febrero se completa a 30 días
+            Assert.Equal(2, Meses.SumarDiasSiEsFebreroa30(new DateTime(2023, 2, 16), new DateTime(2023, 2, 28)));
+            Assert.Equal(1, Meses.SumarDiasSiEsFebreroa30(new DateTime(2024, 2, 16), new DateTime(2024, 2, 29)));
+        }
+
+        [Fact]
+        public void PremioAntiguedadSePagaEnLaQuincenaDelAniversario()
+        {
+            Func<DateTime, DateTime, int, Nomina_stNominaTrabajador> calcula = (inicio, termino, años) =>
+            {
+                var nt = Nomina(inicio, termino, "PREMIO DE ANTIGUEDAD");
+                nt.ParametrosRelacionLaboral = new Catalogos_ctParametrosRelacionLaboral { Premio10 = 5000m, Premio15 = 7000m };
+                nt.TrabajadorAntiguedad.Lista.Add(new Antiguedad { IdTrabajador = 7, FechaIngreso = new DateTime(2014, 1, 20), Years = años });
+                new PremioAntiguedad().Calcular(Convenio(), nt, (string)null);
+                return nt;
+            };
+
+            var pagada = calcula(new DateTime(2024, 1, 16), new DateTime(2024, 1, 31), 10).ListaPercepcionesTrabajadores;
+            Assert.Single(pagada);
+            Assert.Equal(5000m, pagada[0].Importe);
+            Assert.Equal(5, pagada[0].IdConvenioLaboralTrabajadorCategoria);
+
+            // Fuera de la quincena del aniversario o en un año que no es de premio, nada
+            Assert.Empty(calcula(new DateTime(2024, 2, 1), new DateTime(2024, 2, 15), 10).ListaPercepcionesTrabajadores);
+            Assert.Empty(calcula(new DateTime(2024, 1, 16), new DateTime(2024, 1, 31), 11).ListaPercepcionesTrabajadores);
+        }
+
+        [Fact]
+        public void QuinquenioPorAñosDeAntiguedad()
+        {
+            Func<int, decimal> importe = años =>
+            {
+                var nt = Nomina(new DateTime(2024, 3, 1), new DateTime(2024, 3, 15), "SUELDO", "QUINQUENIO");
+                nt.ParametrosRelacionLaboral = new Catalogos_ctParametrosRelacionLaboral { EsCalcularQuinquenio = true, AñosQuinquenio = 5, PorcentajeQuinquenio = 0.02m };
+                nt.Plazas_ctCostoHoraJornadaVigentes.Add(new Plazas_ctCostoHoraJornada { IdCategoria = 9, CostoPorHora = 30m, Plazas_ctCategoria = new Plazas_ctCategoria { Catalogos_ctJornadaLaboral = new Catalogos_ctJornadaLaboral { HorasMinimo = 8 } } });
+                // El sueldo ya calculado de la quincena manda sobre el costo por hora
+                nt.ListaPercepcionesTrabajadores.Add(new PercepcionesNominaTrabajador { IdConvenioLaboralTrabajadorCategoria = 5, IdPlantillaNominaPercepcion = 1, Importe = 3750m });
+                nt.QuinquenioTrabajadorAntiguedad.Lista.Add(new Antiguedad { IdTrabajador = 7, Years = años });
+                return new Quinquenio().ImporteQuinquenioTrabajador(Convenio(), nt);
+            };
+
+            Assert.Equal(0m, importe(4));
+            Assert.Equal(750m, importe(10));      // 3750 * 0.02 * 10
+            Assert.Equal(2343.75m, importe(25));  // desde 21 años: 0.025 por año
+        }
+
+        [Fact]
+        public void ApoyoCulturaDeporteSeProrrateaEntre15Dias()
+        {
+            var nt = Nomina(new DateTime(2024, 3, 1), new DateTime(2024, 3, 15), "APOYO PARA LA CULTURA Y EL DEPORTE");
+            nt.PlantillaNominaPercepciones[0].Importe = 300m;
+            nt.PlantillaNominaPercepcionesRelacionLaboral.AddRange(nt.PlantillaNominaPercepciones);
+            nt.ListaVariablesNominaTrabajador.Add(new VariablesNominaTrabajador { IdConvenioLaboralTrabajadorCategoria = 5, Concepto = "DIASLABORADOS", Importe = 10 });
+
+            new ApoyoCulturaDeporte().Calcular(Convenio(), nt);
+            Assert.Equal(200m, Assert.Single(nt.ListaPercepcionesTrabajadores).Importe);
+
+            // En el cálculo de incapacidades va a su propia lista y no se repite
+            new ApoyoCulturaDeporte().Calcular(Convenio(), nt, "INCAPACIDADES");
+            new ApoyoCulturaDeporte().Calcular(Convenio(), nt, "INCAPACIDADES");
+            Assert.Equal(200m, Assert.Single(nt.ListaPercepcionesTrabajadoresCCTIMSS).Importe);
+        }
+    }
+}
