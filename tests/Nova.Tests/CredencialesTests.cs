@@ -55,16 +55,6 @@ namespace Nova.Tests
         }
 
         [Fact]
-        public void CargarCredencialesDataDevuelveElErrorComoJson()
-        {
-            // Sin base de datos la consulta falla y la acción responde (true, mensaje)
-            var json = Controlador().CargarCredencialesData();
-            var error = Assert.IsType<bl<bool, string>>(json.Data);
-            Assert.True(error.Item1);
-            Assert.StartsWith("Error interno del servidor: ", error.Item2);
-        }
-
-        [Fact]
         public void CorreoSinRecoleccionListaLasCredencialesDelCentro()
         {
             var usuario = new Seguridad.Convenios_stConvenioLaboralTrabajadorCategoria

@@ -32,6 +32,7 @@ namespace Nova.Tests
         {
             // Sin año (la primera carga de la página) no se abre la conexión: lista vacía.
             var ctx = Contexto.Nuevo("ana@escuela.example");
+            Contexto.CachePermisos();
             ctx.Session["Usuario"] = new Seguridad.Convenios_stConvenioLaboralTrabajadorCategoria { IdConvenioLaboralTrabajadorCategoria = 5 };
             Assert.Empty(IncidenciaPermiso_stIncidenciaTrabajador.getIncidenciasDiasEconomicos(null, null, null));
             Assert.Empty(IncidenciaPermiso_stIncidenciaTrabajador.getIncidenciasDiasEconomicosMesas(null, "", ""));
