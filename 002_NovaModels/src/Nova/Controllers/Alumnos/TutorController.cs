@@ -1,8 +1,6 @@
 using Dapper;
 using Nova.Libraries;
 using Nova.Models;
-using Nova.Models.Sistema;
-using Nova.Models.Titulacion;
 using Rotativa;
 using Rotativa.Options;
 using System;
