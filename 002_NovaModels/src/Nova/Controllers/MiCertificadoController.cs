@@ -77,6 +77,7 @@ namespace Nova.Controllers
             }
 
         }
+        [AllowAnonymous]
         public ActionResult DetalleFolio()
         {
             return View();

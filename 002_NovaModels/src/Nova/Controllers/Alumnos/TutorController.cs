@@ -105,7 +105,7 @@ namespace Nova.Controllers.Alumnos
         [TutoresAuthorize, HasPermission("Tutores")]
         public ActionResult Boleta()
         {
-            ViewBag.Layout = " ~/Views/Shared/_Alumnos2017.cshtml";
+            ViewBag.Layout = "~/Views/Shared/_Alumnos2017.cshtml";
             List<GrupoAlumnosEvaluaciones> alumnos= Nova.Models.Alumnos.getAlumnosCiclos(Models.Usuario.Tutor().Curp, Models.Usuario.Tutor().Matricula);
             List<List<KardexAlumno>> listaBoletas = new List<List<KardexAlumno>>();
             foreach (GrupoAlumnosEvaluaciones g in alumnos)
@@ -117,7 +117,7 @@ namespace Nova.Controllers.Alumnos
         [TutoresAuthorize, HasPermission("Tutores")]
         public ActionResult TestBoleta(string curp, string matricula)
         {
-            ViewBag.Layout = " ~/Views/Shared/_Alumnos2017.cshtml";
+            ViewBag.Layout = "~/Views/Shared/_Alumnos2017.cshtml";
             List<GrupoAlumnosEvaluaciones> alumnos = Nova.Models.Alumnos.getAlumnosCiclos(curp, matricula);
             List<List<KardexAlumno>> listaBoletas = new List<List<KardexAlumno>>();
             foreach (GrupoAlumnosEvaluaciones g in alumnos)

@@ -173,7 +173,7 @@ namespace Nova.Controllers.Asignaturas
         [HasPermission("Alumnos")]
         public ActionResult Boleta()
         {
-            ViewBag.Layout = " ~/Views/Shared/_Alumnos2017.cshtml";
+            ViewBag.Layout = "~/Views/Shared/_Alumnos2017.cshtml";
 
             var alumnos = Models.Alumnos.getAlumnosCiclos(Usuario.Alumno().Curp, Usuario.Alumno().Matricula);
             List<List<KardexAlumno>> dats = new List<List<KardexAlumno>>();
@@ -187,7 +187,7 @@ namespace Nova.Controllers.Asignaturas
         [HasPermission("Alumnos")]
         public ActionResult TestBoleta(string curp, string matricula)
         {
-            ViewBag.Layout = " ~/Views/Shared/_Alumnos2017.cshtml";
+            ViewBag.Layout = "~/Views/Shared/_Alumnos2017.cshtml";
 
             var alumnos = Models.Alumnos.getAlumnosCiclos(curp, matricula);
             List<List<KardexAlumno>> dats = new List<List<KardexAlumno>>();
