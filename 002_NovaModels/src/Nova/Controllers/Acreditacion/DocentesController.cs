@@ -32,6 +32,17 @@ namespace Nova.Controllers.Acreditacion
         {
             List<AlumnosPorHorario> l = Docentes.AlumnosPorHorario(id);
             ViewBag.AsistenciasAlumnos = Docentes.AsistenciasAlumnosPorHorario(id);
+            ViewBag.id = id;
+            ViewBag.date = date;
+            ViewBag.Fechas = DiasSemana(date);
+            return PartialView(l);
+        }
+
+        /// <summary>
+        /// Días de lunes a domingo de la semana de la fecha.
+        /// </summary>
+        public static List<DateTime> DiasSemana(string date)
+        {
             DateTime actual = Convert.ToDateTime(date);
             int week = (int)actual.DayOfWeek;
             int weekstart = (-1) * (week - 1);
@@ -40,19 +51,27 @@ namespace Nova.Controllers.Acreditacion
             DateTime endofweek = startOfWeek.AddDays(6);
 
             List<DateTime> TotalDay = new List<DateTime>();
-            ViewBag.id = id;
-            ViewBag.date = date;
 
             for (DateTime i = startOfWeek; i <= endofweek; i = i.AddDays(1))
             {
                 TotalDay.Add(i);
             }
-            ViewBag.Fechas = TotalDay;
-            return PartialView(l);
+            return TotalDay;
         }
 
         [HttpPost]
         public JsonResult GrabaAsistencia(Int64 id, string data)
+        {
+            bool r = Docentes.GrabarAsistencia(id, AlumnosSeleccionados(data));
+            var exito = new { error = !r, msg = r ? "Se han grabado las asistencias de los alumnos exitosamente" : "No se pudieron grabar las asistencias de los alumnos" };
+
+            return Json(exito, JsonRequestBehavior.AllowGet);
+        }
+
+        /// <summary>
+        /// Lee las casillas "IdHorarioAlumno_yyyymmdd_x_sel" separadas por "|".
+        /// </summary>
+        public static List<HorarioAlumnosSeleccionados> AlumnosSeleccionados(string data)
         {
             string[] valores = data.Split('|');
             List<HorarioAlumnosSeleccionados> alumnosSeleccionados = new List<HorarioAlumnosSeleccionados>();
@@ -68,10 +87,7 @@ namespace Nova.Controllers.Acreditacion
                     alumnosSeleccionados.Add(asiste);
                 }
             }
-            bool r = Docentes.GrabarAsistencia(id, alumnosSeleccionados);
-            var exito = new { error = false, msg = "Se han grabado las asistencias de los alumnos exitosamente"};
-
-            return Json(exito, JsonRequestBehavior.AllowGet);
+            return alumnosSeleccionados;
         }
     }
 }
