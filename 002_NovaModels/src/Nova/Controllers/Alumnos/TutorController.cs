@@ -1,8 +1,6 @@
 using Dapper;
 using Nova.Libraries;
 using Nova.Models;
-using Nova.Models.Sistema;
-using Nova.Models.Titulacion;
 using Rotativa;
 using Rotativa.Options;
 using System;
@@ -107,7 +105,7 @@ namespace Nova.Controllers.Alumnos
         [TutoresAuthorize, HasPermission("Tutores")]
         public ActionResult Boleta()
         {
-            ViewBag.Layout = " ~/Views/Shared/_Alumnos2017.cshtml";
+            ViewBag.Layout = "~/Views/Shared/_Alumnos2017.cshtml";
             List<GrupoAlumnosEvaluaciones> alumnos= Nova.Models.Alumnos.getAlumnosCiclos(Models.Usuario.Tutor().Curp, Models.Usuario.Tutor().Matricula);
             List<List<KardexAlumno>> listaBoletas = new List<List<KardexAlumno>>();
             foreach (GrupoAlumnosEvaluaciones g in alumnos)
@@ -119,7 +117,7 @@ namespace Nova.Controllers.Alumnos
         [TutoresAuthorize, HasPermission("Tutores")]
         public ActionResult TestBoleta(string curp, string matricula)
         {
-            ViewBag.Layout = " ~/Views/Shared/_Alumnos2017.cshtml";
+            ViewBag.Layout = "~/Views/Shared/_Alumnos2017.cshtml";
             List<GrupoAlumnosEvaluaciones> alumnos = Nova.Models.Alumnos.getAlumnosCiclos(curp, matricula);
             List<List<KardexAlumno>> listaBoletas = new List<List<KardexAlumno>>();
             foreach (GrupoAlumnosEvaluaciones g in alumnos)
