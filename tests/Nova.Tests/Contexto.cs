@@ -6,6 +6,9 @@ using System.Web.Mvc;
 using System.Web.Routing;
 using System.Web.SessionState;
 
+// Las pruebas comparten HttpContext.Current, la configuración y las cachés estáticas: una a la vez.
+[assembly: Xunit.CollectionBehavior(DisableTestParallelization = true)]
+
 namespace Nova.Tests
 {
     /// <summary>
@@ -13,6 +16,24 @@ namespace Nova.Tests
     /// </summary>
     static class Contexto
     {
+        /// <summary>
+        /// Bajo Mono, armar un HttpContext cambia la configuración a la de System.Web, sin las cadenas de
+        /// App.config; EF guarda las cadenas la primera vez que se usa: se le hace leerlas antes.
+        /// </summary>
+        static Contexto()
+        {
+            var actual = HttpContext.Current;
+            HttpContext.Current = null;
+            using (var bd = new Nova.Models.bdNovaEntities())
+                bd.Database.Connection.ToString();
+            HttpContext.Current = actual;
+        }
+
+        public static void SinPeticion()
+        {
+            HttpContext.Current = null;
+        }
+
         public static HttpContext Nuevo(string usuario = null, string url = "http://localhost/")
         {
             var ctx = new HttpContext(new HttpRequest("", url, ""), new HttpResponse(new StringWriter()));

@@ -15,7 +15,7 @@ namespace Nova.Tests
         public ModeloEfTests()
         {
             // Bajo Mono la configuración de EF no se lee con un HttpContext a medias de otra prueba.
-            HttpContext.Current = null;
+            Contexto.SinPeticion();
         }
 
         [Fact]
