@@ -8,6 +8,8 @@ using System.Web.SessionState;
 
 // Las pruebas comparten HttpContext.Current, la configuración y las cachés estáticas: una a la vez.
 [assembly: Xunit.CollectionBehavior(DisableTestParallelization = true)]
+// Contexto se arma antes de la primera prueba, corran en el orden que corran.
+[assembly: Xunit.TestFramework("Nova.Tests.MarcoPruebas", "Nova.Tests")]
 
 namespace Nova.Tests
 {
@@ -17,8 +19,8 @@ namespace Nova.Tests
     static class Contexto
     {
         /// <summary>
-        /// Bajo Mono, armar un HttpContext cambia la configuración a la de System.Web, sin las cadenas de
-        /// App.config; EF guarda las cadenas la primera vez que se usa: se le hace leerlas antes.
+        /// Bajo Mono, armar un HttpContext o usar HttpUtility cambia la configuración a la de System.Web, sin
+        /// las cadenas de App.config; EF guarda las cadenas la primera vez que se usa: se le hace leerlas antes.
         /// </summary>
         static Contexto()
         {
@@ -70,6 +72,17 @@ namespace Nova.Tests
             controlador.ControllerContext = new ControllerContext(http, ruta, controlador);
             var descriptor = new ReflectedControllerDescriptor(controlador.GetType()).FindAction(controlador.ControllerContext, accion);
             return new ActionExecutingContext(controlador.ControllerContext, descriptor, new System.Collections.Generic.Dictionary<string, object>());
+        }
+    }
+
+    /// <summary>
+    /// El marco de xunit de siempre, que antes de descubrir y correr las pruebas arma Contexto.
+    /// </summary>
+    public class MarcoPruebas : Xunit.Sdk.XunitTestFramework
+    {
+        public MarcoPruebas(Xunit.Abstractions.IMessageSink mensajes) : base(mensajes)
+        {
+            System.Runtime.CompilerServices.RuntimeHelpers.RunClassConstructor(typeof(Contexto).TypeHandle);
         }
     }
 }

@@ -2,6 +2,8 @@ using System;
 using System.Collections;
 using System.Collections.Generic;
 using System.Data.Entity;
+using System.Data.Entity.Core;
+using System.Data.SqlClient;
 using System.Linq;
 using System.Linq.Expressions;
 using System.Reflection;
@@ -22,11 +24,12 @@ namespace Nova.Tests
         [Fact]
         public void LaLigaQueArmaCandidatoSeLeeHastaLaBase()
         {
-            // Como en ReenviaEmail; aquí no hay base: el token se lee y la falla viene de EF.
+            // Como en ReenviaEmail; aquí no hay base: el token se lee y EF llega a abrir la conexión al servidor.
             var token = new UrlEncryptor(new { IdKardexSolicitudEvaluacion = 42L }).EncryptedQueryString;
             var error = Assert.Throws<HttpException>(() => IngresoPersonal.ObtenKardexSolicitudEvaluaciones(token));
             Assert.Equal(403, error.GetHttpCode());
-            Assert.StartsWith("System.Data.Entity", error.InnerException.TargetSite.DeclaringType.Namespace);
+            var abrir = Assert.IsType<EntityException>(error.InnerException);
+            Assert.IsType<SqlException>(abrir.InnerException);
         }
 
         [Theory]
