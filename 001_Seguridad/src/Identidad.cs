@@ -38,7 +38,7 @@ namespace Seguridad
 			if (HttpContext.Current.Session["Usuario"] == null)
 			{
 				string nombre = HttpContext.Current.User.Identity.Name;
-				// Case-insensitive match here, while PermisosSatelites compares names exactly.
+				// Case-insensitive match here, as in PermisosSatelites.
 				var kardexUsuario = SingletonRoles.KardexUsuario.Where(q => q.Nombre.ToLower() == nombre.ToLower());
 				if (kardexUsuario.Count() == 0)
 				{
@@ -312,7 +312,7 @@ namespace Seguridad
 			RolesUsuario SingletonRoles = RolesUsuario.Instance;
 
 			string nombre = HttpContext.Current.User.Identity.Name;
-			var kardexUsuario = SingletonRoles.KardexUsuario.Where(q => q.Nombre == nombre);
+			var kardexUsuario = SingletonRoles.KardexUsuario.Where(q => q.Nombre.ToLower() == nombre.ToLower());
 			if (kardexUsuario.Count() == 0)
 			{
 				throw new Exception("El existe relación entre el usuario y kardex");
