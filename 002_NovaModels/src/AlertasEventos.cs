@@ -61,7 +61,7 @@ namespace Nova.Models
 
                 // Counts document assignments that no unit has reported yet, meaning FechaReporte
                 // is null.
-                var alertadocumento = db.SieDocumentoEstructura.Where(a => a.FechaReporte == null).Select(a => new { });
+                var alertadocumento = db.SieDocumentoEstructura.Where(d => d.FechaReporte == null).Select(d => new { });
                 if (alertadocumento != null)
                 {
                     a1.controlador = "SieDocumentoEstructuras";
@@ -93,7 +93,7 @@ namespace Nova.Models
                     a2.accion = "Index";
                     a2.tipoicono = TipoIcono.aviso;
                     a2.mensaje = "Eventos";
-                    a2.numero = "0";
+                    a2.numero = alertaeventos.Count().ToString();
                     a2.idLi = "id3";
                 }
                 ListaAlertas.Add(a2);
