@@ -150,8 +150,9 @@ namespace Nova.Models
                 cantidad = cantidad
             };
 
-            // Unlike the other methods, this connection is not closed here.
+            // Like the other methods, this connection is closed once the result is read.
             int a = connection.connection.Query<int>(sql, parameters, commandType: System.Data.CommandType.StoredProcedure).FirstOrDefault();
+            connection.Close();
             return a;
         }
 
