@@ -191,10 +191,10 @@ namespace Nova.Models.AsignarPlaza
                         var mysql = ExceptionExtensions.GetOriginalException(e).Message;
                         r.Messsage = mysql;
                     }
-                    // Complete is also reached after a caught exception. Rows saved before the
-                    // failure (for example, the first half of the swap) are then committed while
-                    // Messsage reports the error.
-                    ts.Complete();
+                    // Complete is reached only when both rows were saved. Otherwise, disposing the
+                    // scope rolls back any row saved before the failure.
+                    if (r.IsValid)
+                        ts.Complete();
                 }
             }
             return r;
@@ -719,13 +719,12 @@ namespace Nova.Models.AsignarPlaza
                 r.Messsage = "La fecha de inicio no puede ser igual o mayor a la de término de la solicitud";
                 return r;
             }
-            // Every branch of this condition also includes a bare "fechatermino <
+            // Every branch of this condition also includes a bare "fechatermino >
             // datosescalafon.FechaTermino" or "fechainicio < datosescalafon.FechaInicio", so the
             // whole test reduces to: reject when the request starts before the leave starts or
-            // ends before the leave ends. Example: leave 01/09 to 31/12, request 01/09 to 30/11 is
-            // rejected because 30/11 < 31/12. When the leave has no end date, the comparison with
+            // ends after the leave ends. When the leave has no end date, the comparison with
             // null is false and only the start date is checked.
-            if (fechainicio < datosescalafon.FechaInicio && (fechatermino > datosescalafon.FechaTermino|| datosescalafon.FechaTermino ==  null) || fechainicio < datosescalafon.FechaInicio && (fechatermino > datosescalafon.FechaTermino || datosescalafon.FechaTermino == null) || fechainicio < datosescalafon.FechaInicio && fechatermino < datosescalafon.FechaTermino || fechainicio < datosescalafon.FechaInicio && datosescalafon.FechaTermino == null || fechatermino < datosescalafon.FechaTermino || fechainicio < datosescalafon.FechaInicio)
+            if (fechainicio < datosescalafon.FechaInicio && (fechatermino > datosescalafon.FechaTermino|| datosescalafon.FechaTermino ==  null) || fechainicio < datosescalafon.FechaInicio && (fechatermino > datosescalafon.FechaTermino || datosescalafon.FechaTermino == null) || fechainicio < datosescalafon.FechaInicio && fechatermino < datosescalafon.FechaTermino || fechainicio < datosescalafon.FechaInicio && datosescalafon.FechaTermino == null || fechatermino > datosescalafon.FechaTermino || fechainicio < datosescalafon.FechaInicio)
             {
                 r.Messsage = "El periodo de fechas de la solicitud está fuera del periodo de la licencia";
                 return r;
@@ -901,9 +900,8 @@ namespace Nova.Models.AsignarPlaza
                     r.IsValid = true;
                     r.Messsage = "Ha generado una solicitud de escalafón para: " +
                         datossuplenteimpresion.Nombre + " " + datossuplenteimpresion.ApellidoPaterno;
-                    // This returns from inside the using block without calling ts.Complete(), so
-                    // disposing the scope rolls back both SaveChanges calls even though IsValid is
-                    // already true.
+                    // The scope is completed before returning from inside the using block.
+                    ts.Complete();
                     return r;
                 }
             }
@@ -1030,11 +1028,9 @@ namespace Nova.Models.AsignarPlaza
             }
             if (datosescalafon != null)
             {
-                // As written, the request is rejected if it starts before the leave, ends after
-                // it, or starts after the leave start while the leave has no end date. Example:
-                // leave from 01/09 with no end, request from 02/09 is rejected, but a request from
-                // exactly 01/09 passes.
-                if (fechainicio < datosescalafon.FechaInicio && (fechatermino > datosescalafon.FechaTermino || datosescalafon.FechaTermino == null) || fechainicio > datosescalafon.FechaInicio && (fechatermino > datosescalafon.FechaTermino || datosescalafon.FechaTermino == null) || fechainicio < datosescalafon.FechaInicio && fechatermino < datosescalafon.FechaTermino || fechainicio < datosescalafon.FechaInicio && datosescalafon.FechaTermino == null || fechatermino > datosescalafon.FechaTermino || fechainicio < datosescalafon.FechaInicio)
+                // As written, the request is rejected if it starts before the leave or ends after
+                // it. When the leave has no end date, only the start date is checked.
+                if (fechainicio < datosescalafon.FechaInicio && (fechatermino > datosescalafon.FechaTermino || datosescalafon.FechaTermino == null) || fechainicio < datosescalafon.FechaInicio && (fechatermino > datosescalafon.FechaTermino || datosescalafon.FechaTermino == null) || fechainicio < datosescalafon.FechaInicio && fechatermino < datosescalafon.FechaTermino || fechainicio < datosescalafon.FechaInicio && datosescalafon.FechaTermino == null || fechatermino > datosescalafon.FechaTermino || fechainicio < datosescalafon.FechaInicio)
                 {
                     r.IsValid = false;
                     r.Messsage = "El periodo de fechas de la solicitud está fuera del periodo de la licencia";
