@@ -37,10 +37,9 @@ namespace Nova.Models
                 DateTime dateInicio = Convert.ToDateTime(p.FechaInicio);
                 DateTime dateTermino = Convert.ToDateTime(p.FechaTermino);
                 DateTime dateAplicacion = Convert.ToDateTime(p.FechaAplicacion);
-                // The range test compares full date and time, so a FechaTermino stored at midnight
-                // excludes a later time on that same day; only the application date is compared by
-                // day.
-                if ((fecha >= dateInicio && fecha <= dateTermino) && (fecha.Date >= dateAplicacion.Date))
+                // The start of the range compares full date and time; the end and the application
+                // date are compared by day, so any time on the last day of validity is included.
+                if ((fecha >= dateInicio && fecha.Date <= dateTermino.Date) && (fecha.Date >= dateAplicacion.Date))
                 {
                     return p;
                 }
