@@ -125,6 +125,8 @@ namespace Nova.Models.Calculos.Deducciones
                 foreach (Creditos_stCreditoTrabajador item in creditosTrabajador)
                 {
                     valor1 = 0;
+                    valor2 = 0;
+                    valor3 = 0;
                     decimal importeAjuste = 0;
                     bool bandAjusteSaldoInsuficiente = false;
 
@@ -325,8 +327,7 @@ namespace Nova.Models.Calculos.Deducciones
                                 // The three INFONAVIT methods are exclusive, checked in the order
                                 // multiple, fixed quota, percentage. Only the first non-null one
                                 // is loaded. valor1 to valor3 are declared outside the loop and
-                                // only valor1 is reset per credit, so a valor2 or valor3 left by
-                                // an earlier credit can still steer the branches below.
+                                // are reset per credit.
                                 if (item.VecesSalarioMinimo != null)
                                 {
                                     valor1 = Convert.ToDecimal(item.VecesSalarioMinimo.Value);
@@ -428,7 +429,7 @@ namespace Nova.Models.Calculos.Deducciones
                                 }
                                 else if (item.Porcentaje > 0)
                                 {
-                                    importeCredito += item.Porcentaje.Value * NominaTrabajador.SueldoBruto;
+                                    importeCredito += (item.Porcentaje.Value / 100) * NominaTrabajador.SueldoBruto;
                                 }
                                 
 
@@ -650,7 +651,7 @@ namespace Nova.Models.Calculos.Deducciones
                                                 else
                                                 {
                                                     sumaimporte = false;
-                                                    diferencia += creditoAjusteFactor.Importe - importeCredito;
+                                                    diferencia += importeCredito - creditoAjusteFactor.Importe;
                                                     decimal restor = diferencia / 15 * diasParaDescontarCreditoAjusteFactor;
                                                     diferencia += restor;
                                                 }
