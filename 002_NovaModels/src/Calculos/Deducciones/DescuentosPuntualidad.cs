@@ -248,14 +248,13 @@ namespace Nova.Models.Calculos.Deducciones
                         // 787.5.
                         decimal TotalImporte = (ImporteHoraQuincena + quincenapp) * DescuentoPuntualidadYAsistencia;
 
-                        if (ApoyoEstudio > decimal.Zero) TotalImporte = ((ApoyoEstudio * TotalImporte) / 100);
 
 
 
 
                         decimal importe = new decimal(0);
                         decimal importePorMes = new decimal(0);
-                        if (PercepcionGasto != null)
+                        if (PercepcionGasto != null && NominaTrabajador.PercepcionPersonalizada.Any(c => c.Percepciones_ctPercepcion.Percepcion == "GASTO ADMINISTRATIVO"))
                         {
                             Percepciones_stPercepcionesPersonalizadas PercepcionGastoActual = NominaTrabajador.PercepcionPersonalizada.Where(c => c.Percepciones_ctPercepcion.Percepcion == "GASTO ADMINISTRATIVO").FirstOrDefault();
 
@@ -309,10 +308,8 @@ namespace Nova.Models.Calculos.Deducciones
                             registro = true;
                         }
 
-                        // The recovered days are logged whenever either amount is positive. On a
-                        // CCT template this holds even if no administrative expense line was
-                        // added.
-                        if (TotalImporte > decimal.Zero || importe > decimal.Zero)
+                        // The recovered days are logged only when a deduction line was added.
+                        if (registro)
                         {
                             Nomina_PagosDiasEconomicosyPuntualidad ppSeisMeses = new Nomina_PagosDiasEconomicosyPuntualidad();
                             ppSeisMeses.IdTrabajador = ConvenioLaboralTrabajadorCategoria.Convenios_stConvenioLaboralTrabajador.IdTrabajador;
