@@ -144,7 +144,7 @@ namespace Nova.Models.Calculos.Deducciones
                     decimal incluyeVales = importeDeduccionPadreIncapacidad;
 
                     Percepciones_stPlantillaNominaPercepciones valesDespensa = NominaTrabajador.PlantillaNominaPercepcionesRelacionLaboral.Where(s => !s.Nomina_ctPlantillaNomina.Plantilla.Contains("PROPORCIONALES") && s.Percepciones_ctPercepcion.Percepcion == "VALES DE DESPENSA" && s.Calcular == true)
-                                                                                                    .OrderByDescending(q => q.Percepciones_ctPercepcion).FirstOrDefault();
+                                                                                                    .OrderByDescending(q => q.IdPlantillaNominaPercepcion).FirstOrDefault();
                     decimal ValesDespImporteIMSS = default(decimal);
                     if (valesDespensa != null)
                     {
@@ -175,6 +175,7 @@ namespace Nova.Models.Calculos.Deducciones
                     if (NominaTrabajador.Nomina_stNomina.Nomina_ctPlantillaNomina.Plantilla.Contains("ODES"))
                     {
                         incluyeVales = incluyeVales + ValesDespImporteIMSS + FondoAhorroImporteIMSS;
+                        importeDeduccionPadreIncapacidad = incluyeVales;
                     }
                     // Daily rate stored on every pending calc row. It includes the CCT IMSS and
                     // integrable additions plus the vouchers figures, always divided by 15
@@ -531,7 +532,7 @@ namespace Nova.Models.Calculos.Deducciones
                     // worked, with a floor of zero.
                     if (saldoEnfermedadGeneralTrabajador != null)
                     {
-                        if (saldoEnfermedadGeneralTrabajador.Saldo > 0)
+                        if (saldoEnfermedadGeneralTrabajador.DiasSaldo > 0)
                         {
                             VariablesNominaTrabajador vv = new VariablesNominaTrabajador();
                             vv.IdConvenioLaboralTrabajadorCategoria = ConvenioLaboralTrabajadorCategoria.IdConvenioLaboralTrabajadorCategoria;
