@@ -106,7 +106,7 @@ namespace Nova.Models.Calculos.Deducciones
                     Percepciones_stPlantillaNominaPercepciones percepcionvales =
                         NominaTrabajador.PlantillaNominaPercepcionesRelacionLaboral.Where(s =>
                         !s.Nomina_ctPlantillaNomina.Plantilla.Contains("PROPORCIONALES") &&
-                        s.Percepciones_ctPercepcion.Percepcion == "VALES DE DESPENSA" && s.Calcular).OrderByDescending(q => q.Percepciones_ctPercepcion).FirstOrDefault();
+                        s.Percepciones_ctPercepcion.Percepcion == "VALES DE DESPENSA" && s.Calcular).OrderByDescending(q => q.IdPlantillaNominaPercepcion).FirstOrDefault();
 
                     decimal pagovalesdespensa = 0;
 
@@ -517,7 +517,7 @@ x => x.Deducciones_ctDeduccion.Deduccion == "ENFERMEDAD GENERAL").FirstOrDefault
                     // and reduced by this period's days. DiasSaldo.Value throws if it is null, but
                     // the query at 69 only returns rows whose DiasSaldo is above zero.
                     if (incidenciasimss != null)
-                        if (incidenciasimss.Saldo > 0)
+                        if (incidenciasimss.DiasSaldo > 0)
                         {
                             VariablesNominaTrabajador variableDias = new VariablesNominaTrabajador();
                             variableDias.IdConvenioLaboralTrabajadorCategoria = ConvenioLaboralTrabajadorCategoria.IdConvenioLaboralTrabajadorCategoria;
