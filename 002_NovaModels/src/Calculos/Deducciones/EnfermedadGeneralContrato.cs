@@ -76,7 +76,7 @@ namespace Nova.Models.Calculos.Deducciones
                                 //Si la FechaInicio de la incapacidad es menor a la FechaInicio de la Nomina y la fecha de termino menor a la de la Nomina 
                                 if (NominaTrabajador.Nomina.FechaInicio > incidencia.FechaInicio && NominaTrabajador.Nomina.FechaTermino > incidencia.FechaTermino)
                             {
-                                DiasProcesarTotales = (incidencia.FechaTermino.Value - incidencia.FechaInicio).Days + 1;
+                                DiasProcesarTotales = (incidencia.FechaTermino.Value - NominaTrabajador.Nomina.FechaInicio).Days + 1;
                             }
                             else
                             {
