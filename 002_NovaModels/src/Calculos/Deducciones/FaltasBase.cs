@@ -29,9 +29,11 @@ namespace Nova.Models.Calculos.Deducciones
             foreach (var faltatrabajador in faltastrabajador)
             {
                 // The rate row must match the absence's category and cover the whole pay period.
-                // With no such row, Tabulador is null and the base salary and efficiency steps
-                // fail when they read it.
-                Tabulador = NominaTrabajador.Plazas_ctCostoHoraJornadaTodos.Where(c => c.IdCategoria == faltatrabajador.Convenios_stConvenioLaboralTrabajadorCategoria.Plazas_stDistribucionPlazaCategoria.IdCategoria && c.FechaInicio <= NominaTrabajador.Nomina_stNomina.FechaInicio && c.FechaTermino >= NominaTrabajador.Nomina_stNomina.FechaTermino).FirstOrDefault();
+                // If the rate changes inside the period, the row in force on the absence's start
+                // date is used. With neither, Tabulador is null and the base salary and efficiency
+                // steps fail when they read it.
+                Tabulador = NominaTrabajador.Plazas_ctCostoHoraJornadaTodos.Where(c => c.IdCategoria == faltatrabajador.Convenios_stConvenioLaboralTrabajadorCategoria.Plazas_stDistribucionPlazaCategoria.IdCategoria && c.FechaInicio <= NominaTrabajador.Nomina_stNomina.FechaInicio && c.FechaTermino >= NominaTrabajador.Nomina_stNomina.FechaTermino).FirstOrDefault()
+                    ?? NominaTrabajador.Plazas_ctCostoHoraJornadaTodos.Where(c => c.IdCategoria == faltatrabajador.Convenios_stConvenioLaboralTrabajadorCategoria.Plazas_stDistribucionPlazaCategoria.IdCategoria && c.FechaInicio <= faltatrabajador.FechaInicio && c.FechaTermino >= faltatrabajador.FechaInicio).FirstOrDefault();
 
                 Nova.Models.Nomina.FaltasTrabajador parteProporcionalhorasnormal = new Nova.Models.Nomina.FaltasTrabajador();
                 Nova.Models.Nomina.FaltasTrabajador parteProporcionalhorasSab = new Nova.Models.Nomina.FaltasTrabajador();
@@ -40,8 +42,11 @@ namespace Nova.Models.Calculos.Deducciones
                 Nova.Models.Nomina.FaltasTrabajador parteProporcionaldespensa = new Nova.Models.Nomina.FaltasTrabajador();
                 Nova.Models.Nomina.FaltasTrabajador parteProporcionalEfic = new Nova.Models.Nomina.FaltasTrabajador();
 
-                // FechaTermino must have a value. The day count includes both ends: for example,
-                // an absence from the 3rd to the 5th gives 2 days of difference plus 1, so 3 days.
+                // An absence with no end date recorded yet has no day count, so it is skipped. The
+                // day count includes both ends: for example, an absence from the 3rd to the 5th
+                // gives 2 days of difference plus 1, so 3 days.
+                if (!faltatrabajador.FechaTermino.HasValue)
+                    continue;
                 TimeSpan restahoras = faltatrabajador.FechaTermino.Value - faltatrabajador.FechaInicio;
                 // Convert.ToInt32 rounds to the nearest whole number rather than truncating, so a
                 // time part on either date can move the count by one day.
@@ -146,12 +151,12 @@ namespace Nova.Models.Calculos.Deducciones
                     }                    
                 }
                 //****************AYUDA PARA TRANSPORTE**********************
-                if (NominaTrabajador.PlantillaNominaPercepciones.Where(x => x.Percepciones_ctPercepcion.Percepcion == "AYUDA PARA TRANSPORTE").FirstOrDefault() != null)
+                if (NominaTrabajador.PlantillaNominaPercepciones.Where(x => x.Percepciones_ctPercepcion.Percepcion == "AYUDA PARA TRANSPORTE").FirstOrDefault() != null && NominaTrabajador.PlantillaNominaDeducciones.Where(x => x.Deducciones_ctDeduccion.Deduccion == "FALTA AYUDA PARA TRANSPORTE").FirstOrDefault() != null)
                 {
                     // The transport aid uses the template amount divided by the fixed divisor
                     // rather than days worked. For example, 300 / 15 = 20 per day, so 60 for 3
-                    // days. This step expects the template to also hold the matching absence
-                    // deduction; without it, reading IdDeduccion fails.
+                    // days. This step runs only when the template also holds the matching absence
+                    // deduction.
                     parteProporcionaldespensa.Importe = (NominaTrabajador.PlantillaNominaPercepciones.Where(x => x.Percepciones_ctPercepcion.Percepcion == "AYUDA PARA TRANSPORTE").FirstOrDefault().Importe / (decimal)IdTabuladorHora).Value * diasfaltas;
                     parteProporcionaldespensa.IdIncidenciaTrabajador = faltatrabajador.IdIncidenciaTrabajador;
                     parteProporcionaldespensa.IdDeduccion = NominaTrabajador.PlantillaNominaDeducciones.Where(x => x.Deducciones_ctDeduccion.Deduccion == "FALTA AYUDA PARA TRANSPORTE").FirstOrDefault().IdDeduccion;
@@ -160,15 +165,15 @@ namespace Nova.Models.Calculos.Deducciones
                     NominaTrabajador.ListaFaltasTrabajador.Add(parteProporcionaldespensa);
                 }
                 //EFICIENCIA
-                if (NominaTrabajador.PlantillaNominaPercepciones.Where(x => x.Percepciones_ctPercepcion.Percepcion == "EFICIENCIA EN EL TRABAJO").FirstOrDefault() != null)
+                if (NominaTrabajador.PlantillaNominaPercepciones.Where(x => x.Percepciones_ctPercepcion.Percepcion == "EFICIENCIA EN EL TRABAJO").FirstOrDefault() != null && NominaTrabajador.PlantillaNominaDeducciones.Where(x => x.Deducciones_ctDeduccion.Deduccion == "FALTA EFICIENCIA EN EL TRABAJO").FirstOrDefault() != null)
                 {
                     // DiasNomina is multiplied and then divided, so it cancels. The result is the
                     // efficiency cost times the maximum hours times the absent days, for example
                     // 10 * 8 * 3 = 240.
                     parteProporcionalEfic.Importe = Tabulador.CostoEficienciaJornada * NominaTrabajador.DiasNomina * Tabulador.Plazas_ctCategoria.Catalogos_ctJornadaLaboral.HorasMaximo / NominaTrabajador.DiasNomina * diasfaltas;
                     parteProporcionalEfic.IdIncidenciaTrabajador = faltatrabajador.IdIncidenciaTrabajador;
-                    // As with transport, the perception being present implies the matching absence
-                    // deduction must exist in the template.
+                    // As with transport, this step runs only when the template also holds the
+                    // matching absence deduction.
                     parteProporcionalEfic.IdDeduccion = NominaTrabajador.PlantillaNominaDeducciones.Where(x => x.Deducciones_ctDeduccion.Deduccion == "FALTA EFICIENCIA EN EL TRABAJO").FirstOrDefault().IdDeduccion;
                     parteProporcionalEfic.IdConvenioLaboralTrabajadorCategoria = ConvenioLaboralTrabajadorCategoria.IdConvenioLaboralTrabajadorCategoria;
                     parteProporcionalEfic.IdTrabajador = ConvenioLaboralTrabajadorCategoria.Convenios_stConvenioLaboralTrabajador.IdTrabajador;
@@ -179,13 +184,13 @@ namespace Nova.Models.Calculos.Deducciones
             if (diasfaltas > 0)
             {
                 Nova.Models.Nomina.DeduccionesNominaTrabajador Deduccionfalta = new Nova.Models.Nomina.DeduccionesNominaTrabajador();
-                // Each block below sums every record for this worker and deduction id, so one
+                // Each block below sums every record for this worker, deduction id and these absences, so one
                 // deduction per concept covers all the absences. Totals of zero or less are not
                 // added.
                 Deducciones_stPlantillaNominaDeducciones faltaSueldo = NominaTrabajador.PlantillaNominaDeducciones.Where(x => x.Deducciones_ctDeduccion.Deduccion == "FALTA SUELDO").FirstOrDefault();
                 if (faltaSueldo != null)
                 {
-                    decimal importeSueldo = NominaTrabajador.ListaFaltasTrabajador.Where(a => a.IdTrabajador == ConvenioLaboralTrabajadorCategoria.Convenios_stConvenioLaboralTrabajador.IdTrabajador && a.IdDeduccion == faltaSueldo.IdDeduccion).Sum(a => a.Importe);
+                    decimal importeSueldo = NominaTrabajador.ListaFaltasTrabajador.Where(a => a.IdTrabajador == ConvenioLaboralTrabajadorCategoria.Convenios_stConvenioLaboralTrabajador.IdTrabajador && a.IdDeduccion == faltaSueldo.IdDeduccion && faltastrabajador.Any(f => f.IdIncidenciaTrabajador == a.IdIncidenciaTrabajador)).Sum(a => a.Importe);
 
                     Deduccionfalta.EsImprimibleRecibo = true;
                     Deduccionfalta.IdConvenioLaboralTrabajadorCategoria = ConvenioLaboralTrabajadorCategoria.IdConvenioLaboralTrabajadorCategoria;
@@ -215,7 +220,7 @@ namespace Nova.Models.Calculos.Deducciones
 
                     if (perQ != null)
                     {
-                        decimal importeQ = NominaTrabajador.ListaFaltasTrabajador.Where(a => a.IdTrabajador == ConvenioLaboralTrabajadorCategoria.Convenios_stConvenioLaboralTrabajador.IdTrabajador && a.IdDeduccion == faltaQ.IdDeduccion).Sum(a => a.Importe);
+                        decimal importeQ = NominaTrabajador.ListaFaltasTrabajador.Where(a => a.IdTrabajador == ConvenioLaboralTrabajadorCategoria.Convenios_stConvenioLaboralTrabajador.IdTrabajador && a.IdDeduccion == faltaQ.IdDeduccion && faltastrabajador.Any(f => f.IdIncidenciaTrabajador == a.IdIncidenciaTrabajador)).Sum(a => a.Importe);
 
                         dedQ.EsImprimibleRecibo = true;
                         dedQ.IdConvenioLaboralTrabajadorCategoria = ConvenioLaboralTrabajadorCategoria.IdConvenioLaboralTrabajadorCategoria;
@@ -242,7 +247,7 @@ namespace Nova.Models.Calculos.Deducciones
                     var perGA = NominaTrabajador.ListaPercepcionesTrabajadores.Where(x => x.IdConvenioLaboralTrabajadorCategoria == ConvenioLaboralTrabajadorCategoria.IdConvenioLaboralTrabajadorCategoria && x.IdPlantillaNominaPercepcion == IdPlantillaNominaPercepcion).FirstOrDefault();
                     if (perGA != null)
                     {
-                        decimal importeGA = NominaTrabajador.ListaFaltasTrabajador.Where(a => a.IdTrabajador == ConvenioLaboralTrabajadorCategoria.Convenios_stConvenioLaboralTrabajador.IdTrabajador && a.IdDeduccion == faltaGasAdmin.IdDeduccion).Sum(a => a.Importe);
+                        decimal importeGA = NominaTrabajador.ListaFaltasTrabajador.Where(a => a.IdTrabajador == ConvenioLaboralTrabajadorCategoria.Convenios_stConvenioLaboralTrabajador.IdTrabajador && a.IdDeduccion == faltaGasAdmin.IdDeduccion && faltastrabajador.Any(f => f.IdIncidenciaTrabajador == a.IdIncidenciaTrabajador)).Sum(a => a.Importe);
                         dedGA.EsImprimibleRecibo = true;
                         dedGA.IdConvenioLaboralTrabajadorCategoria = ConvenioLaboralTrabajadorCategoria.IdConvenioLaboralTrabajadorCategoria;
                         dedGA.IdNomina = NominaTrabajador.Nomina.IdNomina;
@@ -267,7 +272,7 @@ namespace Nova.Models.Calculos.Deducciones
                         Nova.Models.Nomina.DeduccionesNominaTrabajador DeduccionFaltaayudagto = new Nova.Models.Nomina.DeduccionesNominaTrabajador();
                         short IdPlantillaNominaPercepcion = NominaTrabajador.PlantillaNominaPercepciones.Where(x => x.Percepciones_ctPercepcion.Percepcion == "AYUDA PARA TRANSPORTE").FirstOrDefault().IdPlantillaNominaPercepcion;
 
-                        decimal importeAyudaGto = NominaTrabajador.ListaFaltasTrabajador.Where(a => a.IdTrabajador == ConvenioLaboralTrabajadorCategoria.Convenios_stConvenioLaboralTrabajador.IdTrabajador && a.IdDeduccion == Faltaayudagto.IdDeduccion).Sum(a => a.Importe);
+                        decimal importeAyudaGto = NominaTrabajador.ListaFaltasTrabajador.Where(a => a.IdTrabajador == ConvenioLaboralTrabajadorCategoria.Convenios_stConvenioLaboralTrabajador.IdTrabajador && a.IdDeduccion == Faltaayudagto.IdDeduccion && faltastrabajador.Any(f => f.IdIncidenciaTrabajador == a.IdIncidenciaTrabajador)).Sum(a => a.Importe);
 
                         DeduccionFaltaayudagto.EsImprimibleRecibo = true;
                         DeduccionFaltaayudagto.IdConvenioLaboralTrabajadorCategoria = ConvenioLaboralTrabajadorCategoria.IdConvenioLaboralTrabajadorCategoria;
@@ -289,7 +294,7 @@ namespace Nova.Models.Calculos.Deducciones
                     {
                         short IdPlantillaNominaPercepcion = NominaTrabajador.PlantillaNominaPercepciones.Where(x => x.Percepciones_ctPercepcion.Percepcion == "EFICIENCIA EN EL TRABAJO").FirstOrDefault().IdPlantillaNominaPercepcion;
 
-                        decimal importeFaltaEfic = NominaTrabajador.ListaFaltasTrabajador.Where(a => a.IdTrabajador == ConvenioLaboralTrabajadorCategoria.Convenios_stConvenioLaboralTrabajador.IdTrabajador && a.IdDeduccion == faltaefic.IdDeduccion).Sum(a => a.Importe);
+                        decimal importeFaltaEfic = NominaTrabajador.ListaFaltasTrabajador.Where(a => a.IdTrabajador == ConvenioLaboralTrabajadorCategoria.Convenios_stConvenioLaboralTrabajador.IdTrabajador && a.IdDeduccion == faltaefic.IdDeduccion && faltastrabajador.Any(f => f.IdIncidenciaTrabajador == a.IdIncidenciaTrabajador)).Sum(a => a.Importe);
 
                         FaltaEfic.EsImprimibleRecibo = true;
                         FaltaEfic.IdConvenioLaboralTrabajadorCategoria = ConvenioLaboralTrabajadorCategoria.IdConvenioLaboralTrabajadorCategoria;
@@ -314,7 +319,7 @@ namespace Nova.Models.Calculos.Deducciones
                     {
                         short IdPlantillaNominaPercepcion = NominaTrabajador.PlantillaNominaPercepciones.Where(x => x.Percepciones_ctPercepcion.Percepcion == "APOYO ZONA MARGINAL").FirstOrDefault().IdPlantillaNominaPercepcion;
 
-                        decimal importefaltazm = NominaTrabajador.ListaFaltasTrabajador.Where(a => a.IdTrabajador == ConvenioLaboralTrabajadorCategoria.Convenios_stConvenioLaboralTrabajador.IdTrabajador && a.IdDeduccion == falzonmar.IdDeduccion).Sum(a => a.Importe);
+                        decimal importefaltazm = NominaTrabajador.ListaFaltasTrabajador.Where(a => a.IdTrabajador == ConvenioLaboralTrabajadorCategoria.Convenios_stConvenioLaboralTrabajador.IdTrabajador && a.IdDeduccion == falzonmar.IdDeduccion && faltastrabajador.Any(f => f.IdIncidenciaTrabajador == a.IdIncidenciaTrabajador)).Sum(a => a.Importe);
                         bool EsImprimibleRecibo = true;
                         DeduccionFalapoyozm.EsImprimibleRecibo = EsImprimibleRecibo;
                         DeduccionFalapoyozm.IdConvenioLaboralTrabajadorCategoria = ConvenioLaboralTrabajadorCategoria.IdConvenioLaboralTrabajadorCategoria;
@@ -339,16 +344,16 @@ namespace Nova.Models.Calculos.Deducciones
                 NominaTrabajador.ListaVariablesNominaTrabajador.Add(VariableIncidencia);
 
                 // TOTAL_FALTAS_QNA accumulates across calls for the same category. It adds
-                // diasfaltas, the last absence's days, not totaldiasfaltas.
+                // totaldiasfaltas, the days of all absences in this call.
                 Nova.Models.Nomina.VariablesNominaTrabajador VariableTotalFaltas = NominaTrabajador.ListaVariablesNominaTrabajador.Where(x => x.Concepto == "TOTAL_FALTAS_QNA" && x.IdConvenioLaboralTrabajadorCategoria == ConvenioLaboralTrabajadorCategoria.IdConvenioLaboralTrabajadorCategoria).FirstOrDefault();
                 if (VariableTotalFaltas != null)
-                    VariableTotalFaltas.Importe = VariableTotalFaltas.Importe + diasfaltas;
+                    VariableTotalFaltas.Importe = VariableTotalFaltas.Importe + totaldiasfaltas;
                 else
                 {
                     Nova.Models.Nomina.VariablesNominaTrabajador VariableTotalracolado = new Nova.Models.Nomina.VariablesNominaTrabajador();
                     VariableTotalracolado.IdConvenioLaboralTrabajadorCategoria = ConvenioLaboralTrabajadorCategoria.IdConvenioLaboralTrabajadorCategoria;
                     VariableTotalracolado.Concepto = "TOTAL_FALTAS_QNA";
-                    VariableTotalracolado.Importe = (decimal)diasfaltas;
+                    VariableTotalracolado.Importe = (decimal)totaldiasfaltas;
                     NominaTrabajador.ListaVariablesNominaTrabajador.Add(VariableTotalracolado);
 
                 }
@@ -398,7 +403,7 @@ namespace Nova.Models.Calculos.Deducciones
                     foreach (int cat in CategoriasQuincena)
                     {
                         List<IncidenciaPermiso_stIncidenciaTrabajador> cuenta = faltastrabajador.Where(q => q.IdConvenioLaboralTrabajadorCategoria == cat).ToList();
-                        creaFalta(NominaTrabajador, ConvenioLaboralTrabajadorCategoria, faltastrabajador, (int)diaslaborados);
+                        creaFalta(NominaTrabajador, ConvenioLaboralTrabajadorCategoria, cuenta, (int)diaslaborados);
                     }
 
                 }
