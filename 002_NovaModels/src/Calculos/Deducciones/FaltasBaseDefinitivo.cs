@@ -42,8 +42,10 @@ namespace Nova.Models.Calculos.Deducciones
                         FaltasTrabajador FaltaSueldo = new FaltasTrabajador();
                         FaltasTrabajador Quinquenio = new FaltasTrabajador();
                         FaltasTrabajador EficienciaEnElTrabajo = new FaltasTrabajador();
-                        // FechaTermino is read with .Value, so every selected absence needs an end
-                        // date.
+                        // An absence with no end date recorded yet has no day count, so it is
+                        // skipped.
+                        if (!incidenciaTrabajador.FechaTermino.HasValue)
+                            continue;
                         diferencia = incidenciaTrabajador.FechaTermino.Value - incidenciaTrabajador.FechaInicio;
                         // The count is inclusive. For an absence from the 3rd to the 5th, the
                         // difference is 2 days, and 2 + 1 = 3 days.
@@ -82,10 +84,10 @@ namespace Nova.Models.Calculos.Deducciones
                                 NominaTrabajador.ListaFaltasTrabajador.Add(Quinquenio);
                             }
                         }
-                        // This check looks for the EFICIENCIA perception, but line 67 then reads
-                        // the FALTA EFICIENCIA deduction's Id with FirstOrDefault().
+                        // This check looks for the EFICIENCIA perception and the FALTA EFICIENCIA
+                        // deduction, whose Id is read below with FirstOrDefault().
                         var Eficiencias = NominaTrabajador.PlantillaNominaPercepciones.Where(x => x.Percepciones_ctPercepcion.Percepcion == "EFICIENCIA EN EL TRABAJO").FirstOrDefault();
-                        if (Eficiencias != null)
+                        if (Eficiencias != null && NominaTrabajador.PlantillaNominaDeducciones.Where(x => x.Deducciones_ctDeduccion.Deduccion == "FALTA EFICIENCIA EN EL TRABAJO").FirstOrDefault() != null)
                         {
                             // The expression is evaluated left to right. Multiplying by DiasNomina
                             // and then dividing by it leaves cost × max hours × days. For example,
