@@ -53,24 +53,32 @@ namespace Nova.Models.Calculos.Deducciones
                             Models.Nomina.FaltasTrabajador regEficiencia = new Models.Nomina.FaltasTrabajador();
                             Models.Nomina.FaltasTrabajador regMatDidac = new Models.Nomina.FaltasTrabajador();
 
-                            // FechaTermino is dereferenced with .Value, so every absence selected
-                            // here must have an end date.
+                            // An absence with no end date recorded yet has no day count, so it is
+                            // skipped.
+                            if (!item.FechaTermino.HasValue)
+                                continue;
                             fechaDiferencia = (item.FechaTermino.Value - item.FechaInicio);
                             // The day count includes both ends. For example, start on the 3rd and
                             // end on the 5th gives 2 + 1 = 3 days. Convert.ToInt32 rounds
                             // TotalDays to the nearest whole number, so a time-of-day part can
                             // shift the count.
                             TotalDias = Convert.ToInt32(fechaDiferencia.TotalDays) + 1;
+                         
+                            // The cost row should cover the whole payroll period, from its start to
+                            // its end date. If the rate changes inside the period, the row in force
+                            // on the absence's start date is used. If still no row matches, the
+                            // absence is skipped.
+                            var datosCostoHora = NominaTrabajador.Plazas_ctCostoHoraJornadaTodos.Where(c => c.IdCategoria == item.Convenios_stConvenioLaboralTrabajadorCategoria.Plazas_stDistribucionPlazaCategoria.IdCategoria &&
+                            c.FechaInicio <= NominaTrabajador.Nomina_stNomina.FechaInicio &&
+                            c.FechaTermino >= NominaTrabajador.Nomina_stNomina.FechaTermino).FirstOrDefault()
+                            ?? NominaTrabajador.Plazas_ctCostoHoraJornadaTodos.Where(c => c.IdCategoria == item.Convenios_stConvenioLaboralTrabajadorCategoria.Plazas_stDistribucionPlazaCategoria.IdCategoria &&
+                            c.FechaInicio <= item.FechaInicio &&
+                            c.FechaTermino >= item.FechaInicio).FirstOrDefault();
+                            if (datosCostoHora == null)
+                                continue;
                             // This sums the days over every absence in every group. TotalDias only
                             // keeps the count of the absence processed last.
                             DiasFaltasTotales += TotalDias;
-                         
-                            // The cost row must cover the whole payroll period, from its start to
-                            // its end date. If no row matches, datosCostoHora is null and the
-                            // lines below throw.
-                            var datosCostoHora = NominaTrabajador.Plazas_ctCostoHoraJornadaTodos.Where(c => c.IdCategoria == item.Convenios_stConvenioLaboralTrabajadorCategoria.Plazas_stDistribucionPlazaCategoria.IdCategoria &&
-                            c.FechaInicio <= NominaTrabajador.Nomina_stNomina.FechaInicio &&
-                            c.FechaTermino >= NominaTrabajador.Nomina_stNomina.FechaTermino).FirstOrDefault();
 
                             // This is the minimum hours of the category's workday times the hourly
                             // cost, times the absent days. For example, 8 h × 50 × 3 days = 1200.
@@ -91,9 +99,9 @@ namespace Nova.Models.Calculos.Deducciones
                             }
 
                             // The transport charge applies only when the worker's perceptions
-                            // include transport aid. In that case the "FALTA AYUDA PARA
-                            // TRANSPORTE" deduction template must also exist, or line 77 throws.
-                            if (NominaTrabajador.PlantillaNominaPercepciones.Where(x => x.Percepciones_ctPercepcion.Percepcion == "AYUDA PARA TRANSPORTE").FirstOrDefault() != null)
+                            // include transport aid. It runs only when the template also holds the
+                            // matching "FALTA AYUDA PARA TRANSPORTE" deduction.
+                            if (NominaTrabajador.PlantillaNominaPercepciones.Where(x => x.Percepciones_ctPercepcion.Percepcion == "AYUDA PARA TRANSPORTE").FirstOrDefault() != null && NominaTrabajador.PlantillaNominaDeducciones.Where(x => x.Deducciones_ctDeduccion.Deduccion == "FALTA AYUDA PARA TRANSPORTE").FirstOrDefault() != null)
                             {
                                 var AyudaTransporteQuincena = NominaTrabajador.PlantillaNominaPercepciones.Where(x => x.Percepciones_ctPercepcion.Percepcion == "AYUDA PARA TRANSPORTE").FirstOrDefault().Importe / QuincenasMes;
 
@@ -111,9 +119,9 @@ namespace Nova.Models.Calculos.Deducciones
                                 }
                             }
 
-                            // This charge requires the "FALTA EFICIENCIA EN EL TRABAJO" deduction
-                            // template whenever the perception is present.
-                            if (NominaTrabajador.PlantillaNominaPercepciones.Where(x => x.Percepciones_ctPercepcion.Percepcion == "EFICIENCIA EN EL TRABAJO").FirstOrDefault() != null)
+                            // This charge runs only when the template also holds the matching
+                            // "FALTA EFICIENCIA EN EL TRABAJO" deduction.
+                            if (NominaTrabajador.PlantillaNominaPercepciones.Where(x => x.Percepciones_ctPercepcion.Percepcion == "EFICIENCIA EN EL TRABAJO").FirstOrDefault() != null && NominaTrabajador.PlantillaNominaDeducciones.Where(x => x.Deducciones_ctDeduccion.Deduccion == "FALTA EFICIENCIA EN EL TRABAJO").FirstOrDefault() != null)
                             {
                                 // Seven times the per-workday efficiency cost per absent day. For
                                 // example, 10 × 7 × 3 = 210.
@@ -129,10 +137,9 @@ namespace Nova.Models.Calculos.Deducciones
                                 }
                             }
 
-                            // This charge requires the matching "FALTA AYUDA PARA MATERIAL
-                            // DIDÁCTICO DOCENTE" deduction template whenever the perception is
-                            // present.
-                            if (NominaTrabajador.PlantillaNominaPercepciones.Where(x => x.Percepciones_ctPercepcion.Percepcion == "AYUDA PARA MATERIAL DIDÁCTICO DOCENTE").FirstOrDefault() != null)
+                            // This charge runs only when the template also holds the matching
+                            // "FALTA AYUDA PARA MATERIAL DIDÁCTICO DOCENTE" deduction.
+                            if (NominaTrabajador.PlantillaNominaPercepciones.Where(x => x.Percepciones_ctPercepcion.Percepcion == "AYUDA PARA MATERIAL DIDÁCTICO DOCENTE").FirstOrDefault() != null && NominaTrabajador.PlantillaNominaDeducciones.Where(x => x.Deducciones_ctDeduccion.Deduccion == "FALTA AYUDA PARA MATERIAL DIDÁCTICO DOCENTE").FirstOrDefault() != null)
                             {
                                 // It uses the same seven-times-per-day rule as efficiency. For
                                 // example, 5 × 7 × 3 = 105.
