@@ -25,7 +25,7 @@ namespace Nova.Models.Calculos.Deducciones
                     {
                         // This count is only a gate. It counts incidents of type INCIDENCIA for
                         // the payroll year and fortnight across all categories, while the loop
-                        // below filters by worker and by "FALTA" in the incident name.
+                        // below filters by this category and by "FALTA" in the incident name.
                         int Faltas = NominaTrabajador.IncidenciaTrabajador.Where(a => a.Catalogos_ctTipoIncidencia.Catalogos_ctTipoIncidenciaPermiso.TipoIncidenciaPermiso == "INCIDENCIA" && a.AñoParaNomina == NominaTrabajador.Nomina_stNomina.Año && a.QuincenaParaNomina == NominaTrabajador.Nomina_stNomina.Catalogos_ctQuincenaMes.QuincenaMes).Count();
                         if (Faltas > 0)
                         {
@@ -83,19 +83,19 @@ namespace Nova.Models.Calculos.Deducciones
                                 }
                             }
 
-                            // This filters by worker id, not by category, so every category of the
-                            // worker contributes incidents. Each resulting amount is still tagged
-                            // with the current category id.
-                            List<IncidenciaPermiso_stIncidenciaTrabajador> inciden = NominaTrabajador.IncidenciaTrabajador.Where(s => s.Convenios_stConvenioLaboralTrabajadorCategoria.Convenios_stConvenioLaboralTrabajador.IdTrabajador == ConvenioLaboralTrabajadorCategoria.Convenios_stConvenioLaboralTrabajador.IdTrabajador && s.Catalogos_ctTipoIncidencia.Incidencia.Contains("FALTA") && s.AñoParaNomina == NominaTrabajador.Nomina_stNomina.Año && s.QuincenaParaNomina == NominaTrabajador.Nomina_stNomina.Catalogos_ctQuincenaMes.QuincenaMes).OrderBy(g => g.FechaInicio).ToList();
+                            // This filters by the current category, so each category contributes
+                            // only its own incidents. Each resulting amount is tagged with the
+                            // current category id.
+                            List<IncidenciaPermiso_stIncidenciaTrabajador> inciden = NominaTrabajador.IncidenciaTrabajador.Where(s => s.Convenios_stConvenioLaboralTrabajadorCategoria.IdConvenioLaboralTrabajadorCategoria == ConvenioLaboralTrabajadorCategoria.IdConvenioLaboralTrabajadorCategoria && s.Catalogos_ctTipoIncidencia.Incidencia.Contains("FALTA") && s.AñoParaNomina == NominaTrabajador.Nomina_stNomina.Año && s.QuincenaParaNomina == NominaTrabajador.Nomina_stNomina.Catalogos_ctQuincenaMes.QuincenaMes).OrderBy(g => g.FechaInicio).ToList();
                             foreach (IncidenciaPermiso_stIncidenciaTrabajador falta in inciden)
                             {
                                 FaltasTrabajador faltasueldo = new FaltasTrabajador();
                                 FaltasTrabajador faltasueldoclub = new FaltasTrabajador();
                                 FaltasTrabajador materialderdidacticopl = new FaltasTrabajador();
                                 // The length of the absence is computed but not used. The amount
-                                // depends only on falta.Horas. FechaTermino must have a value, or
-                                // .Value throws.
-                                Dias = falta.FechaTermino.Value - falta.FechaInicio;
+                                // depends only on falta.Horas. A missing FechaTermino counts as
+                                // the start date.
+                                Dias = falta.FechaTermino.GetValueOrDefault(falta.FechaInicio) - falta.FechaInicio;
                                 HorasFaltaTrabajador = falta.Horas;
                                 if (falta.Catalogos_ctTipoIncidencia.Incidencia.Contains("CLUB"))
                                 {
@@ -109,8 +109,8 @@ namespace Nova.Models.Calculos.Deducciones
                                         faltasueldoclub.IdIncidenciaTrabajador = falta.IdIncidenciaTrabajador;
                                         // The template must define this deduction, because
                                         // FirstOrDefault returning null would throw on
-                                        // .IdDeduccion. The same applies to the other two
-                                        // deduction names below.
+                                        // .IdDeduccion. The same applies to FALTA SUELDO
+                                        // below.
                                         faltasueldoclub.IdDeduccion = NominaTrabajador.PlantillaNominaDeducciones.Where(x => x.Deducciones_ctDeduccion.Deduccion == "FALTA HORAS CLUB").FirstOrDefault().IdDeduccion;
                                         faltasueldoclub.Deduccion = "FALTA HORAS CLUB";
                                         faltasueldoclub.IdConvenioLaboralTrabajadorCategoria = ConvenioLaboralTrabajadorCategoria.IdConvenioLaboralTrabajadorCategoria;
@@ -141,10 +141,10 @@ namespace Nova.Models.Calculos.Deducciones
                                         // base-pay entry above is always added.
                                         materialderdidacticopl.Importe = (materialperce * HorasFaltaTrabajador) / sueldototal / 2;
                                         materialderdidacticopl.IdIncidenciaTrabajador = falta.IdIncidenciaTrabajador;
-                                        materialderdidacticopl.IdDeduccion = NominaTrabajador.PlantillaNominaDeducciones.Where(x => x.Deducciones_ctDeduccion.Deduccion == "FALTA AYUDA PARA MATERIAL DIDÁCTICO DOCENTE").FirstOrDefault().IdDeduccion;
+                                        materialderdidacticopl.IdDeduccion = NominaTrabajador.PlantillaNominaDeducciones.Where(x => x.Deducciones_ctDeduccion.Deduccion == "FALTA AYUDA PARA MATERIAL DIDÁCTICO DOCENTE").Select(x => x.IdDeduccion).FirstOrDefault();
                                         materialderdidacticopl.Deduccion = "FALTA AYUDA PARA MATERIAL DIDÁCTICO DOCENTE";
                                         materialderdidacticopl.IdConvenioLaboralTrabajadorCategoria = ConvenioLaboralTrabajadorCategoria.IdConvenioLaboralTrabajadorCategoria;
-                                        if (materialderdidacticopl.Importe > 0)
+                                        if (materialderdidacticopl.Importe > 0 && NominaTrabajador.PlantillaNominaDeducciones.Any(x => x.Deducciones_ctDeduccion.Deduccion == "FALTA AYUDA PARA MATERIAL DIDÁCTICO DOCENTE"))
                                             NominaTrabajador.ListaFaltasTrabajador.Add(materialderdidacticopl);
                                     }
                                 }
