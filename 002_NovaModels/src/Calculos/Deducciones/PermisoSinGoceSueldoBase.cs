@@ -16,9 +16,8 @@ namespace Nova.Models.Calculos.Deducciones
           
             if (NominaTrabajador.IncidenciaTrabajador != null)
             {
-                // Leaves are kept if they cover the whole period, lie inside it, or start inside
-                // it and run past its end. A leave that starts before the period and ends inside
-                // it is not matched.
+                // Leaves are kept if they cover the whole period, lie inside it, start inside
+                // it and run past its end, or start before the period and end inside it.
                 var Incidencias = NominaTrabajador.IncidenciaTrabajador.Where(s =>
                  s.Convenios_stConvenioLaboralTrabajadorCategoria.IdConvenioLaboralTrabajadorCategoria == ConvenioLaboralTrabajadorCategoria.IdConvenioLaboralTrabajadorCategoria &&
                     s.Catalogos_ctTipoIncidencia.Incidencia == "LICENCIA SIN GOCE DE SUELDO" &&
@@ -26,6 +25,7 @@ namespace Nova.Models.Calculos.Deducciones
                     (s.FechaInicio <= NominaTrabajador.Nomina_stNomina.FechaInicio && NominaTrabajador.Nomina_stNomina.FechaTermino <= s.FechaTermino)
                     || (s.FechaInicio >= NominaTrabajador.Nomina_stNomina.FechaInicio && s.FechaTermino <= NominaTrabajador.Nomina_stNomina.FechaTermino)
                     || (s.FechaInicio >= NominaTrabajador.Nomina_stNomina.FechaInicio && s.FechaTermino > NominaTrabajador.Nomina_stNomina.FechaTermino)
+                    || (s.FechaInicio < NominaTrabajador.Nomina_stNomina.FechaInicio && s.FechaTermino >= NominaTrabajador.Nomina_stNomina.FechaInicio)
                     )).OrderBy(g => g.FechaInicio).ToList();
 
                 // Counting starts from the period's day count, so any earlier change to
@@ -46,20 +46,24 @@ namespace Nova.Models.Calculos.Deducciones
 
                 foreach (var permiso in Incidencias)
                 {
-                    // The end date itself is never counted, because the loop uses "<". A leave
-                    // from the 3rd to the 5th takes off 2 days, not 3.
-                    for (DateTime date = permiso.FechaInicio; date < permiso.FechaTermino; date += TimeSpan.FromDays(1))
+                    // The end date itself is counted, because the loop uses "<=". A leave
+                    // from the 3rd to the 5th takes off 3 days.
+                    for (DateTime date = permiso.FechaInicio; date <= permiso.FechaTermino; date += TimeSpan.FromDays(1))
                     {
                         if (date >= NominaTrabajador.Nomina_stNomina.FechaInicio && date <= NominaTrabajador.Nomina_stNomina.FechaTermino)
                             DiasPagados--;
                     }
                 }
 
-                // If the leave uses up every day of the period, DiasPagados is left as it was
-                // instead of being set to zero or below.
+                // If the leave uses up every day of the period, DiasPagados is set to zero,
+                // never below.
                 if (DiasPagados > 0)
                 {
                     NominaTrabajador.DiasPagados = (short)DiasPagados;
+                }
+                else
+                {
+                    NominaTrabajador.DiasPagados = 0;
                 }
             }
 
