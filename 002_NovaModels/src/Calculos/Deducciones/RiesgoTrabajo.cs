@@ -24,8 +24,8 @@ namespace Nova.Models.Calculos.Deducciones
                              && (
                             (NominaTrabajador.Nomina.FechaInicio > i.FechaInicio && NominaTrabajador.Nomina.FechaInicio < i.FechaTermino)
                             || (NominaTrabajador.Nomina.FechaTermino > i.FechaInicio && NominaTrabajador.Nomina.FechaInicio < i.FechaTermino)
-                            || (i.FechaInicio < NominaTrabajador.Nomina.FechaInicio && i.FechaTermino < NominaTrabajador.Nomina.FechaTermino)
-                            || (NominaTrabajador.Nomina.FechaInicio > i.FechaInicio && i.FechaInicio < NominaTrabajador.Nomina.FechaInicio)
+                            || (i.FechaInicio < NominaTrabajador.Nomina.FechaInicio && i.FechaTermino >= NominaTrabajador.Nomina.FechaInicio)
+                            || (i.FechaInicio >= NominaTrabajador.Nomina.FechaInicio && i.FechaInicio <= NominaTrabajador.Nomina.FechaTermino)
                             )).OrderBy(j => j.FechaInicio).ToList();
                 // Together with JJ, this caps the loop at one incidence, the earliest by
                 // FechaInicio.
@@ -60,17 +60,18 @@ namespace Nova.Models.Calculos.Deducciones
                     {
                         if (NominaTrabajador.Nomina.FechaInicio < item.FechaInicio && NominaTrabajador.Nomina.FechaTermino < item.FechaTermino)
                         {
-                            // The leave spans the whole period, so the full period counts. For
-                            // example, a period from the 1st to the 15th gives 15 days.
-                            DiasIncapacidad = ((NominaTrabajador.Nomina.FechaTermino - NominaTrabajador.Nomina.FechaInicio).Days) + 1;
+                            // The leave starts inside the period and runs past its end, so the days
+                            // from the leave start to the period end count. For example, a leave
+                            // starting on the 10th in a period ending on the 15th gives 6 days.
+                            DiasIncapacidad = ((NominaTrabajador.Nomina.FechaTermino - item.FechaInicio).Days) + 1;
                         }
                         else if (NominaTrabajador.Nomina.FechaInicio > item.FechaInicio && NominaTrabajador.Nomina.FechaTermino > item.FechaTermino)
                         {
-                            DiasIncapacidad = (item.FechaTermino.Value - item.FechaInicio).Days + 1;
+                            DiasIncapacidad = (item.FechaTermino.Value - NominaTrabajador.Nomina.FechaInicio).Days + 1;
                         }
                         else if (item.FechaInicio < NominaTrabajador.Nomina.FechaInicio)
                         {
-                            DiasIncapacidad = ((NominaTrabajador.Nomina.FechaInicio - item.FechaInicio).Days) + 1;
+                            DiasIncapacidad = ((NominaTrabajador.Nomina.FechaTermino - NominaTrabajador.Nomina.FechaInicio).Days) + 1;
                         }
                         else if (item.FechaInicio < NominaTrabajador.Nomina.FechaTermino)
                         {
@@ -79,12 +80,11 @@ namespace Nova.Models.Calculos.Deducciones
                     }
                     else
                     {
-                        // When the leave lies wholly inside the period, days are counted only if
-                        // it starts after the period start and ends before the period end. A leave
-                        // touching either edge counts zero days.
-                        if (item.FechaInicio > NominaTrabajador.Nomina.FechaInicio && item.FechaTermino.Value < NominaTrabajador.Nomina.FechaTermino)
+                        // When the leave lies wholly inside the period, every day from the leave
+                        // start to the leave end counts, edges included.
+                        if (item.FechaInicio >= NominaTrabajador.Nomina.FechaInicio && item.FechaTermino.Value <= NominaTrabajador.Nomina.FechaTermino)
                         {
-                            DiasIncapacidad = ((item.FechaTermino.Value - NominaTrabajador.Nomina.FechaInicio).Days) + 1;
+                            DiasIncapacidad = ((item.FechaTermino.Value - item.FechaInicio).Days) + 1;
                         }
                     }
 
