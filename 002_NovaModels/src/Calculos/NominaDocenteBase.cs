@@ -420,8 +420,8 @@ namespace Nova.Models.Calculos
 
 
 
-                // On retroactive runs the variable perceptions equal the whole gross. This value
-                // and SalarioBrutoGravable are computed again further down.
+                // On retroactive runs the variable perceptions equal the whole gross.
+                // SalarioBrutoGravable is computed again further down.
                 if (NominaTrabajador.Nomina_stNomina.Nomina_ctTipoCalculo.TipoCalculo == "RETROACTIVO")
                 {
                     NominaTrabajador.trabajadornomina.SumaPercepcionesVariables = NominaTrabajador.trabajadornomina.SueldoBruto;
@@ -488,7 +488,7 @@ namespace Nova.Models.Calculos
                 decimal QuinquenioDiario = 0;
                 // The daily rate is the quinquenio total over days paid, rounded to 2 decimals.
                 // Example: 450 over 15 days gives 30.00.
-                if (ZQuinquenio > 0)
+                if (ZQuinquenio > 0 && NominaTrabajador.DiasPagados > 0)
                 {
                     QuinquenioDiario = Math.Round(ZQuinquenio / NominaTrabajador.DiasPagados, 2);
                 }
@@ -496,7 +496,7 @@ namespace Nova.Models.Calculos
                 var material = NominaTrabajador.PlantillaNominaPercepciones.Where(s => s.Percepciones_ctPercepcion.Percepcion.Contains("MATERIAL")).Select(x => x.IdPlantillaNominaPercepcion).ToArray();
                 decimal ZMaterial = NominaTrabajador.ListaPercepcionesTrabajadores.Where(v => v.IdConvenioLaboralTrabajadorCategoria == cltc.IdConvenioLaboralTrabajadorCategoria && material.Contains(v.IdPlantillaNominaPercepcion)).Sum(f => f.Importe);
                 decimal MaterialdeDiario = 0;
-                if (ZMaterial > 0)
+                if (ZMaterial > 0 && NominaTrabajador.DiasPagados > 0)
                 {
                     MaterialdeDiario = Math.Round(ZMaterial / NominaTrabajador.DiasPagados, 2);
                 }
@@ -523,11 +523,12 @@ namespace Nova.Models.Calculos
 
 
                 // These recomputations replace the values set earlier. The taxable gross finally
-                // comes from ListaNominaPercepcionesTrabajador with no worker filter, taken from
-                // the gravable flag.
-                NominaTrabajador.trabajadornomina.SumaPercepcionesVariables = NominaTrabajador.trabajadornomina.Suma(NominaTrabajador.ListaPercepcionesTrabajadores.Where(v => v.IdConvenioLaboralTrabajadorCategoria == cltc.IdConvenioLaboralTrabajadorCategoria && v.EsVariable == true).ToList());
+                // comes from this worker's perceptions, taken from the gravable flag.
+                if (NominaTrabajador.Nomina_stNomina.Nomina_ctTipoCalculo.TipoCalculo != "RETROACTIVO")
+                    NominaTrabajador.trabajadornomina.SumaPercepcionesVariables = NominaTrabajador.trabajadornomina.Suma(NominaTrabajador.ListaPercepcionesTrabajadores.Where(v => v.IdConvenioLaboralTrabajadorCategoria == cltc.IdConvenioLaboralTrabajadorCategoria && v.EsVariable == true).ToList());
                 NominaTrabajador.trabajadornomina.SalarioBrutoGravable = NominaTrabajador.trabajadornomina.SumaPercepcionesVariables;
-                NominaTrabajador.trabajadornomina.SalarioBrutoGravable = NominaTrabajador.ListaNominaPercepcionesTrabajador.Where(z => z.Percepciones_stPlantillaNominaPercepciones.Percepciones_ctPercepcion.EsGravable == true).Sum(x => x.Importe);
+                var gravables = NominaTrabajador.PlantillaNominaPercepciones.Where(s => s.Percepciones_ctPercepcion.EsGravable == true).Select(x => x.IdPlantillaNominaPercepcion).ToArray();
+                NominaTrabajador.trabajadornomina.SalarioBrutoGravable = NominaTrabajador.ListaPercepcionesTrabajadores.Where(v => v.IdConvenioLaboralTrabajadorCategoria == cltc.IdConvenioLaboralTrabajadorCategoria && gravables.Contains(v.IdPlantillaNominaPercepcion)).Sum(x => x.Importe);
                 // A per-worker recalculation marks the row as a half receipt and gives it the
                 // recalculation status.
                 if (NominaTrabajador.EsRecalculoPorTrabajador == true)
@@ -600,9 +601,8 @@ namespace Nova.Models.Calculos
                 int iCategoria = cltc.IdConvenioLaboralTrabajadorCategoria;
                 int iTrabajador = cltc.Convenios_stConvenioLaboralTrabajador.IdTrabajador;
 
-                // Unlike CalcularNomina, incidences here are loaded by category id rather than by
-                // worker id.
-                NominaTrabajador.setIncidenciaTrabajador(iCategoria);
+                // As in CalcularNomina, incidences here are loaded by worker id.
+                NominaTrabajador.setIncidenciaTrabajador(iTrabajador);
                 NominaTrabajador.setParametrosCreditosTrabajador(iTrabajador);
                 NominaTrabajador.setPensionesTrabajador(iTrabajador);
                 NominaTrabajador.setPercepcionesPersonalizadas(iCategoria, NominaTrabajador.Nomina.Nomina_ctPlantillaNomina.IdPeriodoNomina);
@@ -626,7 +626,7 @@ namespace Nova.Models.Calculos
                 int iCategoria = cltc.IdConvenioLaboralTrabajadorCategoria;
                 int iTrabajador = cltc.Convenios_stConvenioLaboralTrabajador.IdTrabajador;
 
-                NominaTrabajador.setIncidenciaTrabajador(iCategoria);
+                NominaTrabajador.setIncidenciaTrabajador(iTrabajador);
                 NominaTrabajador.setParametrosCreditosTrabajador(iTrabajador);
                 NominaTrabajador.setPensionesTrabajador(iTrabajador);
                 NominaTrabajador.setPercepcionesPersonalizadas(iCategoria, NominaTrabajador.Nomina.Nomina_ctPlantillaNomina.IdPeriodoNomina);
