@@ -446,7 +446,7 @@ namespace Nova.Models.Calculos
 
                 Nomina.VariablesNominaTrabajador vcicloescolar2 = NominaTrabajador.ListaVariablesNominaTrabajador.Where(q => q.Concepto == "CICLOESCOLARUTILIZADOENCARGAHORARIA" && q.IdConvenioLaboralTrabajadorCategoria == cltc.IdConvenioLaboralTrabajadorCategoria).FirstOrDefault();
 
-                NominaTrabajador.trabajadornomina.CicloEscolar = vcicloescolar2.ConceptoExtra;
+                if (vcicloescolar2 != null) NominaTrabajador.trabajadornomina.CicloEscolar = vcicloescolar2.ConceptoExtra;
                 NominaTrabajador.trabajadornomina.HorasFaltas = (short)NominaTrabajador.ListaVariablesNominaTrabajador.Where(q => q.Concepto == "FALTA POR HORAS" && q.IdConvenioLaboralTrabajadorCategoria == cltc.IdConvenioLaboralTrabajadorCategoria).Select(e => e.Importe).FirstOrDefault();
                 
                 NominaTrabajador.trabajadornomina.DiasFaltas = (short)NominaTrabajador.ListaVariablesNominaTrabajador.Where(q => q.Concepto == "FALTAS" && q.IdConvenioLaboralTrabajadorCategoria == cltc.IdConvenioLaboralTrabajadorCategoria).Select(e => e.Importe).FirstOrDefault();
@@ -460,10 +460,10 @@ namespace Nova.Models.Calculos
                 // This is a daily amount: the period total divided by the days paid, rounded to 2
                 // places. For example, 450.00 of quinquenio over 15 days gives 30.00. DiasPagados
                 // here is the value just read from DIASLABORADOS for this worker.
-                decimal quinker = Math.Round(NominaTrabajador.ListaPercepcionesTrabajadores.Where(v => v.IdConvenioLaboralTrabajadorCategoria == cltc.IdConvenioLaboralTrabajadorCategoria && quinquenios.Contains(v.IdPlantillaNominaPercepcion)).Sum(f => f.Importe) / NominaTrabajador.DiasPagados, 2);
+                decimal quinker = NominaTrabajador.DiasPagados == 0 ? 0 : Math.Round(NominaTrabajador.ListaPercepcionesTrabajadores.Where(v => v.IdConvenioLaboralTrabajadorCategoria == cltc.IdConvenioLaboralTrabajadorCategoria && quinquenios.Contains(v.IdPlantillaNominaPercepcion)).Sum(f => f.Importe) / NominaTrabajador.DiasPagados, 2);
 
                 short[] material = NominaTrabajador.PlantillaNominaPercepciones.Where(s => s.Percepciones_ctPercepcion.Percepcion.Contains("MATERIAL")).Select(x => x.IdPlantillaNominaPercepcion).ToArray();
-                decimal matker = Math.Round(NominaTrabajador.ListaPercepcionesTrabajadores.Where(v => v.IdConvenioLaboralTrabajadorCategoria == cltc.IdConvenioLaboralTrabajadorCategoria && material.Contains(v.IdPlantillaNominaPercepcion)).Sum(f => f.Importe) / NominaTrabajador.DiasPagados, 2);
+                decimal matker = NominaTrabajador.DiasPagados == 0 ? 0 : Math.Round(NominaTrabajador.ListaPercepcionesTrabajadores.Where(v => v.IdConvenioLaboralTrabajadorCategoria == cltc.IdConvenioLaboralTrabajadorCategoria && material.Contains(v.IdPlantillaNominaPercepcion)).Sum(f => f.Importe) / NominaTrabajador.DiasPagados, 2);
 
                 NominaTrabajador.trabajadornomina.QuinquenioDiario = quinker;
                 NominaTrabajador.trabajadornomina.MaterialDidacticoDiario = matker;
@@ -503,9 +503,11 @@ namespace Nova.Models.Calculos
                 // 8000 plus a 300 salary adjustment minus a 100 salary deduction gives 8200.
                 NominaTrabajador.trabajadornomina.SueldoBrutoQuinquenioDiario = NominaTrabajador.trabajadornomina.SueldoBrutoQuinquenioDiario + ajustesueldoquin - deducajustesueldo;
 
-                NominaTrabajador.trabajadornomina.SumaPercepcionesVariables = NominaTrabajador.trabajadornomina.Suma(NominaTrabajador.ListaPercepcionesTrabajadores.Where(v => v.IdConvenioLaboralTrabajadorCategoria == cltc.IdConvenioLaboralTrabajadorCategoria && v.EsVariable == true).ToList());
+                if (NominaTrabajador.Nomina_stNomina.Nomina_ctTipoCalculo.TipoCalculo != "RETROACTIVO")
+                    NominaTrabajador.trabajadornomina.SumaPercepcionesVariables = NominaTrabajador.trabajadornomina.Suma(NominaTrabajador.ListaPercepcionesTrabajadores.Where(v => v.IdConvenioLaboralTrabajadorCategoria == cltc.IdConvenioLaboralTrabajadorCategoria && v.EsVariable == true).ToList());
                 NominaTrabajador.trabajadornomina.SalarioBrutoGravable = NominaTrabajador.trabajadornomina.SumaPercepcionesVariables;
-                NominaTrabajador.trabajadornomina.SalarioBrutoGravable = NominaTrabajador.ListaNominaPercepcionesTrabajador.Where(z => z.Percepciones_stPlantillaNominaPercepciones.Percepciones_ctPercepcion.EsGravable).Sum(x => x.Importe);
+                var gravables = NominaTrabajador.PlantillaNominaPercepciones.Where(s => s.Percepciones_ctPercepcion.EsGravable).Select(x => x.IdPlantillaNominaPercepcion).ToArray();
+                NominaTrabajador.trabajadornomina.SalarioBrutoGravable = NominaTrabajador.ListaPercepcionesTrabajadores.Where(z => z.IdConvenioLaboralTrabajadorCategoria == cltc.IdConvenioLaboralTrabajadorCategoria && gravables.Contains(z.IdPlantillaNominaPercepcion)).Sum(x => x.Importe);
 
 
                 // A per-worker recalculation saves the row as a half receipt with the
