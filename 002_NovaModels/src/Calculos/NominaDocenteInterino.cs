@@ -395,9 +395,8 @@ namespace Nova.Models.Calculos
                 decimal QuinDiario = 0;
 
                 // Daily seniority bonus is the bonus total over paid days, rounded to 2 places:
-                // 750 over 15 days gives 50.00. The > 0 check does not guard against DiasPagados
-                // being 0.
-                if (totalpercepcionquinquenio > 0)
+                // 750 over 15 days gives 50.00. It stays 0 when DiasPagados is 0.
+                if (totalpercepcionquinquenio > 0 && NominaTrabajador.DiasPagados > 0)
                     QuinDiario = Math.Round((NominaTrabajador.ListaPercepcionesTrabajadores.Where(v => v.IdConvenioLaboralTrabajadorCategoria == item.IdConvenioLaboralTrabajadorCategoria && quinquenios.Contains(v.IdPlantillaNominaPercepcion)).Sum(f => f.Importe) / NominaTrabajador.DiasPagados), 2);
 
                 var materialdidactico = NominaTrabajador.PlantillaNominaPercepciones.Where(s => s.Percepciones_ctPercepcion.Percepcion.Contains("MATERIAL")).Select(x => x.IdPlantillaNominaPercepcion).ToArray();
@@ -405,7 +404,7 @@ namespace Nova.Models.Calculos
                 decimal mdDiario = 0;
                 // Daily teaching-material amount is worked out like the daily seniority bonus: 300
                 // over 15 days gives 20.00.
-                if (totalpercepmateria > 0)
+                if (totalpercepmateria > 0 && NominaTrabajador.DiasPagados > 0)
                     mdDiario = Math.Round((NominaTrabajador.ListaPercepcionesTrabajadores.Where(v => v.IdConvenioLaboralTrabajadorCategoria == item.IdConvenioLaboralTrabajadorCategoria && materialdidactico.Contains(v.IdPlantillaNominaPercepcion)).Sum(f => f.Importe) / NominaTrabajador.DiasPagados), 2);
 
                 NominaTrabajador.trabajadornomina.QuinquenioDiario = QuinDiario;
@@ -437,13 +436,15 @@ namespace Nova.Models.Calculos
 
                 NominaTrabajador.trabajadornomina.SueldoBrutoQuinquenioDiario = NominaTrabajador.trabajadornomina.SueldoBrutoQuinquenioDiario + TotalsueldosquinquenioAvrgs - TotalsueldosquinquenioAvdc;
 
-                // This replaces the retroactive choice made earlier: every run ends up with only
-                // the EsVariable rows.
-                NominaTrabajador.trabajadornomina.SumaPercepcionesVariables = NominaTrabajador.trabajadornomina.Suma(NominaTrabajador.ListaPercepcionesTrabajadores.Where(v => v.IdConvenioLaboralTrabajadorCategoria == item.IdConvenioLaboralTrabajadorCategoria && v.EsVariable).ToList());
+                // A retroactive run keeps the choice made earlier; other runs use only the
+                // EsVariable rows.
+                if (NominaTrabajador.Nomina_stNomina.Nomina_ctTipoCalculo.TipoCalculo != "RETROACTIVO")
+                    NominaTrabajador.trabajadornomina.SumaPercepcionesVariables = NominaTrabajador.trabajadornomina.Suma(NominaTrabajador.ListaPercepcionesTrabajadores.Where(v => v.IdConvenioLaboralTrabajadorCategoria == item.IdConvenioLaboralTrabajadorCategoria && v.EsVariable).ToList());
                 NominaTrabajador.trabajadornomina.SalarioBrutoGravable = NominaTrabajador.trabajadornomina.SumaPercepcionesVariables;
-                // This overwrites the value set just above. It sums taxable rows from
-                // ListaNominaPercepcionesTrabajador without any worker filter.
-                NominaTrabajador.trabajadornomina.SalarioBrutoGravable = NominaTrabajador.ListaNominaPercepcionesTrabajador.Where(z => z.Percepciones_stPlantillaNominaPercepciones.Percepciones_ctPercepcion.EsGravable).Sum(x => x.Importe);
+                // This overwrites the value set just above. It sums this worker's taxable
+                // earnings.
+                var gravables = NominaTrabajador.PlantillaNominaPercepciones.Where(s => s.Percepciones_ctPercepcion.EsGravable).Select(x => x.IdPlantillaNominaPercepcion).ToArray();
+                NominaTrabajador.trabajadornomina.SalarioBrutoGravable = NominaTrabajador.ListaPercepcionesTrabajadores.Where(z => z.IdConvenioLaboralTrabajadorCategoria == item.IdConvenioLaboralTrabajadorCategoria && gravables.Contains(z.IdPlantillaNominaPercepcion)).Sum(x => x.Importe);
 
                 // A per-worker recalculation is saved as a half receipt with the recalculation
                 // status.
@@ -665,7 +666,7 @@ namespace Nova.Models.Calculos
             {
                 var idConveniolaboralTrabajador = item.IdConvenioLaboralTrabajadorCategoria;
                 var idTrabajador = item.Convenios_stConvenioLaboralTrabajador.IdTrabajador;
-                NominaTrabajador.setIncidenciaTrabajador(idConveniolaboralTrabajador);
+                NominaTrabajador.setIncidenciaTrabajador(idTrabajador);
                 NominaTrabajador.setParametrosCreditosTrabajador(idTrabajador);
                 NominaTrabajador.setPensionesTrabajador(idTrabajador);
                 NominaTrabajador.setPercepcionesPersonalizadas(idConveniolaboralTrabajador, NominaTrabajador.Nomina.Nomina_ctPlantillaNomina.IdPeriodoNomina);
@@ -691,7 +692,7 @@ namespace Nova.Models.Calculos
             {
                 var idConveniolaboralTrabajador = item.IdConvenioLaboralTrabajadorCategoria;
                 var idTrabajador = item.Convenios_stConvenioLaboralTrabajador.IdTrabajador;
-                NominaTrabajador.setIncidenciaTrabajador(idConveniolaboralTrabajador);
+                NominaTrabajador.setIncidenciaTrabajador(idTrabajador);
                 NominaTrabajador.setParametrosCreditosTrabajador(idTrabajador);
                 NominaTrabajador.setPensionesTrabajador(idTrabajador);
                 NominaTrabajador.setPercepcionesPersonalizadas(idConveniolaboralTrabajador, NominaTrabajador.Nomina.Nomina_ctPlantillaNomina.IdPeriodoNomina);
