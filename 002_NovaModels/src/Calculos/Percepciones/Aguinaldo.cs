@@ -87,9 +87,9 @@ namespace Nova.Models.Calculos.Percepciones
                                     else
                                         throw new ApplicationException("No existe configurado para este año los dias de aguinaldo para el convenio laboral : " + relacionlaboral);
                                     decimal porcentajerelacionlaboral = (decimal)diasconvenio / (decimal)diavalor;
-                                    // A record with zero effective days throws
-                                    // DivideByZeroException, which the catch below rethrows as a
-                                    // plain Exception.
+                                    // A record with zero effective days adds nothing.
+                                    if (trabajadorparaaguinaldo.DiasEfectivosLaborados == 0)
+                                        continue;
                                     decimal sueldobaseporrelacionlaboral = trabajadorparaaguinaldo.Importe / trabajadorparaaguinaldo.DiasEfectivosLaborados;
                                     diasefectivos = diasefectivos + trabajadorparaaguinaldo.DiasEfectivosLaborados;
 
@@ -135,8 +135,8 @@ namespace Nova.Models.Calculos.Percepciones
 
 
                                 // The exempt line is added only for payrolls that are not
-                                // administrative expense. It is always 30 times the UMA amount,
-                                // even when the bonus is smaller.
+                                // administrative expense. It is 30 times the UMA amount, or the
+                                // whole bonus when that is smaller.
                                 if (!NominaTrabajador.Nomina_stNomina.Nomina_ctPlantillaNomina.Plantilla.Contains("GASTO ADMINISTRATIVO"))
                                 {
                                     Nova.Models.Nomina.PercepcionesNominaTrabajador percepcionexento = new Nova.Models.Nomina.PercepcionesNominaTrabajador();
@@ -148,7 +148,7 @@ namespace Nova.Models.Calculos.Percepciones
                                     // or this lookup throws and the catch rethrows it.
                                     percepcionexento.IdPlantillaNominaPercepcion = NominaTrabajador.PlantillaNominaPercepciones.Where(x => x.Percepciones_ctPercepcion.Percepcion == "AGUINALDO EXENTO").FirstOrDefault().IdPlantillaNominaPercepcion;
                                     percepcionexento.EsGrabable = NominaTrabajador.PlantillaNominaPercepciones.Where(x => x.Percepciones_ctPercepcion.Percepcion == "AGUINALDO EXENTO").FirstOrDefault().Percepciones_ctPercepcion.EsGravable;
-                                    percepcionexento.Importe = 30 * NominaTrabajador.ctUMA.Monto;
+                                    percepcionexento.Importe = 30 * NominaTrabajador.ctUMA.Monto + Math.Min(PercepcionTrabajador.Importe, 0m);
                                     percepcionexento.EsPrevisionSocial = NominaTrabajador.PlantillaNominaPercepciones.Where(x => x.Percepciones_ctPercepcion.Percepcion == "AGUINALDO EXENTO").FirstOrDefault().Percepciones_ctPercepcion.EsPrevisionSocial;
                                     if (percepcionexento.Importe > 0)
                                         NominaTrabajador.ListaPercepcionesTrabajadores.Add(percepcionexento);
