@@ -49,12 +49,14 @@ namespace Nova.Models.Calculos.Percepciones
                                 
                                 short diasefectivos = 0;
                                 // In a projection every record is taken as 360 effective days.
-                                // Otherwise a record with zero effective days throws
-                                // DivideByZeroException.
+                                // Otherwise a record with zero effective days adds
+                                // nothing.
                                 if (NominaTrabajador.EsProyeccion)
                                     diasefectivos = 360;
                                 else
                                     diasefectivos = aguinaldotrabajador.DiasEfectivosLaborados;
+                                if (diasefectivos == 0)
+                                    continue;
 
                                 decimal importepordia= sueldodiario / (decimal)diasefectivos;
                                 // The year length comes from the current clock date, not from the
