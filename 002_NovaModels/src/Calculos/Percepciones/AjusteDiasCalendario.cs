@@ -262,7 +262,7 @@ namespace Nova.Models.Calculos.Percepciones
                             deduccion.IdConvenioLaboralTrabajadorCategoria = ConvenioLaboralTrabajadorCategoria.IdConvenioLaboralTrabajadorCategoria;
                             deduccion.IdNomina = NominaTrabajador.Nomina.IdNomina;
                             deduccion.IdPlantillaNominaDeduccion = NominaTrabajador.PlantillaNominaDeducciones.Where(z => z.Deducciones_ctDeduccion.Deduccion == "DESCUENTO POR PAGO INDEBIDO").SingleOrDefault().IdPlantillaNominaDeduccion;
-                            deduccion.Importe = percepcionaajustar * meses * -1;
+                            deduccion.Importe = percepcionaajustar * -1;
                             deduccion.Concepto = NominaTrabajador.PlantillaNominaPercepciones.Where(x => x.Percepciones_ctPercepcion.Percepcion == "AJUSTE DIAS DE CALENDARIO").FirstOrDefault().Percepciones_ctPercepcion.Percepcion;
                             NominaTrabajador.ListaDeduccionesTrabajadores.Add(deduccion);
                         }
