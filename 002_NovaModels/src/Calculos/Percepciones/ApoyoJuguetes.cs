@@ -66,9 +66,12 @@ namespace Nova.Models.Calculos.Percepciones
                     // birthday falls inside the period.
                     if (DateTimeSpan.CompareDates(dxf.FechaNacimiento, NominaTrabajador.Nomina_stNomina.FechaInicio).Years < 12 && CompareDate.Years == 12)
                     {
-                        // Builds the birthday in the period-start year; a 29 February birthday in
-                        // a non-leap year makes this constructor throw.
+                        // Builds the birthday in the period-start year, or in the period-end year
+                        // when it would fall before the start; a 29 February birthday in a
+                        // non-leap year makes this constructor throw.
                         DateTime MontVer = new DateTime(NominaTrabajador.Nomina_stNomina.FechaInicio.Year, dxf.FechaNacimiento.Month, dxf.FechaNacimiento.Day);
+                        if (MontVer < NominaTrabajador.Nomina_stNomina.FechaInicio.Date)
+                            MontVer = new DateTime(NominaTrabajador.Nomina_stNomina.FechaTermino.Year, dxf.FechaNacimiento.Month, dxf.FechaNacimiento.Day);
 
                         // Days from period start up to and including the birthday: start on the
                         // 1st with a birthday on the 5th gives 5 days.
