@@ -16,7 +16,7 @@ namespace Nova.Models.Calculos.Percepciones
             if (NominaTrabajador.PlantillaNominaPercepciones.Where(x => x.Percepciones_ctPercepcion.Percepcion == "AYUDA PARA DESPENSA").FirstOrDefault() != null)
             {
                 // Skips template rows whose plantilla contains "PROPORCIONALES"; if only such rows
-                // exist, this is null and the else branch throws when reading Calcular.
+                // exist, this is null and the else branch adds nothing.
                 Percepciones_stPlantillaNominaPercepciones AyudaDespensa = NominaTrabajador.PlantillaNominaPercepciones.Where(x => !x.Nomina_ctPlantillaNomina.Plantilla.Contains("PROPORCIONALES") && x.Percepciones_ctPercepcion.Percepcion == "AYUDA PARA DESPENSA").FirstOrDefault();
                 // Null when no current hourly cost exists for the category, which makes the amount
                 // calculation throw.
@@ -41,13 +41,13 @@ namespace Nova.Models.Calculos.Percepciones
                 }
                 else
                 {
-                    if (AyudaDespensa.Calcular)
+                    if (AyudaDespensa != null && AyudaDespensa.Calcular)
                         AgregaDespensa = true;
                 }
                 if (AgregaDespensa)
                 {
                     PercepcionesNominaTrabajador percepcion = new PercepcionesNominaTrabajador();
-                    decimal ddp = NominaTrabajador.ListaVariablesNominaTrabajador.Where(s => s.IdConvenioLaboralTrabajadorCategoria == ConvenioLaboralTrabajadorCategoria.IdConvenioLaboralTrabajadorCategoria && s.Concepto == "DIASLABORADOS").FirstOrDefault().Importe;
+                    decimal ddp = NominaTrabajador.ListaVariablesNominaTrabajador.Where(s => s.IdConvenioLaboralTrabajadorCategoria == ConvenioLaboralTrabajadorCategoria.IdConvenioLaboralTrabajadorCategoria && s.Concepto == "DIASLABORADOS").FirstOrDefault()?.Importe ?? 0;
 
                     percepcion.IdConvenioLaboralTrabajadorCategoria = ConvenioLaboralTrabajadorCategoria.IdConvenioLaboralTrabajadorCategoria;
                     percepcion.IdNomina = NominaTrabajador.IdNomina;
