@@ -22,9 +22,8 @@ namespace Nova.Models.Calculos.Percepciones
             if (NominaTrabajador.PlantillaNominaPercepciones.Where(x => x.Percepciones_ctPercepcion.Percepcion == "AYUDA PARA MATERIAL DIDÁCTICO DOCENTE").FirstOrDefault() != null)
             {
 
-                // Throws if no DIASLABORADOS variable exists for this agreement, because .Importe
-                // is read on FirstOrDefault.
-                decimal diasLaboradosCalculo = NominaTrabajador.ListaVariablesNominaTrabajador.Where(s => s.IdConvenioLaboralTrabajadorCategoria == ConvenioLaboralTrabajadorCategoria.IdConvenioLaboralTrabajadorCategoria && s.Concepto == "DIASLABORADOS").FirstOrDefault().Importe;
+                // A missing DIASLABORADOS variable for this agreement counts as zero.
+                decimal diasLaboradosCalculo = NominaTrabajador.ListaVariablesNominaTrabajador.Where(s => s.IdConvenioLaboralTrabajadorCategoria == ConvenioLaboralTrabajadorCategoria.IdConvenioLaboralTrabajadorCategoria && s.Concepto == "DIASLABORADOS").FirstOrDefault()?.Importe ?? 0;
 
                 // The hour counters on the worker are cleared before this calculation.
                 NominaTrabajador.HorasSemanaMes = 0;
@@ -74,7 +73,7 @@ namespace Nova.Models.Calculos.Percepciones
                     // Charges, grouped by payment date range, that cover the period, start in it,
                     // or end in it. Aplicado is true if any detail in the group was already
                     // applied.
-                    List<CargasHorariasPeriodoTiempo> cargasHorarias = horariosvigenteanterior.NominaHorariosDocentesDetalle.Where(a=>(a.FechaInicioPago<= NominaTrabajador.Nomina_stNomina.FechaInicio && a.FechaFinalPago >= NominaTrabajador.Nomina_stNomina.FechaTermino) || (a.FechaInicioPago >= NominaTrabajador.Nomina_stNomina.FechaInicio && a.FechaFinalPago >= NominaTrabajador.Nomina_stNomina.FechaTermino)
+                    List<CargasHorariasPeriodoTiempo> cargasHorarias = horariosvigenteanterior.NominaHorariosDocentesDetalle.Where(a=>(a.FechaInicioPago<= NominaTrabajador.Nomina_stNomina.FechaInicio && a.FechaFinalPago >= NominaTrabajador.Nomina_stNomina.FechaTermino) || (a.FechaInicioPago >= NominaTrabajador.Nomina_stNomina.FechaInicio && a.FechaInicioPago <= NominaTrabajador.Nomina_stNomina.FechaTermino && a.FechaFinalPago >= NominaTrabajador.Nomina_stNomina.FechaTermino)
                      || (a.FechaFinalPago <= NominaTrabajador.Nomina_stNomina.FechaTermino && a.FechaFinalPago >= NominaTrabajador.Nomina_stNomina.FechaInicio)).GroupBy(q => new { q.FechaInicioPago, q.FechaFinalPago })
      .Select(s => new CargasHorariasPeriodoTiempo()
      {
