@@ -19,10 +19,9 @@ namespace Nova.Models.Calculos.Percepciones
                 var Categoria = NominaTrabajador.Plazas_ctCostoHoraJornadaVigentes.FirstOrDefault(d => d.IdCategoria == ConvenioLaboralTrabajadorCategoria.Plazas_stDistribucionPlazaCategoria.Plazas_ctCategoria.IdCategoria);
 
                 var percepcion = new Nova.Models.Nomina.PercepcionesNominaTrabajador();
-                // Unlike the refunds, a missing DIASLABORADOS variable throws here instead of
-                // counting as zero.
+                // As with the refunds, a missing DIASLABORADOS variable counts as zero.
                 var diaslaborados = NominaTrabajador.ListaVariablesNominaTrabajador
-                                    .FirstOrDefault(s => s.IdConvenioLaboralTrabajadorCategoria == ConvenioLaboralTrabajadorCategoria.IdConvenioLaboralTrabajadorCategoria && s.Concepto == "DIASLABORADOS").Importe;
+                                    .FirstOrDefault(s => s.IdConvenioLaboralTrabajadorCategoria == ConvenioLaboralTrabajadorCategoria.IdConvenioLaboralTrabajadorCategoria && s.Concepto == "DIASLABORADOS")?.Importe ?? 0;
 
                 percepcion.IdConvenioLaboralTrabajadorCategoria = ConvenioLaboralTrabajadorCategoria.IdConvenioLaboralTrabajadorCategoria;
                 percepcion.IdNomina = NominaTrabajador.IdNomina;
