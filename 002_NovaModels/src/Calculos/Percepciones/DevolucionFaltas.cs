@@ -22,18 +22,21 @@ namespace Nova.Models.Calculos.Percepciones
 
                 List<IncidenciaPermiso_stIncidenciaTrabajador> devoluciones = NominaTrabajador.DevolucionesFaltasTrabajador.ToList();
 
-                // Days worked reported for this agreement; if no "DIASLABORADOS" variable exists,
-                // this throws.
+                // Days worked reported for this agreement; a missing "DIASLABORADOS" variable
+                // counts as zero.
                 decimal VariableDiasLaborados = NominaTrabajador.ListaVariablesNominaTrabajador
                                                                 .Where(s => s.IdConvenioLaboralTrabajadorCategoria == ConvenioLaboralTrabajadorCategoria
                                                                                                                                                 .IdConvenioLaboralTrabajadorCategoria &&
                                                                                 s.Concepto == "DIASLABORADOS")
-                                                                                .FirstOrDefault().Importe;
+                                                                                .FirstOrDefault()?.Importe ?? 0;
 
                 // First hourly cost row for the worker's category; every amount below reads from
                 // it.
                 var eficienciaPorHora = NominaTrabajador.Plazas_ctCostoHoraJornadaVigentes.Where(d => d.IdCategoria == ConvenioLaboralTrabajadorCategoria.Plazas_stDistribucionPlazaCategoria.Plazas_ctCategoria.IdCategoria)
                                                                           .FirstOrDefault();
+                // Without a current hourly cost for the category there is nothing to refund.
+                if (eficienciaPorHora == null)
+                    return;
 
                 foreach (var devol in devoluciones)
                 {
@@ -85,14 +88,17 @@ namespace Nova.Models.Calculos.Percepciones
                         // labelled with the efficiency concept name, and its tax flags come from
                         // the refund entry.
                         perNomTra1.IdPlantillaNominaPercepcion = NominaTrabajador.PlantillaNominaPercepciones.Where(x => x.Percepciones_ctPercepcion.Percepcion == "DEVOLUCIÓN FALTA").FirstOrDefault().IdPlantillaNominaPercepcion;
-                        perNomTra1.Concepto = perPlanNom.Percepciones_ctPercepcion.Percepcion;
+                        perNomTra1.Concepto = perPlanNom?.Percepciones_ctPercepcion.Percepcion;
                         perNomTra1.EsDevolucionFaltas = true;
                         perNomTra1.Tipo = "NORMAL";
                         perNomTra1.EsGrabable = NominaTrabajador.PlantillaNominaPercepciones.Where(x => x.Percepciones_ctPercepcion.Percepcion == "DEVOLUCIÓN FALTA").FirstOrDefault().Percepciones_ctPercepcion.EsGravable;
                         perNomTra1.EsVariable = NominaTrabajador.PlantillaNominaPercepciones.Where(x => x.Percepciones_ctPercepcion.Percepcion == "DEVOLUCIÓN FALTA").FirstOrDefault().Percepciones_ctPercepcion.EsVariable.Value;
                         perNomTra1.EsPrevisionSocial = NominaTrabajador.PlantillaNominaPercepciones.Where(x => x.Percepciones_ctPercepcion.Percepcion == "DEVOLUCIÓN FALTA").FirstOrDefault().Percepciones_ctPercepcion.EsPrevisionSocial;
 
-                        NominaTrabajador.ListaPercepcionesTrabajadores.Add(perNomTra1);
+                        // Without an efficiency earning in the template there is no efficiency to
+                        // refund.
+                        if (perPlanNom != null)
+                            NominaTrabajador.ListaPercepcionesTrabajadores.Add(perNomTra1);
                     }
                     // Base salary refund: minimum hours times hourly cost per day, e.g. 8 hours at
                     // 50 over 3 days = 1200. It is added for every category.
