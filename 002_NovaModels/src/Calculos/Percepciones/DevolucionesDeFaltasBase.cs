@@ -25,7 +25,7 @@ namespace Nova.Models.Calculos.Percepciones
                 var diaslaboradosporcct = NominaTrabajador.ListaVariablesNominaTrabajador
                                     .FirstOrDefault(s => s.IdConvenioLaboralTrabajadorCategoria == ConvenioLaboralTrabajadorCategoria.IdConvenioLaboralTrabajadorCategoria && s.Concepto == "DIASLABORADOS")?.Importe ?? 0;
                 // Categoria can be null when no current hourly cost matches the category, and the
-                // sums below read it without a check.
+                // sums below that read it are then skipped.
                 var Categoria = NominaTrabajador.Plazas_ctCostoHoraJornadaVigentes.FirstOrDefault(d => d.IdCategoria == ConvenioLaboralTrabajadorCategoria.Plazas_stDistribucionPlazaCategoria.Plazas_ctCategoria.IdCategoria);
 
                 foreach (var incidencia in DevolucionesFalta)
@@ -40,7 +40,7 @@ namespace Nova.Models.Calculos.Percepciones
                     DiasIncidenciasTotal += diasIncidencias;
 
                     // EFICIENCIA EN EL TRABAJO
-                    if (NominaTrabajador.PlantillaNominaPercepciones.Any(x => x.Percepciones_ctPercepcion.Percepcion == "EFICIENCIA EN EL TRABAJO"))
+                    if (Categoria != null && NominaTrabajador.PlantillaNominaPercepciones.Any(x => x.Percepciones_ctPercepcion.Percepcion == "EFICIENCIA EN EL TRABAJO"))
                     {
                         var percepcionEficiencia = new Nova.Models.Nomina.PercepcionesNominaTrabajador();
                         // Fewer than 15 days worked means a partial fortnight, so the daily rate
@@ -75,7 +75,7 @@ namespace Nova.Models.Calculos.Percepciones
                     }
 
                     // AYUDA PARA TRANSPORTE
-                    if (NominaTrabajador.PlantillaNominaPercepciones.Any(x => x.Percepciones_ctPercepcion.Percepcion == "AYUDA PARA TRANSPORTE"))
+                    if (Categoria != null && NominaTrabajador.PlantillaNominaPercepciones.Any(x => x.Percepciones_ctPercepcion.Percepcion == "AYUDA PARA TRANSPORTE"))
                     {
                         var percepcionAyudaTransporte = new Nova.Models.Nomina.PercepcionesNominaTrabajador();
                         // Same proration rules as the efficiency bonus, applied to the transport
@@ -115,10 +115,10 @@ namespace Nova.Models.Calculos.Percepciones
                             q.IdConvenioLaboralTrabajadorCategoria == ConvenioLaboralTrabajadorCategoria.IdConvenioLaboralTrabajadorCategoria &&
                             q.IdPlantillaNominaPercepcion == IdPlantillaNominaPercepcion);
 
-                        if (QuinquenioCategoria != null)
+                        if (QuinquenioCategoria != null && diaslaboradosporcct != 0)
                         {
                             // Divides the recorded amount by days worked to get a daily rate; zero
-                            // days worked makes this a division by zero on decimals.
+                            // days worked skips this refund.
                             percepcionQuinquenio.Importe = (QuinquenioCategoria.Importe / diaslaboradosporcct) *  diasIncidencias;
                             ConfigurarPercepcion(percepcionQuinquenio, ConvenioLaboralTrabajadorCategoria, NominaTrabajador, "QUINQUENIO");
                             ActualizarOAgregarPercepcion(NominaTrabajador, percepcionQuinquenio);
@@ -126,7 +126,7 @@ namespace Nova.Models.Calculos.Percepciones
                     }
 
                     // Base salary is refunded only for templates whose name lacks "CCT".
-                    if (!NominaTrabajador.Nomina_stNomina.Nomina_ctPlantillaNomina.Plantilla.Contains("CCT"))
+                    if (Categoria != null && !NominaTrabajador.Nomina_stNomina.Nomina_ctPlantillaNomina.Plantilla.Contains("CCT"))
                     {
                         var percepcionSueldoBase = new Nova.Models.Nomina.PercepcionesNominaTrabajador();
                         // Base salary uses HorasMinimo, not HorasMaximo, per refunded day.
