@@ -81,11 +81,12 @@ namespace Nova.Models.Calculos.Percepciones
                                 if (apoyoestudios != null)
                                     porcentaje = apoyoestudios.PorcentajeApoyo;
                                 Percepciones_stPercepcionesPersonalizadas percepcionpersonalizada = NominaTrabajador.PercepcionPersonalizada.Where(c => c.Percepciones_ctPercepcion.Percepcion == "GASTO ADMINISTRATIVO").FirstOrDefault();
+                                decimal importepersonalizado = percepcionpersonalizada.Importe;
                                 if (porcentaje > 0)
-                                    percepcionpersonalizada.Importe = ((porcentaje * percepcionpersonalizada.Importe) / 100);
+                                    importepersonalizado = ((porcentaje * importepersonalizado) / 100);
                                 // The amount is divided by 15 to get a per-day figure. For
                                 // example, 300 / 15 = 20.
-                                decimal percepcionpersonalizadacatorcenal = percepcionpersonalizada.Importe / 15;
+                                decimal percepcionpersonalizadacatorcenal = importepersonalizado / 15;
 
 
                                 Percepciones_stPlantillaNominaPercepciones plantillagastosadministrativos = NominaTrabajador.PlantillaNominaPercepciones.Where(x => x.Percepciones_ctPercepcion.Percepcion == "DÍA DEL EMPLEADO NorroLio GASTO ADMINISTRATIVO").FirstOrDefault();
