@@ -56,6 +56,7 @@ namespace Nova.Models.Calculos.Percepciones
                     decimal compensacion = 0;
 
                     List<DiasEconomicosDisfrutados> diasDisfrutados = NominaTrabajador.diasdifrutados.Where(a => a.IdTrabajador == ConvenioLaboralTrabajadorCategoria.Convenios_stConvenioLaboralTrabajador.IdTrabajador).ToList();
+                    bool disfrutadosDescontados = false;
                     // The proportional-parts path needs eligibility, both proportional records,
                     // and a template whose name contains "PARTES PROPORCIONALES". Otherwise
                     // diasAPagar stays at the full 12.
@@ -111,11 +112,11 @@ where EstatusNominaGrupo ='PARA PAGO' and b.EsCerrada=1 and year(b.fechainicio)=
                         //Si a los días para pagrar les resta los días económicos ya disfrutados
                         if (diasDisfrutados.Count > 0)
                         {
-                            // Both counters are reduced here, and diasAPagar is reduced again by
-                            // the same count further down, so on the proportional-parts path days
-                            // already taken are subtracted twice from the amount paid.
+                            // Both counters are reduced here, and the later deduction of the same
+                            // count is skipped on the proportional-parts path.
                             diasAPagar = diasAPagar - diasDisfrutados.Count;
                             diaspago = diaspago - diasDisfrutados.Count;
+                            disfrutadosDescontados = true;
                         }
                         // The docent daily-wage list has to be filled before it is read on the
                         // next line; this call fills it without first running the vacation-bonus
@@ -180,7 +181,7 @@ where EstatusNominaGrupo ='PARA PAGO' and b.EsCerrada=1 and year(b.fechainicio)=
 
                                     }
                                 }
-                                if (diasDisfrutados.Count > 0)
+                                if (diasDisfrutados.Count > 0 && !disfrutadosDescontados)
                                 {
                                     diasAPagar -= diasDisfrutados.Count;
                                 }
@@ -218,18 +219,14 @@ where EstatusNominaGrupo ='PARA PAGO' and b.EsCerrada=1 and year(b.fechainicio)=
                                     }
                                 }
 
-                                // The support percentage is applied to both rates here and then to
-                                // the total again on line 184, so it takes effect twice. Example:
-                                // 50% with rates 400 + 20 and 10 days gives 210 × 10 = 2100, then
-                                // 1050.
+                                // The support percentage is applied to both rates here. Example:
+                                // 50% with rates 400 + 20 and 10 days gives 210 × 10 = 2100.
                                 if (porcentajeApoyo > 0)
                                 {
                                     salariodiarios = (porcentajeApoyo * salariodiarios) / 100;
                                     compensacion = (porcentajeApoyo * compensacion) / 100;
                                 }
                                 decimal imp = (salariodiarios + compensacion) * diasAPagar;
-                                if (porcentajeApoyo > 0)
-                                    imp = (porcentajeApoyo * imp) / 100;
                                 compensacionpercepcion.Importe = imp;
                                 // The perception is added only for a positive amount, so
                                 // deductions that bring days to zero or below add nothing rather
