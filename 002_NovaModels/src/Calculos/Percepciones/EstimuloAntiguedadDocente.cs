@@ -34,7 +34,7 @@ namespace Nova.Models.Calculos.Percepciones
                             // produce no bonus.
                             rez = (antiguedad.Years == 10 || antiguedad.Years == 15 ||
                                antiguedad.Years == 20 || antiguedad.Years == 25 ||
-                               antiguedad.Years == 30);
+                               antiguedad.Years == 30 || antiguedad.Years == 35);
                             // The milestone test alone is not enough, because Years stays at the
                             // milestone value for a whole year. This check limits payment to the
                             // period whose start and end dates include the anniversary of
