@@ -208,7 +208,7 @@ namespace Nova.Models.Calculos.Percepciones
                     if (DateTimeSpan.CompareDates(item.FechaNacimiento, NominaTrabajador.Nomina_stNomina.FechaInicio).Years < 6 && diferencia.Years == 6)
                     {
                         
-                        DateTime CumpleaniosNomina = new DateTime(NominaTrabajador.Nomina_stNomina.FechaInicio.Year, item.FechaNacimiento.Month, item.FechaNacimiento.Day);
+                        DateTime CumpleaniosNomina = item.FechaNacimiento.Date.AddYears(6);
                         // For example, with a period starting on the 1st and a birthday on the
                         // 10th, this gives 10 days.
                         TimeSpan tresextra = ((CumpleaniosNomina.AddDays(1)) - NominaTrabajador.Nomina_stNomina.FechaInicio);
