@@ -118,9 +118,9 @@ namespace Nova.Models.Calculos.Percepciones
                     // birthday. This uses the same date arithmetic as Guarderia.
                     if (DateTimeSpan.CompareDates(item.FechaNacimiento, NominaTrabajador.Nomina_stNomina.FechaInicio).Years < 6 && diferencia.Years == 6)
                     {
-                        // The DateTime constructor throws when a 29 February birthday falls in a
-                        // year that is not a leap year.
-                        DateTime CumpleaniosNomina = new DateTime(NominaTrabajador.Nomina_stNomina.FechaInicio.Year, item.FechaNacimiento.Month, item.FechaNacimiento.Day);
+                        // A 29 February birthday falls on 28 February in a year that is not a
+                        // leap year.
+                        DateTime CumpleaniosNomina = item.FechaNacimiento.Date.AddYears(6);
                         TimeSpan tresextra = ((CumpleaniosNomina.AddDays(1)) - NominaTrabajador.Nomina_stNomina.FechaInicio);
                         dias1.Importe = (decimal)tresextra.TotalDays;
                         NominaTrabajador.ListaVariablesNominaTrabajador.Add(dias1);
