@@ -24,6 +24,7 @@ namespace Nova.Models.Calculos.Percepciones
                 {
                     int HorasDocenteMultiple = 0;
                     int HorasClubEstimadas = 0;
+                    int HorasClubDias = 0;
                     var costoHoraJornada = NominaTrabajador.Plazas_ctCostoHoraJornadaVigentes.Where(d => d.IdCategoria == ConvenioLaboralTrabajadorCategoria.Plazas_stDistribucionPlazaCategoria.Plazas_ctCategoria.IdCategoria).FirstOrDefault();
                     if (costoHoraJornada == null)
                         throw new ApplicationException("No existe costo-hora-jornada para la categoría: " + ConvenioLaboralTrabajadorCategoria.Plazas_stDistribucionPlazaCategoria.Plazas_ctCategoria.Categoria.ToString());
@@ -46,16 +47,17 @@ namespace Nova.Models.Calculos.Percepciones
                                     // end date on or after FechaTermino keeps the full DiasNomina.
                                     if (NominaTrabajador.Nomina_stNomina.FechaInicio < item.FechaFinalPago)
                                     {
+                                        DiasNominaTrabajador = NominaTrabajador.DiasNomina;
                                         if (item.FechaFinalPago < NominaTrabajador.Nomina_stNomina.FechaTermino)
                                         {
                                             // Inclusive day count: an item ending on the fourth
                                             // day of a period starting on the first gives 3 + 1 =
-                                            // 4 days. With several club items ending inside the
-                                            // period, the last one in iteration order wins,
-                                            // because each assignment overwrites the previous one.
+                                            // 4 days. Each club item is prorated by its own
+                                            // day count.
                                             DiasNominaTrabajador = Convert.ToInt32((item.FechaFinalPago.Value - NominaTrabajador.Nomina_stNomina.FechaInicio).TotalDays) + 1;
                                         }
                                         HorasClubEstimadas += item.Horas.Value;
+                                        HorasClubDias += item.Horas.Value * DiasNominaTrabajador;
                                     }
                                 }
                                 else
@@ -74,11 +76,13 @@ namespace Nova.Models.Calculos.Percepciones
                                 {
                                     if (NominaTrabajador.Nomina_stNomina.FechaInicio < item.FechaFinalPago)
                                     {
+                                        DiasNominaTrabajador = NominaTrabajador.DiasNomina;
                                         if (item.FechaFinalPago < NominaTrabajador.Nomina_stNomina.FechaTermino)
                                         {
                                             DiasNominaTrabajador = Convert.ToInt32((item.FechaFinalPago.Value - NominaTrabajador.Nomina_stNomina.FechaInicio).TotalDays) + 1;
                                         }
                                         HorasClubEstimadas += item.Horas.Value;
+                                        HorasClubDias += item.Horas.Value * DiasNominaTrabajador;
                                     }
                                 }
                                 else
@@ -98,6 +102,7 @@ namespace Nova.Models.Calculos.Percepciones
                         {
                             HorasDocenteMultiple = totalHorasPagoDocente.TotalHorasPago.Value;
                             HorasClubEstimadas = totalHorasPagoDocente.HorasClub;
+                            HorasClubDias = HorasClubEstimadas * DiasNominaTrabajador;
                         }
                     } 
                     if (HorasClubEstimadas > 0)
@@ -120,9 +125,9 @@ namespace Nova.Models.Calculos.Percepciones
                         // Worked example: CostoPorHora 100, 4 club hours, DiasNomina 15, truncated
                         // days 10 gives 100*4*2/15*10 = 533.33. The factor 2 and divisor
                         // DiasNomina come from the code as is; when no club item ends inside the
-                        // period, DiasNominaTrabajador equals DiasNomina and the proration cancels
+                        // period, every item uses DiasNomina and the proration cancels
                         // out. A DiasNomina of zero throws DivideByZeroException.
-                        pnt.Importe = (costoHoraJornadaConcepto.CostoPorHora * HorasClubEstimadas) * (decimal)2 / (decimal)NominaTrabajador.DiasNomina * (decimal)DiasNominaTrabajador;
+                        pnt.Importe = (costoHoraJornadaConcepto.CostoPorHora * HorasClubDias) * (decimal)2 / (decimal)NominaTrabajador.DiasNomina;
                         pnt.EsVariable= NominaTrabajador.PlantillaNominaPercepciones.Where(x => x.Percepciones_ctPercepcion.Percepcion == "SUELDO HORAS CLUB").FirstOrDefault().Percepciones_ctPercepcion.EsVariable.Value;
                         pnt.EsPrevisionSocial = NominaTrabajador.PlantillaNominaPercepciones.Where(x => x.Percepciones_ctPercepcion.Percepcion == "SUELDO HORAS CLUB").FirstOrDefault().Percepciones_ctPercepcion.EsPrevisionSocial;
                         NominaTrabajador.ListaPercepcionesTrabajadores.Add(pnt);
@@ -138,7 +143,7 @@ namespace Nova.Models.Calculos.Percepciones
                         pnt1.IdPlantillaNominaPercepcion = NominaTrabajador.PlantillaNominaPercepciones.Where(x => x.Percepciones_ctPercepcion.Percepcion == "AYUDA PARA MATERIAL DIDÁCTICO HORAS CLUB").FirstOrDefault().IdPlantillaNominaPercepcion;
                         pnt1.EsGrabable = NominaTrabajador.PlantillaNominaPercepciones.Where(x => x.Percepciones_ctPercepcion.Percepcion == "AYUDA PARA MATERIAL DIDÁCTICO HORAS CLUB").FirstOrDefault().Percepciones_ctPercepcion.EsGravable;
                         pnt1.Tipo = "NORMAL";
-                        pnt1.Importe = (costoHoraJornadaConcepto.CostoMaterialDidactico * HorasClubEstimadas) * (decimal)2 / (decimal)NominaTrabajador.DiasNomina * (decimal)DiasNominaTrabajador;
+                        pnt1.Importe = (costoHoraJornadaConcepto.CostoMaterialDidactico * HorasClubDias) * (decimal)2 / (decimal)NominaTrabajador.DiasNomina;
                         pnt1.EsVariable = NominaTrabajador.PlantillaNominaPercepciones.Where(x => x.Percepciones_ctPercepcion.Percepcion == "AYUDA PARA MATERIAL DIDÁCTICO HORAS CLUB").FirstOrDefault().Percepciones_ctPercepcion.EsVariable.Value;
                         pnt1.EsPrevisionSocial = NominaTrabajador.PlantillaNominaPercepciones.Where(x => x.Percepciones_ctPercepcion.Percepcion == "AYUDA PARA MATERIAL DIDÁCTICO HORAS CLUB").FirstOrDefault().Percepciones_ctPercepcion.EsPrevisionSocial;
                         NominaTrabajador.ListaPercepcionesTrabajadores.Add(pnt1);
