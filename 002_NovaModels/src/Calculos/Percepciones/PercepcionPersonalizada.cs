@@ -99,8 +99,8 @@ namespace Nova.Models.Calculos.Percepciones
                                 bool entro1 = false;
                                 // "AJUSTE" and "DEVOLUCIÓN" lines are included only when their
                                 // Concepto names an earning or a deduction on this run's template.
-                                // A match also sets Calcular on the shared template row, which
-                                // affects later entries that use the same row.
+                                // A match marks only this entry; the shared template row is left
+                                // unchanged, so later entries are not affected.
                                 if (plantillaPercepcionTrabajador.Percepciones_ctPercepcion.Percepcion == "AJUSTE" || plantillaPercepcionTrabajador.Percepciones_ctPercepcion.Percepcion == "DEVOLUCIÓN")
                                 {
                                     var ajusteNovaDO = NominaTrabajador.PlantillaNominaPercepcionesRelacionLaboral.Where(x => x.IdPlantillaNomina == NominaTrabajador.Nomina.IdPlantillaNomina && x.Percepciones_ctPercepcion.Percepcion == item.Concepto).FirstOrDefault();
@@ -108,7 +108,6 @@ namespace Nova.Models.Calculos.Percepciones
                                     if (ajusteNovaDO != null || ajusteNovaDO1 != null)
                                     {
                                         entro1 = true;
-                                        plantillaPercepcionTrabajador.Calcular = true;
                                     }
                                 }
                                 else if (plantillaPercepcionTrabajador.Calcular)
