@@ -124,13 +124,14 @@ namespace Nova.Models.Calculos.Percepciones {
                             if (TrabajadoresC != null)
                             {
                                 Percepciones_stPercepcionesPersonalizadas CpPersonalizadas = NominaTrabajador.PercepcionPersonalizada.Where(c => c.Percepciones_ctPercepcion.Percepcion == "GASTO ADMINISTRATIVO").FirstOrDefault();
-                                // The percentage is applied to the stored customized amount
-                                // itself, so anything that reads this object afterwards sees the
-                                // reduced value.
-                                if (valorApoyo > 0) CpPersonalizadas.Importe = valorApoyo * CpPersonalizadas.Importe / 100;
+                                if (CpPersonalizadas == null) return;
+                                // The percentage is applied to a copy; the stored customized
+                                // amount is left as it is.
+                                decimal importepersonalizado = CpPersonalizadas.Importe;
+                                if (valorApoyo > 0) importepersonalizado = valorApoyo * importepersonalizado / 100;
                                 // The fortnightly expense is prorated to the premium days. For
                                 // example, 1500 / 15 × 8 = 800.
-                                decimal importequincenal = CpPersonalizadas.Importe / 15 * DiasAcalcular;
+                                decimal importequincenal = importepersonalizado / 15 * DiasAcalcular;
 
                                 Percepciones_stPlantillaNominaPercepciones percepciones = NominaTrabajador.PlantillaNominaPercepciones
                                     .Where(x => x.Percepciones_ctPercepcion.Percepcion == "PRIMA VACACIONAL GASTO ADMINISTRATIVO").FirstOrDefault();
