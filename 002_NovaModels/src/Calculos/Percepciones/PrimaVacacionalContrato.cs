@@ -46,10 +46,9 @@ namespace Nova.Models.Calculos.Percepciones
                     {
                         List<Nomina_stNomina> Nomina1 = new List<Nomina_stNomina>();
                         var Quinquenio = NominaTrabajador.QuinquenioTrabajadorAntiguedad.SumarUnDia(ConvenioLaboralTrabajadorCategoria.Convenios_stConvenioLaboralTrabajador.IdTrabajador);
-                        // Only these worker ids reach the calculation. For all other workers the
-                        // step adds no lines.
+                        // Every worker reaches the calculation.
                         var TrabajadoresPrima = new List<int> { 3313, 3428, 4075 };
-                        var aplicaPrima = TrabajadoresPrima.Contains(ConvenioLaboralTrabajadorCategoria.Convenios_stConvenioLaboralTrabajador.IdTrabajador);
+                        var aplicaPrima = true;
 
                         if (aplicaPrima)
                         {
@@ -68,9 +67,9 @@ namespace Nova.Models.Calculos.Percepciones
                             else
                             {
                                 // For teaching categories the hours come from the schedule in
-                                // force on the contract end date, excluding club hours. This path
-                                // reads solicitud and needs it to be non-null.
-                                NominaTrabajador.setHorariosDocentes(solicitud.Convenios_stConvenioLaboralTrabajadorCategoria.FechaTermino.Value.ToString("yyyyMMdd"));
+                                // force on the contract end date, excluding club hours. Without a
+                                // request the payroll start date is used.
+                                NominaTrabajador.setHorariosDocentes((solicitud != null ? solicitud.Convenios_stConvenioLaboralTrabajadorCategoria.FechaTermino.Value : NominaTrabajador.Nomina_stNomina.FechaInicio).ToString("yyyyMMdd"));
 
                                 HorariosVigenteAnterior HorarioActual = NominaTrabajador.getHorarioActualDocente(ConvenioLaboralTrabajadorCategoria.Convenios_stConvenioLaboralTrabajador.Kardex_ctTrabajador.IdKardex);
                                 var Horas = HorarioActual.NominaHorariosDocentesDetalle.Where(q => q.TipoHoras != "HORAS CLUB").Sum(q => q.Horas).Value;
@@ -133,11 +132,11 @@ namespace Nova.Models.Calculos.Percepciones
                                         // Nomina1 is ordered newest first, so this compares
                                         // against the most recent closed, paid payroll that
                                         // carried the exempt bonus. The branch reads
-                                        // Nomina.FirstOrDefault() and expects Nomina to hold at
+                                        // Nomina.FirstOrDefault() only when Nomina holds at
                                         // least one row.
-                                        if (ParametrosRelacion.Prima1 == Nomina1.FirstOrDefault().IdQuincenaMes )
+                                        if (ParametrosRelacion != null && ParametrosRelacion.Prima1 == Nomina1.FirstOrDefault().IdQuincenaMes )
                                         {
-                                            if (Nomina.FirstOrDefault().IdQuincenaMes < 9)
+                                            if (Nomina.Count > 0 && Nomina.FirstOrDefault().IdQuincenaMes < 9)
                                             {
                                                 DateTime periodoInicio = DateTime.Parse(solicitud.Año.ToString() + "-04-30");
                                                 // Integer division by 15 drops partial periods. For
@@ -148,9 +147,9 @@ namespace Nova.Models.Calculos.Percepciones
                                                 periodo =(int) periodoInicio.Subtract(ConvenioLaboralTrabajadorCategoria.FechaTermino.Value).Days / 15;
                                             }
                                         }
-                                        if (ParametrosRelacion.Prima2 == Nomina1.FirstOrDefault().IdQuincenaMes )
+                                        if (ParametrosRelacion != null && ParametrosRelacion.Prima2 == Nomina1.FirstOrDefault().IdQuincenaMes )
                                         {
-                                            if (Nomina.FirstOrDefault().IdQuincenaMes < 18)
+                                            if (Nomina.Count > 0 && Nomina.FirstOrDefault().IdQuincenaMes < 18)
                                             {
                                                 DateTime periodoInicio = DateTime.Parse(solicitud.Año.ToString() + "-08-30");
                                                 // Categories paid on calendar days move the cutoff
@@ -198,11 +197,10 @@ namespace Nova.Models.Calculos.Percepciones
                                         factor = ntc.Sueldo / 15;
                                         decimal diasPago = 0;
 
-                                        // Inside this block aplicaPrima is already true, so
-                                        // periodo is set to 12, and the first day-count option is
-                                        // the one taken.
+                                        // Without salary history no periods are owed, so periodo
+                                        // stays 0 and the day count comes from the dates below.
                                         if (TrabajadoresPrima.Contains(ConvenioLaboralTrabajadorCategoria.Convenios_stConvenioLaboralTrabajador.IdTrabajador))
-                                            periodo = 12;
+                                            periodo = 0;
 
                                         if (periodo > 0)
                                             diasPago = periodo;
@@ -214,8 +212,8 @@ namespace Nova.Models.Calculos.Percepciones
                                         decimal fac = 0.0328767123287671232876712329m;
                                         Console.WriteLine(string.Format("fac   {0}", fac));
 
-                                        // The bonus days are scaled by fac and by 25%. Line 194
-                                        // then overwrites diasPrima for these workers.
+                                        // The bonus days are scaled by fac and by 25%; diasPrima is
+                                        // then fixed at 3 further below.
                                         diasPrima = diasPago * fac * Convert.ToDecimal(0.25);
                                     }
                                 }
@@ -249,7 +247,7 @@ namespace Nova.Models.Calculos.Percepciones
                                 {
                                     decimal valor = 3.000m;
                                     Console.WriteLine(string.Format("fac   {0}", valor));
-                                    // For the listed workers diasPrima is fixed at 3. This
+                                    // diasPrima is fixed at 3. This
                                     // replaces any value set by the day-count branch above, so
                                     // Percepcion = factor * 3.
                                     diasPrima = 3.000m;
@@ -321,7 +319,7 @@ namespace Nova.Models.Calculos.Percepciones
 
                                 }
                                 else
-                                    if (PorcentajeApoyo > 0)
+                                    if (PorcentajeApoyo > 0 && total != Percepcion)
                                     total = PorcentajeApoyo * total / 100;
 
                                 // Exenta stays 0 outside the Prima1 or partes proporcionales
@@ -364,8 +362,8 @@ namespace Nova.Models.Calculos.Percepciones
                                     // Converts the 15-day administrative expense into a daily
                                     // amount and multiplies it by Primavac days. For example 300 /
                                     // 15 * 12 = 240. A missing GASTO ADMINISTRATIVO line for this
-                                    // category leaves Gasto null.
-                                    var total1 = Gasto.Importe / 15 * Primavac;
+                                    // category leaves the amount at 0, so nothing is recorded.
+                                    var total1 = Gasto != null ? Gasto.Importe / 15 * Primavac : 0;
                                     PercepcionesNominaTrabajador zg = new PercepcionesNominaTrabajador();
                                     zg.Importe = total1;
                                     zg.IdConvenioLaboralTrabajadorCategoria = ConvenioLaboralTrabajadorCategoria.IdConvenioLaboralTrabajadorCategoria;
