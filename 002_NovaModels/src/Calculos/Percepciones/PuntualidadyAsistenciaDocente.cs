@@ -99,7 +99,8 @@ namespace Nova.Models.Calculos.Percepciones
                                         " and  c.Plantilla like '%sueldo%' and a.IdConvenioLaboralTrabajadorCategoria=@IdConvenioLaboralTrabajadorCategoria" +
                                         "  order by b.fechatermino Asc";
                                     var nominasPeriodo = _query.connection.Query<Nomina_stNomina>(sql, new { Anio = LaborParcial.Año, IdConvenioLaboralTrabajadorCategoria = ConvenioLaboralTrabajadorCategoria.IdConvenioLaboralTrabajadorCategoria }).ToList();
-                                    inicioincidencia = nominasPeriodo.LastOrDefault().FechaTermino.AddDays(1);
+                                    if (nominasPeriodo.Count > 0)
+                                        inicioincidencia = nominasPeriodo.LastOrDefault().FechaTermino.AddDays(1);
                                 }
                                 // The connection is closed here so the later pure calculation
                                 // holds no open connection.
@@ -249,9 +250,9 @@ namespace Nova.Models.Calculos.Percepciones
         }
 
         /// <summary>
-        /// Prorates the days owed by the half-year months left after the incident start. Starting
-        /// on 15 March with 6 days: March is not finished, so the month counts as 2, giving 6 - 2 =
-        /// 4 months and 4 * 6 / 6 = 4 days. Starting on 30 September (the last day) keeps month 9,
+        /// Prorates the days owed by the half-year months completed before the incident start.
+        /// Starting on 15 March with 6 days: March is not finished, so the month counts as 2,
+        /// giving 2 months and 2 * 6 / 6 = 2 days. Starting on 30 September (the last day) keeps month 9,
         /// giving 9 - 6 = 3 months and 3 days.
         /// </summary>
         private decimal DiasPuntualidadSegunFecha(DateTime inicioincidencia, decimal derechodias)
@@ -268,9 +269,7 @@ namespace Nova.Models.Calculos.Percepciones
             // The half-year is chosen from the original month (mesinicio), not the month adjusted
             // above. So a start on 20 July uses the second-half formula even though the adjusted
             // month is 6.
-            if (mesinicio<7)
-            { mesFechasProrroga = 6 - mesFechasProrroga; }
-            else
+            if (mesinicio >= 7)
             {
                  mesFechasProrroga = mesFechasProrroga - 6;
             }
