@@ -85,12 +85,12 @@ namespace Nova.Models.Calculos.Percepciones
                                                 if (NominaTrabajador.Nomina_stNomina.Nomina_ctPlantillaNomina.Convenios_stRelacionConvenioLaboral.Catalogos_ctConvenioLaboral.ConvenioLaboral == "BASE")
                                                 {
                                                     DiasConGasto -= trabajador.Meses * MultiplicadorSinGasto;
-                                                    MultiplicadorConGasto -= trabajador.Meses;
+                                                    MultiplicadorConGasto -= trabajador.Meses * MultiplicadorSinGasto;
                                                 }
                                                 else
                                                 {
                                                     DiasConGasto -= trabajador.Meses;
-                                                    MultiplicadorConGasto -= trabajador.Meses;
+                                                    MultiplicadorConGasto -= trabajador.Meses * MultiplicadorSinGasto;
                                                 }
                                     }
                                     // Once lost months bring the days to zero or below, nothing is
@@ -167,8 +167,8 @@ namespace Nova.Models.Calculos.Percepciones
                                         // The administrative expense line requires three things
                                         // together: a granted-percepciones record for the worker,
                                         // the template concept, and a personalized "GASTO
-                                        // ADMINISTRATIVO" entry. That entry is dereferenced
-                                        // without a null check.
+                                        // ADMINISTRATIVO" entry; without that entry no line is
+                                        // added.
                                         if (percepcionesConcedidas != null)
                                         {
                                             if(NominaTrabajador.PlantillaNominaPercepciones.Where(x => x.Percepciones_ctPercepcion.Percepcion == "ESTÍMULO POR PUNTUALIDAD Y ASISTENCIA GASTO ADMINISTRATIVO").FirstOrDefault() != null)
@@ -176,16 +176,17 @@ namespace Nova.Models.Calculos.Percepciones
                                                 Percepciones_stPercepcionesPersonalizadas percepcion_personalizada;
 
                                                 percepcion_personalizada = NominaTrabajador.PercepcionPersonalizada.Where(c => c.Percepciones_ctPercepcion.Percepcion == "GASTO ADMINISTRATIVO").FirstOrDefault();
-                                                // This overwrites Importe on the shared personalized
-                                                // record. If it runs again against the same record,
-                                                // the percentage is applied a second time.
+                                                if (percepcion_personalizada == null) return;
+                                                // The percentage is applied to a copy; the shared
+                                                // personalized record is left as it is.
+                                                decimal importepersonalizado = percepcion_personalizada.Importe;
                                                 if(PuntualidadApoyoEstimulo > 0)
-                                                   percepcion_personalizada.Importe = PuntualidadApoyoEstimulo * percepcion_personalizada.Importe / 100;
+                                                   importepersonalizado = PuntualidadApoyoEstimulo * importepersonalizado / 100;
 
                                                 // The fortnightly personalized amount becomes a
                                                 // daily figure and is scaled by the expense
                                                 // multiplier. For example, 300 / 15 × 0.75 = 15.
-                                                decimal importe = percepcion_personalizada.Importe/15 * MultiplicadorConGasto;
+                                                decimal importe = importepersonalizado/15 * MultiplicadorConGasto;
 
                                                 Models.Nomina.PercepcionesNominaTrabajador Inscripcion = new Nomina.PercepcionesNominaTrabajador();
 
