@@ -101,7 +101,7 @@ namespace Nova.Models.Calculos.Percepciones
                 }
             }catch(Exception e)
             {
-
+                throw;
             }
 
             return SueldoTrabajador * MultiplicadorAnio;
