@@ -27,7 +27,7 @@ namespace Nova.Models.Calculos.Percepciones
                             if (ConvenioLaboralTrabajadorCategoria.Plazas_stDistribucionPlazaCategoria.Plazas_ctCategoria.EsHomologado == true)
                             {
                                 percTrabjEx = NominaTrabajador.ListaPercepcionesTrabajadores.Where(
-                                lp => (lp.EsAjusteHorasExcedentes != true ||
+                                lp => (lp.EsAjusteHorasExcedentes != true &&
                                       lp.EsAjusteHorasInterinas != true) &&
                                       lp.IdConvenioLaboralTrabajadorCategoria == ConvenioLaboralTrabajadorCategoria.IdConvenioLaboralTrabajadorCategoria &&
                                       lp.IdPlantillaNominaPercepcion == 
