@@ -393,8 +393,9 @@ namespace Nova.Models.Calculos.Percepciones
                         // The AJUSTE row carries the computed SUELDO amount, and its Concepto is
                         // set to the SUELDO name. The SUELDO row itself is not added on this path.
                         percepcionAux.Importe = percepcion.Importe;
-                        // percepcion.IdPlantillaNominaPercepcion has not been set on this path, so
-                        // this lookup matches against its default value.
+                        // percepcion.IdPlantillaNominaPercepcion is taken from the SUELDO template
+                        // row, so this lookup matches that row.
+                        percepcion.IdPlantillaNominaPercepcion = percepcionBD.IdPlantillaNominaPercepcion;
                         percepcion.IdPercepcion = NominaTrabajador.PlantillaNominaPercepciones.Where(x => x.IdPlantillaNominaPercepcion == percepcion.IdPlantillaNominaPercepcion).FirstOrDefault().IdPercepcion;
                         percepcion.Percepcion = NominaTrabajador.PlantillaNominaPercepciones.Where(x => x.IdPlantillaNominaPercepcion == percepcion.IdPlantillaNominaPercepcion).FirstOrDefault().Percepciones_ctPercepcion.Percepcion;
 
