@@ -100,6 +100,7 @@ namespace Nova.Models.Calculos.Percepciones
                         var cargasPorTiempo = HorarioVigenteAnterior.NominaHorariosDocentesDetalle.Where(a => a.FechaInicioPago <= NominaTrabajador.Nomina_stNomina.FechaInicio
                                                  && a.FechaFinalPago >= NominaTrabajador.Nomina_stNomina.FechaTermino
                                                  || a.FechaInicioPago >= NominaTrabajador.Nomina_stNomina.FechaInicio
+                                                 && a.FechaInicioPago <= NominaTrabajador.Nomina_stNomina.FechaTermino
                                                  && a.FechaFinalPago >= NominaTrabajador.Nomina_stNomina.FechaTermino
                                                  || a.FechaFinalPago <= NominaTrabajador.Nomina_stNomina.FechaTermino
                                                  && a.FechaFinalPago >= NominaTrabajador.Nomina_stNomina.FechaInicio
