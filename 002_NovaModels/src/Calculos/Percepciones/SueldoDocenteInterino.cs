@@ -76,7 +76,7 @@ namespace Nova.Models.Calculos.Percepciones
                     // inside it and run past its end, and loads whose end falls inside it. Rows
                     // that share the same start and end pair are grouped into one load, which
                     // counts as Aplicado if any of its rows does.
-                    List<CargasHorariasPeriodoTiempo> cargas = u.NominaHorariosDocentesDetalle.Where(a => (a.FechaInicioPago <= NominaTrabajador.Nomina_stNomina.FechaInicio && a.FechaFinalPago >= NominaTrabajador.Nomina_stNomina.FechaTermino) || (a.FechaInicioPago >= NominaTrabajador.Nomina_stNomina.FechaInicio && a.FechaFinalPago >= NominaTrabajador.Nomina_stNomina.FechaTermino)
+                    List<CargasHorariasPeriodoTiempo> cargas = u.NominaHorariosDocentesDetalle.Where(a => (a.FechaInicioPago <= NominaTrabajador.Nomina_stNomina.FechaInicio && a.FechaFinalPago >= NominaTrabajador.Nomina_stNomina.FechaTermino) || (a.FechaInicioPago >= NominaTrabajador.Nomina_stNomina.FechaInicio && a.FechaInicioPago <= NominaTrabajador.Nomina_stNomina.FechaTermino && a.FechaFinalPago >= NominaTrabajador.Nomina_stNomina.FechaTermino)
                     || (a.FechaFinalPago <= NominaTrabajador.Nomina_stNomina.FechaTermino && a.FechaFinalPago >= NominaTrabajador.Nomina_stNomina.FechaInicio)
                     ).GroupBy(q => new { q.FechaInicioPago, q.FechaFinalPago }).Select(s => new CargasHorariasPeriodoTiempo() { FechaInicioPago = s.Key.FechaInicioPago, FechaFinalPago = s.Key.FechaFinalPago, Dias = 0 , Aplicado = s.Max(q=>q.Aplicado).Value }).ToList();
                     // The same grouping, but with no date filter. It is compared with the filtered
@@ -270,7 +270,7 @@ namespace Nova.Models.Calculos.Percepciones
                         if (!ConvenioLaboralTrabajadorCategoria.Plazas_stDistribucionPlazaCategoria.Plazas_ctCategoria.EsHomologado)
                         {
                             foreach (NominaHorariosDocentesDetalle materia in u.NominaHorariosDocentesDetalle
-                                     .Where(a => a.FechaInicioPago == item.FechaInicioPago))
+                                     .Where(a => a.FechaInicioPago == item.FechaInicioPago && a.FechaFinalPago == item.FechaFinalPago))
                             {
                                 // Records every schedule row used, so the payroll can be traced to
                                 // the rows that produced it.
@@ -290,7 +290,7 @@ namespace Nova.Models.Calculos.Percepciones
 
                             // Horas de clases impartidas, se calculan con el horario del docente.
                             foreach (NominaHorariosDocentesDetalle materia in u.NominaHorariosDocentesDetalle
-                                     .Where(a => a.FechaInicioPago == item.FechaInicioPago))
+                                     .Where(a => a.FechaInicioPago == item.FechaInicioPago && a.FechaFinalPago == item.FechaFinalPago))
                             {
                                 NominaTrabajador.HorariosUtilizadosParaNomina.Add(
                                     new NominaNominaHorariosDocentes(){IdConvenioLaboralTrabajadorCategoria = ConvenioLaboralTrabajadorCategoria.IdConvenioLaboralTrabajadorCategoria,IdHorarioNominaDocente = materia.IdHorarioNominaDocente});
@@ -423,7 +423,7 @@ namespace Nova.Models.Calculos.Percepciones
                         bool LaplazaterminaenelqnaObserva = false;
                         // The comparisons with a nullable FechaTermino are false when it is null.
                         // An open-ended convenio therefore never takes this branch.
-                        if (ConvenioLaboralTrabajadorCategoria.FechaTermino <= NominaTrabajador.Nomina_stNomina.FechaInicio || (ConvenioLaboralTrabajadorCategoria.FechaTermino <= NominaTrabajador.Nomina_stNomina.FechaTermino && ConvenioLaboralTrabajadorCategoria.EsPrimerCalculo ) )
+                        if ((ConvenioLaboralTrabajadorCategoria.FechaTermino <= NominaTrabajador.Nomina_stNomina.FechaInicio || ConvenioLaboralTrabajadorCategoria.FechaTermino <= NominaTrabajador.Nomina_stNomina.FechaTermino) && ConvenioLaboralTrabajadorCategoria.EsPrimerCalculo )
                             EscalculodelprimerqnaEntrante = true;
 
                         // The adjustment path needs all three conditions: the convenio ended by
