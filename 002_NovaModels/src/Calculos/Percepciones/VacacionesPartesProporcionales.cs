@@ -143,7 +143,7 @@ where EstatusNominaGrupo ='PARA PAGO' and b.EsCerrada=1 and year(b.fechainicio)=
                                 {
                                     for (int i = 0; i < aguinaldos.Count; i++)
                                     {
-                                        ix = ix + i;
+                                        ix = i + 1;
 
                                         if (ix < aguinaldos.Count)
                                         {
@@ -164,7 +164,7 @@ where EstatusNominaGrupo ='PARA PAGO' and b.EsCerrada=1 and year(b.fechainicio)=
                                                 }
                                                 else
                                                 {
-                                                    d = aguinaldos[ix].FechaInicio.AddDays(1).Subtract(aguinaldos[i].FechaTermino.AddDays(-1)).Days;
+                                                    d = aguinaldos[i].FechaTermino.AddDays(1).Subtract(aguinaldos[i].FechaInicio).Days;
                                                 }
 
 
