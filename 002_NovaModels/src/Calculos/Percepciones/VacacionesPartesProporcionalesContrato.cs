@@ -121,10 +121,8 @@ where EstatusNominaGrupo ='PARA PAGO' and b.EsCerrada=1 and year(b.fechainicio)=
                                     {
                                         for (int k = 0; k < parteproporcionalesListaAsist.Count; k++)
                                         {
-                                            // j grows by k on every pass (1, 2, 4, 7, ...), so
-                                            // after the first step it no longer points to the next
-                                            // assignment.
-                                            j = j + k;
+                                            // j points to the assignment that follows k.
+                                            j = k + 1;
 
                                             if (j < parteproporcionalesListaAsist.Count)
                                             {
@@ -144,11 +142,10 @@ where EstatusNominaGrupo ='PARA PAGO' and b.EsCerrada=1 and year(b.fechainicio)=
                                                     }
                                                     else
                                                     {
-                                                        // Spans from the day before k ends to the day after
-                                                        // j starts, so it covers the gap, not the length of
-                                                        // assignment k.
-                                                        DateTime inicios = parteproporcionalesListaAsist[j].FechaInicio.AddDays(1);
-                                                        TimeSpan diferencia = inicios.Subtract(parteproporcionalesListaAsist[k].FechaTermino.AddDays(-1));
+                                                        // Inclusive length of assignment k, from its start
+                                                        // through its end.
+                                                        DateTime inicios = parteproporcionalesListaAsist[k].FechaTermino.AddDays(1);
+                                                        TimeSpan diferencia = inicios.Subtract(parteproporcionalesListaAsist[k].FechaInicio);
                                                         totd = diferencia.Days;
                                                     }
 
