@@ -37,8 +37,9 @@ namespace Nova.Models.Calculos.Percepciones
                             percepcion.IdNomina = NominaTrabajador.IdNomina;
                             percepcion.IdPlantillaNominaPercepcion = NominaTrabajador.PlantillaNominaPercepciones.Where(x => x.Percepciones_ctPercepcion.Percepcion == "VALES DE DESPENSA").FirstOrDefault().IdPlantillaNominaPercepcion;
                             percepcion.EsGrabable = NominaTrabajador.PlantillaNominaPercepciones.Where(x => x.Percepciones_ctPercepcion.Percepcion == "VALES DE DESPENSA").FirstOrDefault().Percepciones_ctPercepcion.EsGravable;
-                            // Same formula as ValesDespensa: cost × 7 × days worked. Unlike that
-                            // rule, IdPercepcion and Percepcion are not filled in here.
+                            // Same formula as ValesDespensa: cost × 7 × days worked.
+                            percepcion.IdPercepcion = Calcular.Percepciones_ctPercepcion.IdPercepcion;
+                            percepcion.Percepcion = Calcular.Percepciones_ctPercepcion.Percepcion;
                             percepcion.Importe = CostoHoraJornada.CostoValesDespensa * 7 * dias;
                             percepcion.Tipo = "NORMAL";
                             percepcion.EsVariable = NominaTrabajador.PlantillaNominaPercepciones.Where(x => x.Percepciones_ctPercepcion.Percepcion == "VALES DE DESPENSA").FirstOrDefault().Percepciones_ctPercepcion.EsVariable.Value;
