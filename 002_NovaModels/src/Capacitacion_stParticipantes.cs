@@ -89,9 +89,8 @@ namespace Nova.Models
             {
                
                 // Looks at the worker's other non-cancelled, non-conference registrations. The
-                // date test is an OR on starts and ends, not a true overlap test: any course
-                // starting on or after this start date, or ending on or after this end date,
-                // counts as a clash.
+                // date test is an overlap test: a course that starts on or before this end date
+                // and ends on or after this start date counts as a clash.
                 sqlquery = @"select r.* from 
                                 Capacitacion_stParticipantes r
                                 inner join Capacitacion_stConvocatoriasCursosSedesAulas a on a.IdConvocatoriaCursosSedesAulas=r.IdConvocatoriaCursosSedesAulas
@@ -100,7 +99,7 @@ namespace Nova.Models
                                 where  r.IdKardex = @IdKardex 
                                 and r.EsCanceladoPorAdministrador = 0
                                  and r.FechaCancelacion is null
-                                 and  ((j.FechaInicioCurso >= @FechaInicio) or (@FechaTermino <= j.FechaTerminoCurso))
+                                 and  ((j.FechaInicioCurso <= @FechaTermino) and (j.FechaTerminoCurso >= @FechaInicio))
                                 and k.EsConferencia=0";
 
                 // Only the first matching row is kept for the message; the rest are ignored.
@@ -133,10 +132,10 @@ namespace Nova.Models
             var admincapa = Seguridad.Identidad.Roles().Where(f => f.RoleName == "Administradorcapacitacion").FirstOrDefault();
             if (admincapa == null)
             {
-                // Counts every row for the session, including cancelled ones, so cancelled seats
-                // still use up capacity.
+                // Counts only the non-cancelled rows for the session, so cancelled seats free
+                // capacity.
                 var numpar = bd.Capacitacion_stParticipantes
-                .Where(g => g.Capacitacion_stConvocatoriasCursosSedesAulas.IdConvocatoriaCursosSedesAulas == this.IdConvocatoriaCursosSedesAulas).ToList().Count();
+                .Where(g => g.Capacitacion_stConvocatoriasCursosSedesAulas.IdConvocatoriaCursosSedesAulas == this.IdConvocatoriaCursosSedesAulas && g.FechaCancelacion == null && !g.EsCanceladoPorAdministrador).ToList().Count();
 
 
                 // Registration is refused once the count reaches NumeroParticipantes; for example,
