@@ -28,7 +28,7 @@ namespace Nova.Models
         /// <summary>
         /// Recursively appends nested ul/li markup for the children of idpadre. Only current
         /// entries with IdModalidadEstudio 0 are included, and the "SINDICATO" branch is left out.
-        /// Names are written into the HTML without escaping.
+        /// Names are HTML-encoded before being written into the markup.
         /// </summary>
         public void Nodo(Int16 idpadre, ref string html, List<Catalogos_ctEstructuraOrganica> bd)
         {
@@ -41,7 +41,7 @@ namespace Nova.Models
                 html = html + "<ul>"; 
                 foreach (var item in hijos)
                 {
-                    html = html + "<li id='" + item.IdEstructuraOrganica.ToString() + "'>" + item.EstructuraOrganica;
+                    html = html + "<li id='" + item.IdEstructuraOrganica.ToString() + "'>" + HttpUtility.HtmlEncode(item.EstructuraOrganica);
                   
                     // Depth-first: a child's subtree is closed inside its own li before the next
                     // sibling starts. A cycle in the parent links would recurse without end.
