@@ -28,7 +28,7 @@ public class CorreoService
     {
         try
         {
-            EnviarCorreoPersonalizadoAsync(correoPersonalizado, rutaHtml).GetAwaiter().GetResult();
+            System.Threading.Tasks.Task.Run(() => EnviarCorreoPersonalizadoAsync(correoPersonalizado, rutaHtml)).GetAwaiter().GetResult();
 
         }
         catch (Exception ex)
@@ -186,7 +186,7 @@ public class CorreoService
     }
 
 
-    public static async void EnviarCorreoPersonalizadoConCuerpoDirecto(CorreoPersonalizado correoPersonalizado, string cuerpoHtml)
+    public static void EnviarCorreoPersonalizadoConCuerpoDirecto(CorreoPersonalizado correoPersonalizado, string cuerpoHtml)
     {
         try
         {
@@ -198,7 +198,7 @@ public class CorreoService
             var bodyBuilder = new BodyBuilder { HtmlBody = cuerpoHtml };
             message.Body = bodyBuilder.ToMessageBody();
 
-            UserCredential credential = await ObtenerCredencialOAuthAsync();
+            UserCredential credential = System.Threading.Tasks.Task.Run(() => ObtenerCredencialOAuthAsync()).GetAwaiter().GetResult();
 
             using (var client = new SmtpClient())
             {
