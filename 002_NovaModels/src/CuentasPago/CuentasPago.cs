@@ -7,8 +7,8 @@ namespace Nova.Models.CuentasPago
 
 
     /// <summary>
-    /// Static helpers for a worker's payment accounts, using one shared context for the lifetime of
-    /// the process.
+    /// Static helpers for a worker's payment accounts; queries here open a short-lived context of
+    /// their own for each call.
     /// </summary>
     public class CuentasPago
     {
@@ -21,16 +21,19 @@ namespace Nova.Models.CuentasPago
         /// </summary>
         public static IEnumerable ObtenNombreTrabajadorCuentasPago(int Id)
         {
-            return db.Kardex_ctTrabajador.Where(q => q.IdTrabajador == Id)
-                .Select(d => new
+            using (var ctx = new bdNovaEntities())
             {
-                IdTrabajador = d.IdTrabajador,
-                Nombre = d.Kardex_ctDatosPersonales.Nombre +
-                         " " +
-                         d.Kardex_ctDatosPersonales.ApellidoPaterno +
-                         " " +
-                         d.Kardex_ctDatosPersonales.ApellidoMaterno
-            }).ToList();
+                return ctx.Kardex_ctTrabajador.Where(q => q.IdTrabajador == Id)
+                    .Select(d => new
+                {
+                    IdTrabajador = d.IdTrabajador,
+                    Nombre = d.Kardex_ctDatosPersonales.Nombre +
+                             " " +
+                             d.Kardex_ctDatosPersonales.ApellidoPaterno +
+                             " " +
+                             d.Kardex_ctDatosPersonales.ApellidoMaterno
+                }).ToList();
+            }
         }
 
         /// <summary>
