@@ -112,8 +112,11 @@ namespace Nova.Models.Designpattern
         {
             get
             {
-                instance = new CatalogoEstatusTrabajadores();
-                return instance;
+                lock (syncRoot)
+                {
+                    instance = new CatalogoEstatusTrabajadores();
+                    return instance;
+                }
             }
         }
     }
