@@ -7,14 +7,16 @@ namespace Nova.Models
     public class DistribucionPlazas
     {
         /// <summary>
-        /// Shared static context, so repeated calls may return cached, tracked entities.
+        /// Shared static context; ObtenEstructura opens its own context per call instead.
         /// </summary>
         private static bdNovaEntities db = new Nova.Models.bdNovaEntities();
 
         public static List<Catalogos_ctEstructuraOrganica> ObtenEstructura()
         {
             // Returns every structure row, not only active ones.
-            return db.Catalogos_ctEstructuraOrganica.Select(
+            // A context per call, not disposed, so lazy navigation on the returned rows still works.
+            var ctx = new Nova.Models.bdNovaEntities();
+            return ctx.Catalogos_ctEstructuraOrganica.Select(
                 EstructuraOrganica => EstructuraOrganica
                 ).ToList();
         }
