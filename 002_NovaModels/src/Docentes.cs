@@ -145,8 +145,13 @@ namespace Nova.Models
             var rowsEffected =0;
             try{
               // Dapper runs the statement once per item in the list.
-              rowsEffected = sqlQuery.connection.Execute(strQuery, parametros);  
-              rowsEffected = sqlQuery.connection.Execute(strQuery2, parametros2);
+              if (sqlQuery.connection.State != System.Data.ConnectionState.Open) sqlQuery.connection.Open();
+              using (var transaccion = sqlQuery.connection.BeginTransaction())
+              {
+                rowsEffected = sqlQuery.connection.Execute(strQuery, parametros, transaccion);  
+                rowsEffected = sqlQuery.connection.Execute(strQuery2, parametros2, transaccion);
+                transaccion.Commit();
+              }
             }
             catch(Exception){
                 resultado=false;
