@@ -16,6 +16,8 @@ namespace Nova.Models.Estatus
         /// </summary>
         public static List<Catalogos_ctGrupoEstatusTrabajador> ObtenGrupoEstatus()
         {
+            // A context per call, not disposed, so lazy navigation on the returned rows still works.
+            bdNovaEntities db = new bdNovaEntities();
             return db.Catalogos_ctGrupoEstatusTrabajador.Select(GrupoEstatus => GrupoEstatus).ToList();
         }
     }
