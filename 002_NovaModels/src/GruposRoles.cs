@@ -61,7 +61,7 @@ namespace Nova.Models
                         //Asignamos grupo al usuario de categoria
                         Nova.Models.GrupoRolAplicacionUsuarioKardex usuariokardex = new Nova.Models.GrupoRolAplicacionUsuarioKardex();
                         // FirstOrDefault returns null for an unknown group name, and reading
-                        // IdGrupo then throws, which the catch below swallows.
+                        // IdGrupo then throws, which the catch below passes on to the caller.
                         usuariokardex.IdGrupo = basedatos.Grupo.Where(g => g.Grupo1 == rol).FirstOrDefault().IdGrupo;
                         usuariokardex.IdUsuarioKardex = idUsuarioKardex;
 
@@ -77,7 +77,7 @@ namespace Nova.Models
                             Nova.Models.GrupoRolAplicacionUsuarioKardex tobeDeleted = new Nova.Models.GrupoRolAplicacionUsuarioKardex();
 
                             // SingleOrDefault throws if the active user holds the group twice, and
-                            // that exception is swallowed too.
+                            // that exception is passed on too.
                             tobeDeleted = basedatos.GrupoRolAplicacionUsuarioKardex.Where(t => t.IdGrupo == usuariokardex.IdGrupo && t.IdUsuarioKardex == UsuarioKardexActivo).SingleOrDefault();
 
                             if (tobeDeleted != null)
@@ -87,17 +87,16 @@ namespace Nova.Models
                     }
                     catch (Exception ex)
                     {
-                        // The message is kept in a local and not used, so errors never reach the
+                        // The message is kept in a local and the exception is rethrown to the
                         // caller.
                         string mensaje = ex.GetOriginalException().Message;
+                        throw;
                     }
-                    // Runs even after a caught exception, saving whatever was added before the
-                    // failure.
+                    // Runs only when no exception was raised above.
                     basedatos.SaveChanges();
                 }
 
-                // Returns true also when the group was already assigned or the save step hit an
-                // error.
+                // Returns true also when the group was already assigned.
                 return true;
             }
         }
