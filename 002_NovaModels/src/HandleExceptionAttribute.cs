@@ -16,8 +16,8 @@ public class HandleExceptionAttribute : HandleErrorAttribute
                 JsonRequestBehavior = JsonRequestBehavior.AllowGet,
                 Data = new
                 {
-                    ErrorMessage = filterContext.Exception.Message,
-                    ErrorTrace = filterContext.Exception.StackTrace
+                    ErrorMessage = "Se produjo un error en el servidor.",
+                    ErrorTrace = (string)null
                 }
             };
             filterContext.ExceptionHandled = true;
