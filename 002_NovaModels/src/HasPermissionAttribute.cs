@@ -37,6 +37,10 @@ public class HasPermissionAttribute : ActionFilterAttribute
                         throw new ApplicationException("No estas autorizado para realizar esta acción");
                     }
                 }
+                else
+                {
+                    throw new ApplicationException("No estas autorizado para realizar esta acción");
+                }
             }
         }
     }
