@@ -45,7 +45,7 @@ namespace Nova.Models
             this.Kardex_ctDatosPersonales = dbNova.Kardex_ctDatosPersonales.ToList();
             this.Kardex_ctTrabajador = dbNova.Kardex_ctTrabajador.ToList();
             this.ctPersonal = dbpersonal.ctPersonal.ToList();
-            this.HorarioAlumnos = db.stHorarioAlumno.Include("stHorario").Where(r => r.stHorario.Autorizado == true && (r.stHorario.IdCicloEscolar == idcicloactual || r.stHorario.IdCicloEscolar == idcicloanterior)).OrderBy(w => new fm<long, string, string, string>(w.IdHorario, w.ctAlumnos.ApPaterno, w.ctAlumnos.ApMaterno, w.ctAlumnos.Nombre)).ToList();
+            this.HorarioAlumnos = db.stHorarioAlumno.Include("stHorario").Include("stHorario.stPlanEstudioAsignatura.ctAsignatura").Where(r => r.stHorario.Autorizado == true && (r.stHorario.IdCicloEscolar == idcicloactual || r.stHorario.IdCicloEscolar == idcicloanterior)).OrderBy(w => w.IdHorario).ThenBy(w => w.ctAlumnos.ApPaterno).ThenBy(w => w.ctAlumnos.ApMaterno).ThenBy(w => w.ctAlumnos.Nombre).ToList();
             this.ctStatusAlumno = db.ctStatusAlumno.ToList();
             this.stPlanEstudioAsignatura = db.stPlanEstudioAsignatura.ToList();
         }
