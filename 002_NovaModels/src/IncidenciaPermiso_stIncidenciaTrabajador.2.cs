@@ -413,7 +413,7 @@ namespace Nova.Models
 									                              and a.IdConvenioLaboralTrabajadorCategoria in (SELECT IdConvenioLaboralTrabajadorCategoria FROM vwConveniosComisionesVigentesDeTrabajadores VV where
   
 											                            ( (year(vv.FechaInicio) = @year and month(vv.FechaInicio) <=  12 AND day(vv.FechaInicio) <= 31)  -- Fecha final del rango (ejemplo)
-																				                              AND  (year(vv.FechaTermino) = @year  and month(vv.FechaTermino) >=  01 and day(vv.FechaTermino) >= 01) -- Fecha inicial del rango (ejemplo)
+																				                              AND  (year(vv.FechaTermino) >= @year  and month(vv.FechaTermino) >=  01 and day(vv.FechaTermino) >= 01) -- Fecha inicial del rango (ejemplo)
 																				                              AND  (year(vv.FechaInicio) = @year  and month(vv.FechaInicio) <=  12 and day(vv.FechaInicio) <= 31) -- Asegura que t2 comience antes o durante el rango
 																				                              AND (year(vv.FechaTermino) > @year 
 																				                              OR (year(vv.FechaTermino) = @year  AND month(vv.FechaTermino) > 12) 
@@ -431,7 +431,7 @@ namespace Nova.Models
 													                            FROM vwComisionesDeTrabajadores vv
 													                              {delete}
 													                              and  (year(vv.FechaInicio) = @year and month(vv.FechaInicio) <=  12 and day(vv.FechaInicio) <= 31)  -- Fecha final del rango (ejemplo)
-																				                              and  (year(vv.FechaTermino) = @year and month(vv.FechaTermino) >=  01 and day(vv.FechaTermino) >= 01) -- Fecha inicial del rango (ejemplo)
+																				                              and  (year(vv.FechaTermino) >= @year and month(vv.FechaTermino) >=  01 and day(vv.FechaTermino) >= 01) -- Fecha inicial del rango (ejemplo)
 																				                              and  (year(vv.FechaInicio) = @year and month(vv.FechaInicio) <=  12 and day(vv.FechaInicio) <= 31) -- Asegura que t2 comience antes o durante el rango
 													                              AND (year(vv.FechaTermino) > @year 
 													                              OR (year(vv.FechaTermino) = @year AND month(vv.FechaTermino) > 12) 
@@ -720,7 +720,7 @@ namespace Nova.Models
 									                              and a.IdConvenioLaboralTrabajadorCategoria in (SELECT IdConvenioLaboralTrabajadorCategoria FROM vwConveniosComisionesVigentesDeTrabajadores VV where
   
 											                            ( (year(vv.FechaInicio) = @year and month(vv.FechaInicio) <=  12 AND day(vv.FechaInicio) <= 31)  -- Fecha final del rango (ejemplo)
-																				                              AND  (year(vv.FechaTermino) = @year  and month(vv.FechaTermino) >=  01 and day(vv.FechaTermino) >= 01) -- Fecha inicial del rango (ejemplo)
+																				                              AND  (year(vv.FechaTermino) >= @year  and month(vv.FechaTermino) >=  01 and day(vv.FechaTermino) >= 01) -- Fecha inicial del rango (ejemplo)
 																				                              AND  (year(vv.FechaInicio) = @year  and month(vv.FechaInicio) <=  12 and day(vv.FechaInicio) <= 31) -- Asegura que t2 comience antes o durante el rango
 																				                              AND (year(vv.FechaTermino) > @year 
 																				                              OR (year(vv.FechaTermino) = @year  AND month(vv.FechaTermino) > 12) 
@@ -738,7 +738,7 @@ namespace Nova.Models
 													                            FROM vwComisionesDeTrabajadores vv
 													                              {delete}
 													                              and  (year(vv.FechaInicio) = @year and month(vv.FechaInicio) <=  12 and day(vv.FechaInicio) <= 31)  -- Fecha final del rango (ejemplo)
-																				                              and  (year(vv.FechaTermino) = @year and month(vv.FechaTermino) >=  01 and day(vv.FechaTermino) >= 01) -- Fecha inicial del rango (ejemplo)
+																				                              and  (year(vv.FechaTermino) >= @year and month(vv.FechaTermino) >=  01 and day(vv.FechaTermino) >= 01) -- Fecha inicial del rango (ejemplo)
 																				                              and  (year(vv.FechaInicio) = @year and month(vv.FechaInicio) <=  12 and day(vv.FechaInicio) <= 31) -- Asegura que t2 comience antes o durante el rango
 													                              AND (year(vv.FechaTermino) > @year 
 													                              OR (year(vv.FechaTermino) = @year AND month(vv.FechaTermino) > 12) 
@@ -970,12 +970,12 @@ namespace Nova.Models
 						                       and a.IdConvenioLaboralTrabajadorCategoria in (SELECT IdConvenioLaboralTrabajadorCategoria FROM vwConveniosComisionesVigentesDeTrabajadores VV where
  
 						                    ( (year(vv.FechaInicio) = @year and month(vv.FechaInicio) <=  6 AND day(vv.FechaInicio) <= 30)  -- Fecha final del rango (ejemplo)
-								                      AND  (year(vv.FechaTermino) = @year  and month(vv.FechaTermino) >=  01 and day(vv.FechaTermino) >= 01) -- Fecha inicial del rango (ejemplo)
+								                      AND  (year(vv.FechaTermino) >= @year  and month(vv.FechaTermino) >=  01 and day(vv.FechaTermino) >= 01) -- Fecha inicial del rango (ejemplo)
 								                      AND  (year(vv.FechaInicio) = @year  and month(vv.FechaInicio) <=  6 and day(vv.FechaInicio) <= 30) -- Asegura que t2 comience antes o durante el rango
 								                      AND (year(vv.FechaTermino) > @year 
 								                      OR (year(vv.FechaTermino) = @year  AND month(vv.FechaTermino) > 6) 
 								                      OR (year(vv.FechaTermino) = @year  AND month(vv.FechaTermino) = 6 AND day(vv.FechaTermino) > 30))
-						                      )  or ((vv.FechaTermino is null) or (year(vv.FechaTermino) = @year  and month(vv.FechaTermino) >= 6 and day(vv.FechaTermino) >= 30 ))
+						                      )  or ((vv.FechaTermino is null) or (year(vv.FechaTermino) = @year  and (month(vv.FechaTermino) > 6 or (month(vv.FechaTermino) = 6 and day(vv.FechaTermino) >= 30)) ))
 						                      )
  
 				                      GROUP BY
@@ -988,7 +988,7 @@ namespace Nova.Models
 								                    FROM vwComisionesDeTrabajadores vv
 								                      {delete}
 								                      and  (year(vv.FechaInicio) = @year and month(vv.FechaInicio) <=  6 and day(vv.FechaInicio) <= 30)  -- Fecha final del rango (ejemplo)
-															                      and  (year(vv.FechaTermino) = @year and month(vv.FechaTermino) >=  01 and day(vv.FechaTermino) >= 01) -- Fecha inicial del rango (ejemplo)
+															                      and  (year(vv.FechaTermino) >= @year and month(vv.FechaTermino) >=  01 and day(vv.FechaTermino) >= 01) -- Fecha inicial del rango (ejemplo)
 															                      and  (year(vv.FechaInicio) = @year and month(vv.FechaInicio) <=  6 and day(vv.FechaInicio) <= 30) -- Asegura que t2 comience antes o durante el rango
 								                      AND (year(vv.FechaTermino) > @year 
 								                      OR (year(vv.FechaTermino) = @year AND month(vv.FechaTermino) > 6) 
@@ -1207,12 +1207,12 @@ namespace Nova.Models
 							                           and a.IdConvenioLaboralTrabajadorCategoria in (SELECT IdConvenioLaboralTrabajadorCategoria FROM vwConveniosComisionesVigentesDeTrabajadores VV where
  
 							                        ( (year(vv.FechaInicio) = @year and month(vv.FechaInicio) <=  6 AND day(vv.FechaInicio) <= 30)  -- Fecha final del rango (ejemplo)
-									                          AND  (year(vv.FechaTermino) = @year  and month(vv.FechaTermino) >=  01 and day(vv.FechaTermino) >= 01) -- Fecha inicial del rango (ejemplo)
+									                          AND  (year(vv.FechaTermino) >= @year  and month(vv.FechaTermino) >=  01 and day(vv.FechaTermino) >= 01) -- Fecha inicial del rango (ejemplo)
 									                          AND  (year(vv.FechaInicio) = @year  and month(vv.FechaInicio) <=  6 and day(vv.FechaInicio) <= 30) -- Asegura que t2 comience antes o durante el rango
 									                          AND (year(vv.FechaTermino) > @year 
 									                          OR (year(vv.FechaTermino) = @year  AND month(vv.FechaTermino) > 6) 
 									                          OR (year(vv.FechaTermino) = @year AND month(vv.FechaTermino) = 6 AND day(vv.FechaTermino) > 30))
-							                      )  or ((vv.FechaTermino is null) or (year(vv.FechaTermino) = @year  and month(vv.FechaTermino) >= 6 and day(vv.FechaTermino) >= 30 ))
+							                      )  or ((vv.FechaTermino is null) or (year(vv.FechaTermino) = @year  and (month(vv.FechaTermino) > 6 or (month(vv.FechaTermino) = 6 and day(vv.FechaTermino) >= 30)) ))
 							                      )
  
 						                      GROUP BY
@@ -1225,7 +1225,7 @@ namespace Nova.Models
 										                    FROM vwComisionesDeTrabajadores vv
 										                      {delete}
 										                      and  (year(vv.FechaInicio) = @year and month(vv.FechaInicio) <=  6 and day(vv.FechaInicio) <= 30)  -- Fecha final del rango (ejemplo)
-																	                      and  (year(vv.FechaTermino) = @year and month(vv.FechaTermino) >=  01 and day(vv.FechaTermino) >= 01) -- Fecha inicial del rango (ejemplo)
+																	                      and  (year(vv.FechaTermino) >= @year and month(vv.FechaTermino) >=  01 and day(vv.FechaTermino) >= 01) -- Fecha inicial del rango (ejemplo)
 																	                      and  (year(vv.FechaInicio) = @year and month(vv.FechaInicio) <=  6 and day(vv.FechaInicio) <= 30) -- Asegura que t2 comience antes o durante el rango
 										                      AND (year(vv.FechaTermino) > @year 
 										                      OR (year(vv.FechaTermino) = @year AND month(vv.FechaTermino) > 6) 
@@ -1456,7 +1456,7 @@ namespace Nova.Models
 								                     and a.IdConvenioLaboralTrabajadorCategoria in (SELECT IdConvenioLaboralTrabajadorCategoria FROM vwConveniosComisionesVigentesDeTrabajadores VV where
 			   
 								                     ( (year(vv.FechaInicio) = @year and month(vv.FechaInicio) <=  12 AND day(vv.FechaInicio) <= 31)  -- Fecha final del rango (ejemplo)
-														                       AND  (year(vv.FechaTermino) = @year  and month(vv.FechaTermino) >=  01 and day(vv.FechaTermino) >= 01) -- Fecha inicial del rango (ejemplo)
+														                       AND  (year(vv.FechaTermino) >= @year  and month(vv.FechaTermino) >=  01 and day(vv.FechaTermino) >= 01) -- Fecha inicial del rango (ejemplo)
 														                       AND  (year(vv.FechaInicio) = @year  and month(vv.FechaInicio) <=  12 and day(vv.FechaInicio) <= 31) -- Asegura que t2 comience antes o durante el rango
 														                       AND (year(vv.FechaTermino) > @year 
 														                       OR (year(vv.FechaTermino) = @year  AND month(vv.FechaTermino) > 12) 
@@ -1474,7 +1474,7 @@ namespace Nova.Models
 									                     FROM vwComisionesDeTrabajadores vv
 									                       {delete}
 									                       and  (year(vv.FechaInicio) = @year and month(vv.FechaInicio) <=  12 and day(vv.FechaInicio) <= 31)  -- Fecha final del rango (ejemplo)
-																                       and  (year(vv.FechaTermino) = @year and month(vv.FechaTermino) >=  01 and day(vv.FechaTermino) >= 01) -- Fecha inicial del rango (ejemplo)
+																                       and  (year(vv.FechaTermino) >= @year and month(vv.FechaTermino) >=  01 and day(vv.FechaTermino) >= 01) -- Fecha inicial del rango (ejemplo)
 								 									                      and  (year(vv.FechaInicio) = @year and month(vv.FechaInicio) <=  12 and day(vv.FechaInicio) <= 31) -- Asegura que t2 comience antes o durante el rango
 																                       AND (year(vv.FechaTermino) > @year 
 																                       OR (year(vv.FechaTermino) = @year AND month(vv.FechaTermino) > 12) 
@@ -1697,7 +1697,7 @@ namespace Nova.Models
 								                     and a.IdConvenioLaboralTrabajadorCategoria in (SELECT IdConvenioLaboralTrabajadorCategoria FROM vwConveniosComisionesVigentesDeTrabajadores VV where
 			   
 								                     ( (year(vv.FechaInicio) = @year and month(vv.FechaInicio) <=  12 AND day(vv.FechaInicio) <= 31)  -- Fecha final del rango (ejemplo)
-														                       AND  (year(vv.FechaTermino) = @year  and month(vv.FechaTermino) >=  01 and day(vv.FechaTermino) >= 01) -- Fecha inicial del rango (ejemplo)
+														                       AND  (year(vv.FechaTermino) >= @year  and month(vv.FechaTermino) >=  01 and day(vv.FechaTermino) >= 01) -- Fecha inicial del rango (ejemplo)
 														                       AND  (year(vv.FechaInicio) = @year  and month(vv.FechaInicio) <=  12 and day(vv.FechaInicio) <= 31) -- Asegura que t2 comience antes o durante el rango
 														                       AND (year(vv.FechaTermino) > @year 
 														                       OR (year(vv.FechaTermino) = @year  AND month(vv.FechaTermino) > 12) 
@@ -1715,7 +1715,7 @@ namespace Nova.Models
 									                     FROM vwComisionesDeTrabajadores vv
 									                       {delete}
 									                       and  (year(vv.FechaInicio) = @year and month(vv.FechaInicio) <=  12 and day(vv.FechaInicio) <= 31)  -- Fecha final del rango (ejemplo)
-																                       and  (year(vv.FechaTermino) = @year and month(vv.FechaTermino) >=  01 and day(vv.FechaTermino) >= 01) -- Fecha inicial del rango (ejemplo)
+																                       and  (year(vv.FechaTermino) >= @year and month(vv.FechaTermino) >=  01 and day(vv.FechaTermino) >= 01) -- Fecha inicial del rango (ejemplo)
 								 									                      and  (year(vv.FechaInicio) = @year and month(vv.FechaInicio) <=  12 and day(vv.FechaInicio) <= 31) -- Asegura que t2 comience antes o durante el rango
 																                       AND (year(vv.FechaTermino) > @year 
 																                       OR (year(vv.FechaTermino) = @year AND month(vv.FechaTermino) > 12) 
