@@ -385,7 +385,7 @@ namespace Nova.Models
 									                              and a.IdConvenioLaboralTrabajadorCategoria in (SELECT IdConvenioLaboralTrabajadorCategoria FROM vwConveniosComisionesVigentesDeTrabajadores VV where
   
 						                            ( (year(vv.FechaInicio) = @year and month(vv.FechaInicio) <=  12 AND day(vv.FechaInicio) <= 31)  -- Fecha final del rango (ejemplo)
-									                                                                and  (year(vv.FechaTermino) = @year  and month(vv.FechaTermino) >=  01 and day(vv.FechaTermino) >= 01) -- Fecha inicial del rango (ejemplo)
+									                                                                and  (year(vv.FechaTermino) >= @year  and month(vv.FechaTermino) >=  01 and day(vv.FechaTermino) >= 01) -- Fecha inicial del rango (ejemplo)
 									                                                                and  (year(vv.FechaInicio) = @year  and month(vv.FechaInicio) <=  12 and day(vv.FechaInicio) <= 31) -- Asegura que t2 comience antes o durante el rango
 									                                                                AND (year(vv.FechaTermino) > @year 
 									                                                                OR (year(vv.FechaTermino) = @year  AND month(vv.FechaTermino) > 12) 
@@ -403,7 +403,7 @@ namespace Nova.Models
 							                                FROM vwComisionesDeTrabajadores vv
 							                                  " + condicion2 + @"
 							                                  and  (year(vv.FechaInicio) = @year and month(vv.FechaInicio) <=  12 and day(vv.FechaInicio) <= 31)  -- Fecha final del rango (ejemplo)
-							                                                                  and  (year(vv.FechaTermino) = @year and month(vv.FechaTermino) >=  01 and day(vv.FechaTermino) >= 01) -- Fecha inicial del rango (ejemplo)
+							                                                                  and  (year(vv.FechaTermino) >= @year and month(vv.FechaTermino) >=  01 and day(vv.FechaTermino) >= 01) -- Fecha inicial del rango (ejemplo)
 							                                                                  and  (year(vv.FechaInicio) = @year and month(vv.FechaInicio) <=  12 and day(vv.FechaInicio) <= 31) -- Asegura que t2 comience antes o durante el rango
 							                                                                  AND (year(vv.FechaTermino) > @year 
 							                                                                  OR (year(vv.FechaTermino) = @year AND month(vv.FechaTermino) > 12) 
@@ -701,7 +701,7 @@ namespace Nova.Models
 									                              and a.IdConvenioLaboralTrabajadorCategoria in (SELECT IdConvenioLaboralTrabajadorCategoria FROM vwConveniosComisionesVigentesDeTrabajadores VV where
   
 						                            ( (year(vv.FechaInicio) = @year and month(vv.FechaInicio) <=  12 AND day(vv.FechaInicio) <= 31)  -- Fecha final del rango (ejemplo)
-									                                                                and  (year(vv.FechaTermino) = @year  and month(vv.FechaTermino) >=  01 and day(vv.FechaTermino) >= 01) -- Fecha inicial del rango (ejemplo)
+									                                                                and  (year(vv.FechaTermino) >= @year  and month(vv.FechaTermino) >=  01 and day(vv.FechaTermino) >= 01) -- Fecha inicial del rango (ejemplo)
 									                                                                and  (year(vv.FechaInicio) = @year  and month(vv.FechaInicio) <=  12 and day(vv.FechaInicio) <= 31) -- Asegura que t2 comience antes o durante el rango
 									                                                                AND (year(vv.FechaTermino) > @year 
 									                                                                OR (year(vv.FechaTermino) = @year  AND month(vv.FechaTermino) > 12) 
@@ -719,7 +719,7 @@ namespace Nova.Models
 							                                FROM vwComisionesDeTrabajadores vv
 							                                  " + condicion2 + @"
 							                                  and  (year(vv.FechaInicio) = @year and month(vv.FechaInicio) <=  12 and day(vv.FechaInicio) <= 31)  -- Fecha final del rango (ejemplo)
-							                                                                  and  (year(vv.FechaTermino) = @year and month(vv.FechaTermino) >=  01 and day(vv.FechaTermino) >= 01) -- Fecha inicial del rango (ejemplo)
+							                                                                  and  (year(vv.FechaTermino) >= @year and month(vv.FechaTermino) >=  01 and day(vv.FechaTermino) >= 01) -- Fecha inicial del rango (ejemplo)
 							                                                                  and  (year(vv.FechaInicio) = @year and month(vv.FechaInicio) <=  12 and day(vv.FechaInicio) <= 31) -- Asegura que t2 comience antes o durante el rango
 							                                                                  AND (year(vv.FechaTermino) > @year 
 							                                                                  OR (year(vv.FechaTermino) = @year AND month(vv.FechaTermino) > 12) 
@@ -958,12 +958,12 @@ namespace Nova.Models
 						                       and a.IdConvenioLaboralTrabajadorCategoria in (SELECT IdConvenioLaboralTrabajadorCategoria FROM vwConveniosComisionesVigentesDeTrabajadores VV where
  
 					                    ( (year(vv.FechaInicio) = @year and month(vv.FechaInicio) <=  6 AND day(vv.FechaInicio) <= 30)  -- Fecha final del rango (ejemplo)
-								                                                        and  (year(vv.FechaTermino) = @year  and month(vv.FechaTermino) >=  01 and day(vv.FechaTermino) >= 01) -- Fecha inicial del rango (ejemplo)
+								                                                        and  (year(vv.FechaTermino) >= @year  and month(vv.FechaTermino) >=  01 and day(vv.FechaTermino) >= 01) -- Fecha inicial del rango (ejemplo)
 								                                                        and  (year(vv.FechaInicio) = @year  and month(vv.FechaInicio) <=  6 and day(vv.FechaInicio) <= 30) -- Asegura que t2 comience antes o durante el rango
 								                                                        AND (year(vv.FechaTermino) > @year 
 								                                                        OR (year(vv.FechaTermino) = @year  AND month(vv.FechaTermino) > 6) 
 								                                                        OR (year(vv.FechaTermino) = @year  AND month(vv.FechaTermino) = 6 AND day(vv.FechaTermino) > 30))
-					                      )  or ((vv.FechaTermino is null) or (year(vv.FechaTermino) = @year  and month(vv.FechaTermino) >= 6 and day(vv.FechaTermino) >= 30 ))
+					                      )  or ((vv.FechaTermino is null) or (year(vv.FechaTermino) = @year  and (month(vv.FechaTermino) > 6 or (month(vv.FechaTermino) = 6 and day(vv.FechaTermino) >= 30)) ))
 					                      )
  
 			                      group by
@@ -976,7 +976,7 @@ namespace Nova.Models
 							                    FROM vwComisionesDeTrabajadores vv
 							                      " + condicion2 + @"
 							                      and  (year(vv.FechaInicio) = @year and month(vv.FechaInicio) <=  6 and day(vv.FechaInicio) <= 30)  -- Fecha final del rango (ejemplo)
-							                                                      and  (year(vv.FechaTermino) = @year and month(vv.FechaTermino) >=  01 and day(vv.FechaTermino) >= 01) -- Fecha inicial del rango (ejemplo)
+							                                                      and  (year(vv.FechaTermino) >= @year and month(vv.FechaTermino) >=  01 and day(vv.FechaTermino) >= 01) -- Fecha inicial del rango (ejemplo)
 							                                                      and  (year(vv.FechaInicio) = @year and month(vv.FechaInicio) <=  6 and day(vv.FechaInicio) <= 30) -- Asegura que t2 comience antes o durante el rango
 							                                                      AND (year(vv.FechaTermino) > @year 
 							                                                      OR (year(vv.FechaTermino) = @year AND month(vv.FechaTermino) > 6) 
@@ -1200,12 +1200,12 @@ namespace Nova.Models
 								                           and a.IdConvenioLaboralTrabajadorCategoria in (SELECT IdConvenioLaboralTrabajadorCategoria FROM vwConveniosComisionesVigentesDeTrabajadores VV where
  
 						                        ( (year(vv.FechaInicio) = @year and month(vv.FechaInicio) <=  6 AND day(vv.FechaInicio) <= 30)  -- Fecha final del rango (ejemplo)
-									                                                        and  (year(vv.FechaTermino) = @year  and month(vv.FechaTermino) >=  01 and day(vv.FechaTermino) >= 01) -- Fecha inicial del rango (ejemplo)
+									                                                        and  (year(vv.FechaTermino) >= @year  and month(vv.FechaTermino) >=  01 and day(vv.FechaTermino) >= 01) -- Fecha inicial del rango (ejemplo)
 									                                                        and  (year(vv.FechaInicio) = @year  and month(vv.FechaInicio) <=  6 and day(vv.FechaInicio) <= 30) -- Asegura que t2 comience antes o durante el rango
 									                                                        AND (year(vv.FechaTermino) > @year 
 									                                                        OR (year(vv.FechaTermino) = @year  AND month(vv.FechaTermino) > 6) 
 									                                                        OR (year(vv.FechaTermino) = @year  AND month(vv.FechaTermino) = 6 AND day(vv.FechaTermino) > 30))
-						                          )  or ((vv.FechaTermino is null) or (year(vv.FechaTermino) = @year  and month(vv.FechaTermino) >= 6 and day(vv.FechaTermino) >= 30 ))
+						                          )  or ((vv.FechaTermino is null) or (year(vv.FechaTermino) = @year  and (month(vv.FechaTermino) > 6 or (month(vv.FechaTermino) = 6 and day(vv.FechaTermino) >= 30)) ))
 						                          )
  
 			                          group by
@@ -1218,7 +1218,7 @@ namespace Nova.Models
 							                        FROM vwComisionesDeTrabajadores vv
 							                          " + condicion2 + @"
 							                          and  (year(vv.FechaInicio) = @year and month(vv.FechaInicio) <=  6 and day(vv.FechaInicio) <= 30)  -- Fecha final del rango (ejemplo)
-							                                                          and  (year(vv.FechaTermino) = @year and month(vv.FechaTermino) >=  01 and day(vv.FechaTermino) >= 01) -- Fecha inicial del rango (ejemplo)
+							                                                          and  (year(vv.FechaTermino) >= @year and month(vv.FechaTermino) >=  01 and day(vv.FechaTermino) >= 01) -- Fecha inicial del rango (ejemplo)
 							                                                          and  (year(vv.FechaInicio) = @year and month(vv.FechaInicio) <=  6 and day(vv.FechaInicio) <= 30) -- Asegura que t2 comience antes o durante el rango
 							                                                          AND (year(vv.FechaTermino) > @year 
 							                                                          OR (year(vv.FechaTermino) = @year AND month(vv.FechaTermino) > 6) 
@@ -1455,7 +1455,7 @@ namespace Nova.Models
 						                     and a.IdConvenioLaboralTrabajadorCategoria in (SELECT IdConvenioLaboralTrabajadorCategoria FROM vwConveniosComisionesVigentesDeTrabajadores VV where
 	   
 						                     ( (year(vv.FechaInicio) = @year and month(vv.FechaInicio) <=  12 AND day(vv.FechaInicio) <= 31)  -- Fecha final del rango (ejemplo)
-									                                                        and  (year(vv.FechaTermino) = @year  and month(vv.FechaTermino) >=  01 and day(vv.FechaTermino) >= 01) -- Fecha inicial del rango (ejemplo)
+									                                                        and  (year(vv.FechaTermino) >= @year  and month(vv.FechaTermino) >=  01 and day(vv.FechaTermino) >= 01) -- Fecha inicial del rango (ejemplo)
 									                                                        and  (year(vv.FechaInicio) = @year  and month(vv.FechaInicio) <=  12 and day(vv.FechaInicio) <= 31) -- Asegura que t2 comience antes o durante el rango
 									                                                        AND (year(vv.FechaTermino) > @year 
 									                                                        OR (year(vv.FechaTermino) = @year  AND month(vv.FechaTermino) > 12) 
@@ -1473,7 +1473,7 @@ namespace Nova.Models
 							                     FROM vwComisionesDeTrabajadores vv
 							                       " + condicion2 + @"
 							                       and  (year(vv.FechaInicio) = @year and month(vv.FechaInicio) <=  12 and day(vv.FechaInicio) <= 31)  -- Fecha final del rango (ejemplo)
-							                                                       and  (year(vv.FechaTermino) = @year and month(vv.FechaTermino) >=  01 and day(vv.FechaTermino) >= 01) -- Fecha inicial del rango (ejemplo)
+							                                                       and  (year(vv.FechaTermino) >= @year and month(vv.FechaTermino) >=  01 and day(vv.FechaTermino) >= 01) -- Fecha inicial del rango (ejemplo)
 							                                                       and  (year(vv.FechaInicio) = @year and month(vv.FechaInicio) <=  12 and day(vv.FechaInicio) <= 31) -- Asegura que t2 comience antes o durante el rango
 							                                                       AND (year(vv.FechaTermino) > @year 
 							                                                       OR (year(vv.FechaTermino) = @year AND month(vv.FechaTermino) > 12) 
@@ -1701,7 +1701,7 @@ namespace Nova.Models
 						                     and a.IdConvenioLaboralTrabajadorCategoria in (SELECT IdConvenioLaboralTrabajadorCategoria FROM vwConveniosComisionesVigentesDeTrabajadores VV where
 	   
 						                     ( (year(vv.FechaInicio) = @year and month(vv.FechaInicio) <=  12 AND day(vv.FechaInicio) <= 31)  -- Fecha final del rango (ejemplo)
-									                                                        and  (year(vv.FechaTermino) = @year  and month(vv.FechaTermino) >=  01 and day(vv.FechaTermino) >= 01) -- Fecha inicial del rango (ejemplo)
+									                                                        and  (year(vv.FechaTermino) >= @year  and month(vv.FechaTermino) >=  01 and day(vv.FechaTermino) >= 01) -- Fecha inicial del rango (ejemplo)
 									                                                        and  (year(vv.FechaInicio) = @year  and month(vv.FechaInicio) <=  12 and day(vv.FechaInicio) <= 31) -- Asegura que t2 comience antes o durante el rango
 									                                                        AND (year(vv.FechaTermino) > @year 
 									                                                        OR (year(vv.FechaTermino) = @year  AND month(vv.FechaTermino) > 12) 
@@ -1719,7 +1719,7 @@ namespace Nova.Models
 							                     FROM vwComisionesDeTrabajadores vv
 							                       " + condicion2 + @"
 							                       and  (year(vv.FechaInicio) = @year and month(vv.FechaInicio) <=  12 and day(vv.FechaInicio) <= 31)  -- Fecha final del rango (ejemplo)
-							                                                       and  (year(vv.FechaTermino) = @year and month(vv.FechaTermino) >=  01 and day(vv.FechaTermino) >= 01) -- Fecha inicial del rango (ejemplo)
+							                                                       and  (year(vv.FechaTermino) >= @year and month(vv.FechaTermino) >=  01 and day(vv.FechaTermino) >= 01) -- Fecha inicial del rango (ejemplo)
 							                                                       and  (year(vv.FechaInicio) = @year and month(vv.FechaInicio) <=  12 and day(vv.FechaInicio) <= 31) -- Asegura que t2 comience antes o durante el rango
 							                                                       AND (year(vv.FechaTermino) > @year 
 							                                                       OR (year(vv.FechaTermino) = @year AND month(vv.FechaTermino) > 12) 
