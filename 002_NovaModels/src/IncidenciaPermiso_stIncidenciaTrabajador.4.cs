@@ -382,7 +382,7 @@ namespace Nova.Models
 								                              and a.IdConvenioLaboralTrabajadorCategoria in (SELECT IdConvenioLaboralTrabajadorCategoria FROM vwConveniosComisionesVigentesDeTrabajadores VV where
   
 							                            ( (year(vv.FechaInicio) = @year and month(vv.FechaInicio) <=  12 AND day(vv.FechaInicio) <= 31)  -- Fecha final del rango (ejemplo)
-								                              AND  (year(vv.FechaTermino) = @year  and month(vv.FechaTermino) >=  01 and day(vv.FechaTermino) >= 01) -- Fecha inicial del rango (ejemplo)
+								                              AND  (year(vv.FechaTermino) >= @year  and month(vv.FechaTermino) >=  01 and day(vv.FechaTermino) >= 01) -- Fecha inicial del rango (ejemplo)
 								                              AND  (year(vv.FechaInicio) = @year  and month(vv.FechaInicio) <=  12 and day(vv.FechaInicio) <= 31) -- Asegura que t2 comience antes o durante el rango
 								                              AND (year(vv.FechaTermino) > @year 
 								                              OR (year(vv.FechaTermino) = @year  AND month(vv.FechaTermino) > 12) 
@@ -400,7 +400,7 @@ namespace Nova.Models
 							                            FROM vwComisionesDeTrabajadores vv
 							                              {consultfiltrosPertene}
 							                              and  (year(vv.FechaInicio) = @year and month(vv.FechaInicio) <=  12 and day(vv.FechaInicio) <= 31)  -- Fecha final del rango (ejemplo)
-								                              and  (year(vv.FechaTermino) = @year and month(vv.FechaTermino) >=  01 and day(vv.FechaTermino) >= 01) -- Fecha inicial del rango (ejemplo)
+								                              and  (year(vv.FechaTermino) >= @year and month(vv.FechaTermino) >=  01 and day(vv.FechaTermino) >= 01) -- Fecha inicial del rango (ejemplo)
 								                              and  (year(vv.FechaInicio) = @year and month(vv.FechaInicio) <=  12 and day(vv.FechaInicio) <= 31) -- Asegura que t2 comience antes o durante el rango
 							                              AND (year(vv.FechaTermino) > @year 
 							                              OR (year(vv.FechaTermino) = @year AND month(vv.FechaTermino) > 12) 
@@ -697,7 +697,7 @@ namespace Nova.Models
 								                              and a.IdConvenioLaboralTrabajadorCategoria in (SELECT IdConvenioLaboralTrabajadorCategoria FROM vwConveniosComisionesVigentesDeTrabajadores VV where
   
 							                            ( (year(vv.FechaInicio) = @year and month(vv.FechaInicio) <=  12 AND day(vv.FechaInicio) <= 31)  -- Fecha final del rango (ejemplo)
-								                              AND  (year(vv.FechaTermino) = @year  and month(vv.FechaTermino) >=  01 and day(vv.FechaTermino) >= 01) -- Fecha inicial del rango (ejemplo)
+								                              AND  (year(vv.FechaTermino) >= @year  and month(vv.FechaTermino) >=  01 and day(vv.FechaTermino) >= 01) -- Fecha inicial del rango (ejemplo)
 								                              AND  (year(vv.FechaInicio) = @year  and month(vv.FechaInicio) <=  12 and day(vv.FechaInicio) <= 31) -- Asegura que t2 comience antes o durante el rango
 								                              AND (year(vv.FechaTermino) > @year 
 								                              OR (year(vv.FechaTermino) = @year  AND month(vv.FechaTermino) > 12) 
@@ -715,7 +715,7 @@ namespace Nova.Models
 							                            FROM vwComisionesDeTrabajadores vv
 							                              {consultfiltrosPertene}
 							                              and  (year(vv.FechaInicio) = @year and month(vv.FechaInicio) <=  12 and day(vv.FechaInicio) <= 31)  -- Fecha final del rango (ejemplo)
-								                              and  (year(vv.FechaTermino) = @year and month(vv.FechaTermino) >=  01 and day(vv.FechaTermino) >= 01) -- Fecha inicial del rango (ejemplo)
+								                              and  (year(vv.FechaTermino) >= @year and month(vv.FechaTermino) >=  01 and day(vv.FechaTermino) >= 01) -- Fecha inicial del rango (ejemplo)
 								                              and  (year(vv.FechaInicio) = @year and month(vv.FechaInicio) <=  12 and day(vv.FechaInicio) <= 31) -- Asegura que t2 comience antes o durante el rango
 							                              AND (year(vv.FechaTermino) > @year 
 							                              OR (year(vv.FechaTermino) = @year AND month(vv.FechaTermino) > 12) 
@@ -953,12 +953,12 @@ namespace Nova.Models
 					                       and a.IdConvenioLaboralTrabajadorCategoria in (SELECT IdConvenioLaboralTrabajadorCategoria FROM vwConveniosComisionesVigentesDeTrabajadores VV where
  
 						                    ( (year(vv.FechaInicio) = @year and month(vv.FechaInicio) <=  6 AND day(vv.FechaInicio) <= 30)  -- Fecha final del rango (ejemplo)
-								                      AND  (year(vv.FechaTermino) = @year  and month(vv.FechaTermino) >=  01 and day(vv.FechaTermino) >= 01) -- Fecha inicial del rango (ejemplo)
+								                      AND  (year(vv.FechaTermino) >= @year  and month(vv.FechaTermino) >=  01 and day(vv.FechaTermino) >= 01) -- Fecha inicial del rango (ejemplo)
 								                      AND  (year(vv.FechaInicio) = @year  and month(vv.FechaInicio) <=  6 and day(vv.FechaInicio) <= 30) -- Asegura que t2 comience antes o durante el rango
 								                      AND (year(vv.FechaTermino) > @year 
 								                      OR (year(vv.FechaTermino) = @year  AND month(vv.FechaTermino) > 6) 
 								                      OR (year(vv.FechaTermino) = @year  AND month(vv.FechaTermino) = 6 AND day(vv.FechaTermino) > 30))
-						                      )  or ((vv.FechaTermino is null) or (year(vv.FechaTermino) = @year  and month(vv.FechaTermino) >= 6 and day(vv.FechaTermino) >= 30 ))
+						                      )  or ((vv.FechaTermino is null) or (year(vv.FechaTermino) = @year  and (month(vv.FechaTermino) > 6 or (month(vv.FechaTermino) = 6 and day(vv.FechaTermino) >= 30)) ))
 						                      )
  
 			                      GROUP BY
@@ -971,7 +971,7 @@ namespace Nova.Models
 								                     FROM vwComisionesDeTrabajadores vv
 								                      {consultfiltrosPertene}
 								                      and  (year(vv.FechaInicio) = @year and month(vv.FechaInicio) <=  6 and day(vv.FechaInicio) <= 30)  -- Fecha final del rango (ejemplo)
-								                      and  (year(vv.FechaTermino) = @year and month(vv.FechaTermino) >=  01 and day(vv.FechaTermino) >= 01) -- Fecha inicial del rango (ejemplo)
+								                      and  (year(vv.FechaTermino) >= @year and month(vv.FechaTermino) >=  01 and day(vv.FechaTermino) >= 01) -- Fecha inicial del rango (ejemplo)
 								                      and  (year(vv.FechaInicio) = @year and month(vv.FechaInicio) <=  6 and day(vv.FechaInicio) <= 30) -- Asegura que t2 comience antes o durante el rango
 							                      AND (year(vv.FechaTermino) > @year 
 							                      OR (year(vv.FechaTermino) = @year AND month(vv.FechaTermino) > 6) 
@@ -1198,12 +1198,12 @@ namespace Nova.Models
 								                           and a.IdConvenioLaboralTrabajadorCategoria in (SELECT IdConvenioLaboralTrabajadorCategoria FROM vwConveniosComisionesVigentesDeTrabajadores VV where
  
 						                        ( (year(vv.FechaInicio) = @year and month(vv.FechaInicio) <=  6 AND day(vv.FechaInicio) <= 30)  -- Fecha final del rango (ejemplo)
-								                          AND  (year(vv.FechaTermino) = @year  and month(vv.FechaTermino) >=  01 and day(vv.FechaTermino) >= 01) -- Fecha inicial del rango (ejemplo)
+								                          AND  (year(vv.FechaTermino) >= @year  and month(vv.FechaTermino) >=  01 and day(vv.FechaTermino) >= 01) -- Fecha inicial del rango (ejemplo)
 								                          AND  (year(vv.FechaInicio) = @year  and month(vv.FechaInicio) <=  6 and day(vv.FechaInicio) <= 30) -- Asegura que t2 comience antes o durante el rango
 								                          AND (year(vv.FechaTermino) > @year 
 								                          OR (year(vv.FechaTermino) = @year  AND month(vv.FechaTermino) > 6) 
 								                          OR (year(vv.FechaTermino) = @year  AND month(vv.FechaTermino) = 6 AND day(vv.FechaTermino) > 30))
-						                          )  or ((vv.FechaTermino is null) or (year(vv.FechaTermino) = @year  and month(vv.FechaTermino) >= 6 and day(vv.FechaTermino) >= 30 ))
+						                          )  or ((vv.FechaTermino is null) or (year(vv.FechaTermino) = @year  and (month(vv.FechaTermino) > 6 or (month(vv.FechaTermino) = 6 and day(vv.FechaTermino) >= 30)) ))
 						                          )
  
 			                          GROUP BY
@@ -1216,7 +1216,7 @@ namespace Nova.Models
 								                         FROM vwComisionesDeTrabajadores vv
 								                          {consultfiltrosPertene}
 								                          and  (year(vv.FechaInicio) = @year and month(vv.FechaInicio) <=  6 and day(vv.FechaInicio) <= 30)  -- Fecha final del rango (ejemplo)
-								                          and  (year(vv.FechaTermino) = @year and month(vv.FechaTermino) >=  01 and day(vv.FechaTermino) >= 01) -- Fecha inicial del rango (ejemplo)
+								                          and  (year(vv.FechaTermino) >= @year and month(vv.FechaTermino) >=  01 and day(vv.FechaTermino) >= 01) -- Fecha inicial del rango (ejemplo)
 								                          and  (year(vv.FechaInicio) = @year and month(vv.FechaInicio) <=  6 and day(vv.FechaInicio) <= 30) -- Asegura que t2 comience antes o durante el rango
 							                          AND (year(vv.FechaTermino) > @year 
 							                          OR (year(vv.FechaTermino) = @year AND month(vv.FechaTermino) > 6) 
@@ -1451,7 +1451,7 @@ namespace Nova.Models
 						                     and a.IdConvenioLaboralTrabajadorCategoria in (SELECT IdConvenioLaboralTrabajadorCategoria FROM vwConveniosComisionesVigentesDeTrabajadores VV where
 			   
 						                     ( (year(vv.FechaInicio) = @year and month(vv.FechaInicio) <=  12 AND day(vv.FechaInicio) <= 31)  -- Fecha final del rango (ejemplo)
-								                       AND  (year(vv.FechaTermino) = @year  and month(vv.FechaTermino) >=  01 and day(vv.FechaTermino) >= 01) -- Fecha inicial del rango (ejemplo)
+								                       AND  (year(vv.FechaTermino) >= @year  and month(vv.FechaTermino) >=  01 and day(vv.FechaTermino) >= 01) -- Fecha inicial del rango (ejemplo)
 								                       AND  (year(vv.FechaInicio) = @year  and month(vv.FechaInicio) <=  12 and day(vv.FechaInicio) <= 31) -- Asegura que t2 comience antes o durante el rango
 								                       AND (year(vv.FechaTermino) > @year 
 								                       OR (year(vv.FechaTermino) = @year  AND month(vv.FechaTermino) > 12) 
@@ -1469,7 +1469,7 @@ namespace Nova.Models
 							                     FROM vwComisionesDeTrabajadores vv
 							                       {consultfiltrosPertene}
 							                       and  (year(vv.FechaInicio) = @year and month(vv.FechaInicio) <=  12 and day(vv.FechaInicio) <= 31)  -- Fecha final del rango (ejemplo)
-								                       and  (year(vv.FechaTermino) = @year and month(vv.FechaTermino) >=  01 and day(vv.FechaTermino) >= 01) -- Fecha inicial del rango (ejemplo)
+								                       and  (year(vv.FechaTermino) >= @year and month(vv.FechaTermino) >=  01 and day(vv.FechaTermino) >= 01) -- Fecha inicial del rango (ejemplo)
 								                       and  (year(vv.FechaInicio) = @year and month(vv.FechaInicio) <=  12 and day(vv.FechaInicio) <= 31) -- Asegura que t2 comience antes o durante el rango
 							                       AND (year(vv.FechaTermino) > @year 
 							                       OR (year(vv.FechaTermino) = @year AND month(vv.FechaTermino) > 12) 
@@ -1698,7 +1698,7 @@ namespace Nova.Models
 						                     and a.IdConvenioLaboralTrabajadorCategoria in (SELECT IdConvenioLaboralTrabajadorCategoria FROM vwConveniosComisionesVigentesDeTrabajadores VV where
 			   
 						                     ( (year(vv.FechaInicio) = @year and month(vv.FechaInicio) <=  12 AND day(vv.FechaInicio) <= 31)  -- Fecha final del rango (ejemplo)
-								                       AND  (year(vv.FechaTermino) = @year  and month(vv.FechaTermino) >=  01 and day(vv.FechaTermino) >= 01) -- Fecha inicial del rango (ejemplo)
+								                       AND  (year(vv.FechaTermino) >= @year  and month(vv.FechaTermino) >=  01 and day(vv.FechaTermino) >= 01) -- Fecha inicial del rango (ejemplo)
 								                       AND  (year(vv.FechaInicio) = @year  and month(vv.FechaInicio) <=  12 and day(vv.FechaInicio) <= 31) -- Asegura que t2 comience antes o durante el rango
 								                       AND (year(vv.FechaTermino) > @year 
 								                       OR (year(vv.FechaTermino) = @year  AND month(vv.FechaTermino) > 12) 
@@ -1716,7 +1716,7 @@ namespace Nova.Models
 							                     FROM vwComisionesDeTrabajadores vv
 							                       {consultfiltrosPertene}
 							                       and  (year(vv.FechaInicio) = @year and month(vv.FechaInicio) <=  12 and day(vv.FechaInicio) <= 31)  -- Fecha final del rango (ejemplo)
-								                       and  (year(vv.FechaTermino) = @year and month(vv.FechaTermino) >=  01 and day(vv.FechaTermino) >= 01) -- Fecha inicial del rango (ejemplo)
+								                       and  (year(vv.FechaTermino) >= @year and month(vv.FechaTermino) >=  01 and day(vv.FechaTermino) >= 01) -- Fecha inicial del rango (ejemplo)
 								                       and  (year(vv.FechaInicio) = @year and month(vv.FechaInicio) <=  12 and day(vv.FechaInicio) <= 31) -- Asegura que t2 comience antes o durante el rango
 							                       AND (year(vv.FechaTermino) > @year 
 							                       OR (year(vv.FechaTermino) = @year AND month(vv.FechaTermino) > 12) 
