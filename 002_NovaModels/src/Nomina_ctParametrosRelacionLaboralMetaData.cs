@@ -70,7 +70,8 @@ namespace Nova.Models
         public static System.Collections.Generic.List<Catalogos_ctRelacionLaboral> ObtenRelacionLaboral()
         {
             // Loads the whole table with no filter or ordering.
-            return db.Catalogos_ctRelacionLaboral.Select(relacionLaboral => relacionLaboral).ToList();
+            var contexto = new bdNovaEntities();
+            return contexto.Catalogos_ctRelacionLaboral.Select(relacionLaboral => relacionLaboral).ToList();
         }
     }
 }
