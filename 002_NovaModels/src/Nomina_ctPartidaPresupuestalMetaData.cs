@@ -31,13 +31,16 @@ namespace Nova.Models
     public class Partidas
     {
         /// <summary>
-        /// One static context shared by every call, as in the other lookup classes.
+        /// Static context, as in the other lookup classes; the list below is loaded with its own context per call.
         /// </summary>
         private static bdNovaEntities db = new bdNovaEntities();
 
         public static System.Collections.Generic.List<Catalogos_ctFuenteFinanciamiento> ObtenFuenteFinanciamiento()
         {
-            return db.Catalogos_ctFuenteFinanciamiento.Select(FuenteFinanciamiento => FuenteFinanciamiento).ToList();
+            using (var contexto = new bdNovaEntities())
+            {
+                return contexto.Catalogos_ctFuenteFinanciamiento.Select(FuenteFinanciamiento => FuenteFinanciamiento).ToList();
+            }
         }
     }
 }
