@@ -27,7 +27,7 @@ namespace Nova.Models
     public class PlantillasNomina
     {
         /// <summary>
-        /// Static context shared across requests; GetConvenio2 opens its own instead.
+        /// Static context; the lookup methods each open their own instead.
         /// </summary>
         private static bdNovaEntities db = new bdNovaEntities();
 
@@ -71,21 +71,25 @@ namespace Nova.Models
 
         public static System.Collections.Generic.List<Catalogos_ctConvenioLaboral> ObtenConvenioLaboral()
         {
-            return db.Catalogos_ctConvenioLaboral.Select(ConvenioLaboral => ConvenioLaboral).ToList();
+            using (var db = new bdNovaEntities())
+                return db.Catalogos_ctConvenioLaboral.Select(ConvenioLaboral => ConvenioLaboral).ToList();
         }
         public static System.Collections.Generic.List<Catalogos_ctRelacionLaboral> ObtenRelacionLaboral()
         {
-            return db.Catalogos_ctRelacionLaboral.Select(RelacionLaboral => RelacionLaboral).ToList();
+            using (var db = new bdNovaEntities())
+                return db.Catalogos_ctRelacionLaboral.Select(RelacionLaboral => RelacionLaboral).ToList();
         }
 
         public static System.Collections.Generic.List<Catalogos_ctPeriodoNomina> ObtenPeriodoNomina()
         {
-            return db.Catalogos_ctPeriodoNomina.Select(PeriodoNomina => PeriodoNomina).ToList();
+            using (var db = new bdNovaEntities())
+                return db.Catalogos_ctPeriodoNomina.Select(PeriodoNomina => PeriodoNomina).ToList();
         }
 
         public static System.Collections.Generic.List<Catalogos_ctFormaDePago> ObtenFormaPago()
         {
-            return db.Catalogos_ctFormaDePago.Select(FormaDePago => FormaDePago).ToList();
+            using (var db = new bdNovaEntities())
+                return db.Catalogos_ctFormaDePago.Select(FormaDePago => FormaDePago).ToList();
         }
 
 
@@ -97,7 +101,8 @@ namespace Nova.Models
         /// </summary>
         public static System.Collections.Generic.List<Nomina_ctTipoNomina> ObtenTipoNomina()
         {
-            return db.Nomina_ctTipoNomina.Select(TipoNomina => TipoNomina).ToList();
+            using (var db = new bdNovaEntities())
+                return db.Nomina_ctTipoNomina.Select(TipoNomina => TipoNomina).ToList();
         }
     }
 }
