@@ -293,7 +293,7 @@ namespace Nova.Models
                 if (indice == 1)
                     convenioanterior = a.ConvenioLaboral;
                 // The break logic needs the same ordering as the social-security report. The
-                // loader's query has no ORDER BY, so group order follows the database's row order.
+                // loader's query sorts by agreement, so each agreement's groups arrive together.
                 if (convenioanterior != a.ConvenioLaboral && indice > 1)
                 {
                     ImpuestosSobreNominasPivot t1 = new ImpuestosSobreNominasPivot();
@@ -598,7 +598,8 @@ SUM(case when TIPO='PERCEPCION' then (importe)else IMPORTE*-1 end)*.03 as Impues
 	group by ConvenioLaboral,
 RelacionConvenioLaboral,EncuadreProgramatico,Proyecto,Nombre,ApellidoPaterno
 ,ApellidoMaterno
-,IdTrabajador,idEncuadreProgramatico");
+,IdTrabajador,idEncuadreProgramatico
+order by ConvenioLaboral, EncuadreProgramatico");
             // The dates are sent as parameters, so the database converts them according to its own
             // date rules.
             var listado = qry.connection.Query<ImpuestosSobreNominas>(sql.ToString(), new { fechainicio, fechatermino }).ToList();
