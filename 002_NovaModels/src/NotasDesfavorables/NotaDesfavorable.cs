@@ -9,8 +9,8 @@ namespace Nova.Models.NotasDesfavorables
     using System.Data.SqlClient;
 
     /// <summary>
-    /// Static helpers that read adverse notes through one shared context held for the lifetime of
-    /// the process.
+    /// Static helpers that read adverse notes through a context created per call or passed in by
+    /// the caller.
     /// </summary>
     public class NotaDesfavorable
     {
@@ -25,8 +25,11 @@ namespace Nova.Models.NotasDesfavorables
         {
             // Each note yields one joined row. Distinct collapses a worker with, say, 4 notes to a
             // single row before filtering by Id.
-            return db.Kardex_stNotasDesfavorables.Join(db.Kardex_ctTrabajador, a => a.IdTrabajador, b => b.IdTrabajador, (a, b) => new { a, b }).Join(db.Kardex_ctDatosPersonales, c => c.b.IdKardex, c => c.IdKardex, (c, s) => new
-            { IdTrabajador = c.a.IdTrabajador, Nombre = s.Nombre + " " + s.ApellidoPaterno + " " + s.ApellidoMaterno }).Distinct().Where(s => s.IdTrabajador == Id).ToList();
+            using (var ctx = new bdNovaEntities())
+            {
+                return ctx.Kardex_stNotasDesfavorables.Join(ctx.Kardex_ctTrabajador, a => a.IdTrabajador, b => b.IdTrabajador, (a, b) => new { a, b }).Join(ctx.Kardex_ctDatosPersonales, c => c.b.IdKardex, c => c.IdKardex, (c, s) => new
+                { IdTrabajador = c.a.IdTrabajador, Nombre = s.Nombre + " " + s.ApellidoPaterno + " " + s.ApellidoMaterno }).Distinct().Where(s => s.IdTrabajador == Id).ToList();
+            }
         }
 
         /// <summary>
