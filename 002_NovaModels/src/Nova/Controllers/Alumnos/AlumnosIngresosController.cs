@@ -62,7 +62,7 @@ namespace Nova.Controllers.Alumnos
             ViewBag.ServiciosDisponibles = Alumno.ServiciosDisponibles(AlumActual);
         }
 
-        [AllowAnonymous]
+        [AlumnosAuthorize(), HasPermission("Alumnos")]
         public ActionResult Pagos(string id)
         {
             ViewBag.layout = "No";
@@ -352,13 +352,13 @@ namespace Nova.Controllers.Alumnos
                 foreach (ServiciosSiox item in ServiciosS)
                 {
                     contador++;
-                    if (ServiciosS.Count() - 1 >= contador)
+                    if (ServiciosS.Count() - 1 >= contador && contador != cantidadservicios)
                     {
                         var campus = upServicio.Where(f => f.cveServicio == item.Clave).FirstOrDefault().IdPagoServicio;
-                        string concepto = SoloServicios.Where(v => v.Contains(item.Clave)).FirstOrDefault();
+                        string concepto = SoloServicios.Where(v => v.Contains(item.Clave)).FirstOrDefault() ?? ServiciosBeca.Where(v => v.Contains(item.Clave)).FirstOrDefault();
                         string[] separo = concepto.Split(new char[] { '|' });
                         decimal Descuento = Convert.ToDecimal(separo[2]);
-                        if (Descuento > 0)
+                        if (Descuento > 0 && Descuento < 100)
                             Descuento = 100 - Descuento;
                         int itemins = Lineacaptura.GrabaItem(consecutivo, alum.IdCampus, campus, item.Importe, Descuento, item.Importe, item.Cantidad);
                     }
