@@ -77,7 +77,7 @@ namespace Nova.Controllers.Alumnos
             var tutor = Nova.Models.Usuario.Tutor();
             return View(Nova.Models.Alumnos.getKardex(tutor.Curp, tutor.Matricula));
         }
-        [AllowAnonymous]
+        [Authorize]
         public ActionResult Boletas(short idgruponombre, short idcicloescolar, short idcampus, string periodo)
         {
             ViewBag.Layout = null;
@@ -117,6 +117,9 @@ namespace Nova.Controllers.Alumnos
         [TutoresAuthorize, HasPermission("Tutores")]
         public ActionResult TestBoleta(string curp, string matricula)
         {
+            var tutor = Nova.Models.Usuario.Tutor();
+            if (tutor == null || tutor.Curp != curp || tutor.Matricula != matricula)
+                return new HttpStatusCodeResult(403);
             ViewBag.Layout = "~/Views/Shared/_Alumnos2017.cshtml";
             List<GrupoAlumnosEvaluaciones> alumnos = Nova.Models.Alumnos.getAlumnosCiclos(curp, matricula);
             List<List<KardexAlumno>> listaBoletas = new List<List<KardexAlumno>>();
@@ -129,6 +132,9 @@ namespace Nova.Controllers.Alumnos
         [TutoresAuthorize, HasPermission("Tutores")]
         public ActionResult ImprimirBoleta(string curp, string matricula, short cicloescolar, string periodo)
         {
+            var tutor = Nova.Models.Usuario.Tutor();
+            if (tutor == null || tutor.Curp != curp || tutor.Matricula != matricula)
+                return new HttpStatusCodeResult(403);
             string pdfFilename = "Boleta_" + curp + DateTime.Now.ToShortDateString() + ".pdf";
             Margins margins = new Rotativa.Options.Margins();
             margins.Bottom = 0;
@@ -154,7 +160,8 @@ namespace Nova.Controllers.Alumnos
         {
             bdNovaEntities db = new bdNovaEntities();
             string curpi = id.Substring(0, 10);
-            Kardex_ctDatosPersonalesFotografias kardex = db.Kardex_ctDatosPersonalesFotografias.Where(e => e.IdKardex == Libraries.ConvertToInt.ConvertToInt32(id)).FirstOrDefault();
+            var idKardex = Libraries.ConvertToInt.ConvertToInt32(id);
+            Kardex_ctDatosPersonalesFotografias kardex = db.Kardex_ctDatosPersonalesFotografias.Where(e => e.IdKardex == idKardex).FirstOrDefault();
             string tipofoto = "jpg";
             byte[] Data = Nova.Models.Alumnos.getFotografiaDocente(id, ref tipofoto, kardex);
             string foto = "";
