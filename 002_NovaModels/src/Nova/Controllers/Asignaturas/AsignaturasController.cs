@@ -145,7 +145,7 @@ namespace Nova.Controllers.Asignaturas
             var usuarios = Usuario.Alumno();
             return View(Models.Alumnos.getKardex(usuarios.Curp, usuarios.Matricula));
         }
-        [AllowAnonymous]
+        [Authorize]
         public ActionResult Boletas(short idgruponombre, short idcicloescolar, short idcampus, string periodo)
         {
             ViewBag.Layout = null;
@@ -187,6 +187,9 @@ namespace Nova.Controllers.Asignaturas
         [HasPermission("Alumnos")]
         public ActionResult TestBoleta(string curp, string matricula)
         {
+            var usuario = Usuario.Alumno();
+            if (usuario == null || usuario.Curp != curp || usuario.Matricula != matricula)
+                return new HttpStatusCodeResult(403);
             ViewBag.Layout = "~/Views/Shared/_Alumnos2017.cshtml";
 
             var alumnos = Models.Alumnos.getAlumnosCiclos(curp, matricula);
@@ -202,6 +205,9 @@ namespace Nova.Controllers.Asignaturas
         [HasPermission("Alumnos")]
         public ActionResult ImprimirBoleta(string curp, string matricula, short cicloescolar, string periodo)
         {
+            var usuario = Usuario.Alumno();
+            if (usuario == null || usuario.Curp != curp || usuario.Matricula != matricula)
+                return new HttpStatusCodeResult(403);
             var pdfname = "Boleta_" + curp + DateTime.Now.ToShortDateString() + ".pdf";
 
 
@@ -229,7 +235,8 @@ namespace Nova.Controllers.Asignaturas
         {
             bdNovaEntities db = new bdNovaEntities();
             string curp = id.Substring(0, 10);
-            var fotografia = db.Kardex_ctDatosPersonalesFotografias.Where(e => e.IdKardex == ConvertToInt.ConvertToInt32(id)).FirstOrDefault();
+            var idKardex = ConvertToInt.ConvertToInt32(id);
+            var fotografia = db.Kardex_ctDatosPersonalesFotografias.Where(e => e.IdKardex == idKardex).FirstOrDefault();
             string format = "jpg";
             var response = Models.Alumnos.getFotografiaDocente(id, ref format, fotografia);
             string foto = "";
