@@ -31,12 +31,10 @@ namespace Nova.Controllers.Credenciales
             List<OrdenesCredenciales> dicredenciales = credenciales
                                                                 .getCredencialesParaImpresion(idmodalidad)
                                                                 .Where(q =>  q.ParaEntrega && q.DiasSinRecorgerCredencial > 12).ToList();
-            // One e-mail goes out per campus that has at least one qualifying card. With no
+            // One e-mail goes out per campus that has at least one qualifying card and a sender. With no
             // qualifying cards nothing is sent or recorded, and the view still renders.
             foreach(short idcampus in dicredenciales.GroupBy(o=>o.IdCampus).Select(p=>p.Key).ToList())
             {
-                xcampus.Add(icampus.Where(q=>q.IdCampus == idcampus).FirstOrDefault());
-
                 // The sender is the first staff member at the campus whose category contains any
                 // of these texts. A category such as "SUBDIRECTOR DE CENTRO EMSAD" already matches
                 // the "DIRECTOR" test, because Contains matches substrings.
@@ -47,6 +45,9 @@ namespace Nova.Controllers.Credenciales
                                 || q.Plazas_stDistribucionPlazaCategoria.Plazas_ctCategoria.Categoria.Contains("AUXILIAR DE RESPONSABLE DE CENTRO")
                                 || q.Plazas_stDistribucionPlazaCategoria.Plazas_ctCategoria.Categoria.Contains("RESPONSABLE DE CENTRO")
                             ) && q.Catalogos_ctEstructuraOrganica.IdCampusEquivalencia == idcampus).FirstOrDefault();
+                if (personaRemitente == null)
+                    continue;
+                xcampus.Add(icampus.Where(q=>q.IdCampus == idcampus).FirstOrDefault());
 
                 Models.Credenciales credencial = new Models.Credenciales();
 
@@ -68,7 +69,7 @@ namespace Nova.Controllers.Credenciales
                 // processed.
                 ViewBag.Correo = CM.Email;
                 SmtpClient smtp = new SmtpClient();
-                smtp.Credentials = new NetworkCredential("notificaciones@escuela.example", "SMTP_PASSWORD");
+                smtp.Credentials = new NetworkCredential(System.Configuration.ConfigurationManager.AppSettings["CorreoCredencialesUsuario"], System.Configuration.ConfigurationManager.AppSettings["CorreoCredencialesPassword"]);
                 smtp.Host = "smtp.gmail.com";
                 smtp.Port = 587;
                 smtp.DeliveryMethod = SmtpDeliveryMethod.Network;
@@ -137,7 +138,7 @@ namespace Nova.Controllers.Credenciales
 
             ViewBag.Correo = CM.Email;
             SmtpClient smtp = new SmtpClient();
-            smtp.Credentials = new NetworkCredential("notificaciones@escuela.example", "SMTP_PASSWORD");
+            smtp.Credentials = new NetworkCredential(System.Configuration.ConfigurationManager.AppSettings["CorreoCredencialesUsuario"], System.Configuration.ConfigurationManager.AppSettings["CorreoCredencialesPassword"]);
             smtp.Host = "smtp.gmail.com";
             smtp.Port = 587;
             smtp.DeliveryMethod = SmtpDeliveryMethod.Network;
