@@ -164,9 +164,9 @@ namespace Nova.Controllers.Credenciales
 
         public ActionResult Fotografia(string curp, bool EsOriginal = true)
         {
-            var imagen = bdaries.stAlumnosFotos.Where(a => a.Curp == curp).Single();
+            var imagen = bdaries.stAlumnosFotos.Where(a => a.Curp == curp).SingleOrDefault();
             // verifica que no sea nula 
-            if (imagen.Foto == null)
+            if (imagen == null || imagen.Foto == null)
             {
                 return File(Repositorio.FromFile("~/Content/imagenes/estudiante.jpg"), "image/jpg");
             }
