@@ -54,7 +54,7 @@ namespace Nova.Controllers.IngresoPersonal
                           .Where(c => c.FechaCita == fecha).ToList();
 
             var list = horas.GroupBy(x => x.HoraCita)
-                            .Where(g => g.Count() > 1)
+                            .Where(g => g.Count() >= 1)
                             .Select(c => new cb<string>(c.Key.ToString("h\\:mm")))
                             .ToList();
 
