@@ -30,6 +30,7 @@ namespace Nova.Controllers
             // QuerySingleOrDefault throws if more than one partial row shares the folio, so Folio
             // must be unique in that table.
             var Contenido2= cc.connection.QuerySingleOrDefault<Nova.Models.Certificacion_stCertificadoAlumno>(oComando,new { id});
+            cc.connection.Dispose();
             if (Contenido != null)
             return View(Contenido);
 
@@ -59,6 +60,7 @@ namespace Nova.Controllers
             string oComando = "select * from Certificacion_stCertificadoParcialAlumno where Folio= @folio";
 
             var Contenido2 = cc.connection.QuerySingleOrDefault<Nova.Models.Certificacion_stCertificadoAlumno>(oComando, new { folio });
+            cc.connection.Dispose();
             if (Contenido != null)
             return View("Folio", Contenido);
 
