@@ -81,6 +81,7 @@ namespace Nova.Controllers.Poa
             var query = "select AñoProyectos as Año from Poa_ProyectosAño group by AñoProyectos order by 1 desc";
             DapperQuery dapper = new DapperQuery("bdNovaEntities");
             List<Int16> list = dapper.connection.Query<Int16>(query).ToList();
+            dapper.Close();
 
             var anios = list.Select(x => new SelectListItem { Value = x.ToString(), Text = x.ToString() });
 
@@ -128,6 +129,7 @@ namespace Nova.Controllers.Poa
             var query = "select AñoProyectos as Año from Poa_ProyectosAño group by AñoProyectos order by 1 desc";
             DapperQuery dapper = new DapperQuery("bdNovaEntities");
             List<Int16> list = dapper.connection.Query<Int16>(query).ToList();
+            dapper.Close();
 
             var anios = list.Select(x => new SelectListItem { Value = x.ToString(), Text = x.ToString() });
 
@@ -170,6 +172,7 @@ namespace Nova.Controllers.Poa
             var query = "select AñoProyectos as Año from Poa_ProyectosAño group by AñoProyectos order by 1 desc";
             DapperQuery dapper = new DapperQuery("bdNovaEntities");
             List<Int16> list = dapper.connection.Query<Int16>(query).ToList();
+            dapper.Close();
 
             var anios = list.Select(x => new SelectListItem { Value = x.ToString(), Text = x.ToString() });
 
@@ -218,6 +221,7 @@ namespace Nova.Controllers.Poa
             var query = "select AñoProyectos as Año from Poa_ProyectosAño group by AñoProyectos order by 1 desc";
             DapperQuery dapper = new DapperQuery("bdNovaEntities");
             List<Int16> list = dapper.connection.Query<Int16>(query).ToList();
+            dapper.Close();
 
             var anios = list.Select(x => new SelectListItem { Value = x.ToString(), Text = x.ToString() });
 
