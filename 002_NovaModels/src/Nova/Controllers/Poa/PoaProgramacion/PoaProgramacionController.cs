@@ -343,7 +343,7 @@ namespace Nova.Controllers.Poa.PoaProgramacion
 
             var totalcalendario = programados.Where(x => x.IdMes != poa_Calendario.IdMes).Sum(x => x.Valor);
             decimal metaanual = db.Poa_Indicadores.Find(poa_Calendario.IdIndicadores).MetaAnual;
-            if (totalcalendario + poa_Calendario.Valor > metaanual)
+            if (indi.Poa_TipoIndicador.TipoIndicador == "Acumulativo" && totalcalendario + poa_Calendario.Valor > metaanual)
                 ModelState.AddModelError("Valor", "El valor que intenta guardar [" + string.Format("{0:N}", poa_Calendario.Valor) + " ] rebasa la meta anual registrada " + string.Format("{0:N}", metaanual) + ".");
             if (poa_Calendario.Valor == 0)
                 ModelState.AddModelError("Valor", "Campo requerido");
@@ -444,6 +444,8 @@ namespace Nova.Controllers.Poa.PoaProgramacion
             db.SaveChanges();
         }
 
+        [HttpPost]
+        [ValidateAntiForgeryToken]
         public ActionResult actualizacalendariocomponentedesdecomponente(int id, string elementocalendario)
         {
             TransactionOptions options = new TransactionOptions()
