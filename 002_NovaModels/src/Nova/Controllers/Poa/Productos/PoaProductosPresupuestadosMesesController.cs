@@ -418,7 +418,7 @@ namespace Nova.Controllers.Poa.Productos
                                  "  inner join Catalogos_ctEstructuraOrganica d on d.IdEstructuraOrganica = c.IdEstructuraOrganica\r\n" +
                                  "  inner join Convenios_stConvenioLaboralTrabajadorCategoria e on e.IdEstructuraOrganica = d.IdEstructuraOrganica\r\n" +
                                  "  inner join Poa_Indicadores f on f.IdConvenioLaboralTrabajadorCategoria = e.IdConvenioLaboralTrabajadorCategoria\r\n" +
-                                 "  WHERE b.Año = @año and e.IdConvenioLaboralTrabajadorCategoria = @idusuario\r\n" +
+                                 "  WHERE b.AñoProyectos = @año and e.IdConvenioLaboralTrabajadorCategoria = @idusuario\r\n" +
                                  "  group by a.Numero, a.Proyecto";
                 List<Poa_Proyectos> proyectoNombre = dapper.connection.Query<Poa_Proyectos>(proyecto, new { año = anio, idusuario = idUsuario }).ToList();
                 ViewBag.Proyectos = proyectoNombre.Select(x => new SelectListItem { Value = Convert.ToString(x.Proyecto), Text = x.Numero + " " + x.Proyecto });
@@ -436,6 +436,7 @@ namespace Nova.Controllers.Poa.Productos
             else
             {
                 string queryError = "No se encuentra un elmento asociado";
+                dapper.Close();
                 // Users with neither role get a JSON message instead of the partial form, so the
                 // caller must handle both response types.
                 return Json(queryError, JsonRequestBehavior.AllowGet);
