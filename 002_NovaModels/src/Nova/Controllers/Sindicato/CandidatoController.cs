@@ -52,6 +52,7 @@ namespace Nova.Controllers.Sindicato
             Kardex_SolicitudEvaluaciones kse = Nova.Models.IngresoPersonal.IngresoPersonal.ObtenKardexSolicitudEvaluaciones(token);
             int IdKardex = kse.IdKardexCandidato;
             ViewBag.IdKardexSolicitudEvaluacion = kse.IdKardexSolicitudEvaluacion;
+            Session["IdKardexSolicitudEvaluacionToken"] = kse.IdKardexSolicitudEvaluacion;
             ViewBag.adscripcion = "";
             ViewBag.IdKardex = IdKardex;
             ViewBag.IdPais = new SelectList(dbNova.Catalogos_ctPais, "IdPais", "Pais");
@@ -81,10 +82,22 @@ namespace Nova.Controllers.Sindicato
             return View();
         }
 
+        private bool EsEvaluacionDeSesion(long idKardexSolicitudEvaluacion)
+        {
+            object valor = Session["IdKardexSolicitudEvaluacionToken"];
+            return valor != null && Convert.ToInt64(valor) == idKardexSolicitudEvaluacion;
+        }
+
         [AllowAnonymousAttribute]
         [HttpPost]
         public ActionResult EditPerfil(Kardex_ctDatosPersonales kardex_ctdatospersonales, long idKardexSolicitudEvaluacion = 0)
         {
+            if (!Request.IsAuthenticated)
+            {
+                if (!EsEvaluacionDeSesion(idKardexSolicitudEvaluacion)) return new HttpStatusCodeResult(403);
+                Kardex_SolicitudEvaluaciones kseSesion = dbNova.Kardex_SolicitudEvaluaciones.Find(idKardexSolicitudEvaluacion);
+                if (kseSesion == null || kseSesion.IdKardexCandidato != kardex_ctdatospersonales.IdKardex) return new HttpStatusCodeResult(403);
+            }
             ViewBag.IdKardexSolicitudEvaluacion = idKardexSolicitudEvaluacion;
             int idk = kardex_ctdatospersonales.IdKardex;
             byte[] imgoriginal = dbNova.Kardex_ctDatosPersonalesFotografias.Where(e => e.IdKardex == idk).Select(f => f.Fotografia).SingleOrDefault();
@@ -253,6 +266,7 @@ namespace Nova.Controllers.Sindicato
             List<Kardex_PreguntaAdicionalContrato> preguntas = dbNova.Kardex_PreguntaAdicionalContrato.Where(x => (x.Kardex_KardexEncuesta.IdKardexEncuesta == (int)Encuesta.AdicionalesContrato)).ToList();
             ViewBag.IdKardex = IdKardex;
             ViewBag.IdKardexSolicitudEvaluacion = kse.IdKardexSolicitudEvaluacion;
+            Session["IdKardexSolicitudEvaluacionToken"] = kse.IdKardexSolicitudEvaluacion;
             return View(preguntas);
         }
         [AllowAnonymous]
@@ -267,6 +281,7 @@ namespace Nova.Controllers.Sindicato
             List<Kardex_PreguntaAdicionalContrato> preguntas = dbNova.Kardex_PreguntaAdicionalContrato.Where(x => x.Kardex_KardexEncuesta.IdKardexEncuesta == 3).ToList();
             ViewBag.IdKardex = IdKardex;
             ViewBag.IdKardexSolicitudEvaluacion = model.IdKardexSolicitudEvaluacion;
+            Session["IdKardexSolicitudEvaluacionToken"] = model.IdKardexSolicitudEvaluacion;
             return View(preguntas);
         }
 
@@ -276,10 +291,13 @@ namespace Nova.Controllers.Sindicato
         public ActionResult PreguntasAdicionalesContrato(IEnumerable<Kardex_PreguntaAdicionalContratoRespuesta> respuestas, int? idK, int? idKS)
         {
             int miIdKardex = idK.HasValue ? idK.Value : 0;
+            if (!idKS.HasValue || !EsEvaluacionDeSesion(idKS.Value)) return new HttpStatusCodeResult(403);
             Kardex_SolicitudEvaluaciones kse = new Kardex_SolicitudEvaluaciones();
             if (idKS.HasValue)
             {
                 kse = dbNova.Kardex_SolicitudEvaluaciones.Find(idKS);
+                if (kse == null) return new HttpStatusCodeResult(403);
+                miIdKardex = kse.IdKardexCandidato;
             }
             if (ModelState.IsValid)
             {
