@@ -45,7 +45,7 @@ namespace Nova.Libraries
             }
             else
             {
-                string[] words = input.Split(new char[] { ' ', '\u0001' }); // 'blank' and '(0001) start of heading
+                string[] words = input.Split(new char[] { ' ', '\u0001' }, StringSplitOptions.RemoveEmptyEntries); // 'blank' and '(0001) start of heading
 
                 if (words.Length < 2)
                 {
@@ -84,7 +84,7 @@ namespace Nova.Libraries
             catch (Exception)
             {
             }
-            return string.Empty;
+            return input ?? string.Empty;
         }
 
     }
@@ -163,13 +163,17 @@ namespace Nova.Libraries
     public class Arbol
     {
         private static string HtmlArbolApertura = "";
+        private static readonly object bloqueoArbol = new object();
         internal static void ShowEstructuraOrganica(ViewDataDictionary ViewData)
         {
-            HtmlArbolApertura = "";
-            HttpContext.Current.Session["Estructura"] = null;
-            ViewData["HtmlEsgtructura"] = "";
-            LlenarArbol("0");
-            ViewData["HtmlEsgtructura"] = HtmlArbolApertura;
+            lock (bloqueoArbol)
+            {
+                HtmlArbolApertura = "";
+                HttpContext.Current.Session["Estructura"] = null;
+                ViewData["HtmlEsgtructura"] = "";
+                LlenarArbol("0");
+                ViewData["HtmlEsgtructura"] = HtmlArbolApertura;
+            }
         }
 
         private static void LlenarArbol(string padre)
@@ -221,9 +225,9 @@ namespace Nova.Libraries
 
             if (indice != null)
             {
-                HtmlArbolApertura = HtmlArbolApertura + "<a>" + "<input type='radio' name='area' value='" + indice.Id + "'>" + indice.Nombre + "</a>";
+                HtmlArbolApertura = HtmlArbolApertura + "<a>" + "<input type='radio' name='area' value='" + indice.Id + "'>" + HttpUtility.HtmlEncode(indice.Nombre) + "</a>";
             }
-            var nodesList = (from a in ModelData where a.ParentId == indice.Id select new hi<string, string, string>(a.Id, a.ParentId, a.Nombre));
+            var nodesList = (from a in ModelData where indice != null && a.ParentId == indice.Id select new hi<string, string, string>(a.Id, a.ParentId, a.Nombre));
 
             if (nodesList != null)
             {
@@ -239,11 +243,14 @@ namespace Nova.Libraries
 
         internal static void ShowEstructuraOrganicaChk(ViewDataDictionary ViewData)
         {
-            HtmlArbolApertura = "";
-            HttpContext.Current.Session["Estructura"] = null;
-            ViewData["HtmlEstructuraChk"] = "";
-            LlenarArbolChk("0");
-            ViewData["HtmlEstructuraChk"] = HtmlArbolApertura;
+            lock (bloqueoArbol)
+            {
+                HtmlArbolApertura = "";
+                HttpContext.Current.Session["Estructura"] = null;
+                ViewData["HtmlEstructuraChk"] = "";
+                LlenarArbolChk("0");
+                ViewData["HtmlEstructuraChk"] = HtmlArbolApertura;
+            }
         }
 
         private static void LlenarArbolChk(string padre)
@@ -295,9 +302,9 @@ namespace Nova.Libraries
 
             if (indice != null)
             {
-                HtmlArbolApertura = HtmlArbolApertura + "<a>" + "<input type='checkbox' name='Area_" + indice.Id + "' value='" + indice.Id + "'>" + indice.Nombre + "</a>";
+                HtmlArbolApertura = HtmlArbolApertura + "<a>" + "<input type='checkbox' name='Area_" + indice.Id + "' value='" + indice.Id + "'>" + HttpUtility.HtmlEncode(indice.Nombre) + "</a>";
             }
-            var nodesList = (from a in ModelData where a.ParentId == indice.Id select new hi<string, string, string>(a.Id, a.ParentId, a.Nombre));
+            var nodesList = (from a in ModelData where indice != null && a.ParentId == indice.Id select new hi<string, string, string>(a.Id, a.ParentId, a.Nombre));
 
             if (nodesList != null)
             {
