@@ -14,8 +14,7 @@ namespace Nova.Models
         private static bdNovaEntities db = new bdNovaEntities();
 
         /// <summary>
-        /// Creates its own context for each call, unlike the static one used by the other two
-        /// lookups.
+        /// Creates its own context for each call, as the other two lookups also do.
         /// </summary>
         public static IEnumerable ObtenNombreTrabajadorPensiones()
         {
@@ -42,11 +41,11 @@ namespace Nova.Models
 
         public static List<Catalogos_ctInstitucionFinanciera> ObtenBanco()
         {
-            return db.Catalogos_ctInstitucionFinanciera.Select(InstitucionFinanciera => InstitucionFinanciera).ToList();
+            return new bdNovaEntities().Catalogos_ctInstitucionFinanciera.Select(InstitucionFinanciera => InstitucionFinanciera).ToList();
         }
         public static List<Pensiones_ctTipoPension> ObtenPension()
         {
-            return db.Pensiones_ctTipoPension.Select(TipoPension => TipoPension).ToList();
+            return new bdNovaEntities().Pensiones_ctTipoPension.Select(TipoPension => TipoPension).ToList();
         }
 
     }
