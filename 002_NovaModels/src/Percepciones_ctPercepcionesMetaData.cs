@@ -13,7 +13,10 @@ namespace Nova.Models
 
         public static System.Collections.Generic.List<Catalogos_ctGrupoPercepciones> ObtenGrupoPercepcion()
         {
-            return db.Catalogos_ctGrupoPercepciones.Select(GrupoPercepcion => GrupoPercepcion).ToList();
+            using (var contexto = new bdNovaEntities())
+            {
+                return contexto.Catalogos_ctGrupoPercepciones.Select(GrupoPercepcion => GrupoPercepcion).ToList();
+            }
         }
     }
 
