@@ -18,7 +18,7 @@ namespace Nova.Models.Permuta
         public static List<vwIdConvenioLaboralTrabajadorCategoria> GetPermutas(DbSet<vwIdConvenioLaboralTrabajadorCategoria> PermutaTrabajador, int IdTrabajador)
         {
             return PermutaTrabajador.Where(s => s.IdTrabajador == IdTrabajador && s.GrupoEstatusTrabajador == "ALTA" 
-          && s.EsCancelado.Equals(false) || s.FechaTerminoConvenio >= DateTime.Now).ToList();
+          && (s.EsCancelado.Equals(false) || s.FechaTerminoConvenio >= DateTime.Now)).ToList();
         }
 
 
@@ -34,7 +34,7 @@ namespace Nova.Models.Permuta
         public static List<vwIdConvenioLaboralTrabajadorCategoria> GetPermutas2(DbSet<vwIdConvenioLaboralTrabajadorCategoria> PermutaTrabajador, int IdTrabajador)
         {
             return PermutaTrabajador.Where(s => s.IdTrabajador == IdTrabajador && s.GrupoEstatusTrabajador == "ALTA"
-          && s.EsCancelado.Equals(false) || s.FechaTerminoConvenio >= DateTime.Now).ToList();
+          && (s.EsCancelado.Equals(false) || s.FechaTerminoConvenio >= DateTime.Now)).ToList();
         }
 
 
@@ -43,7 +43,7 @@ namespace Nova.Models.Permuta
         {
             // Same filter as GetPermutas, plus the requirement that the labour relation is "BASE".
             return PermutaTrabajador.Where(s => s.IdTrabajador == IdTrabajador && s.GrupoEstatusTrabajador == "ALTA" && s.RelacionLaboral == "BASE"
-          && s.EsCancelado.Equals(false) || s.FechaTerminoConvenio >= DateTime.Now).ToList();
+          && (s.EsCancelado.Equals(false) || s.FechaTerminoConvenio >= DateTime.Now)).ToList();
         }
 
 
@@ -277,7 +277,7 @@ namespace Nova.Models.Permuta
             // Unlike GetPermutas, this does not filter by worker and compares the status group
             // with "ALTAS".
             return PermutaTrabajador.Where(s => s.GrupoEstatusTrabajador == "ALTAS"
-          && s.EsCancelado.Equals(false) || s.FechaTerminoConvenio >= DateTime.Now).ToList();
+          && (s.EsCancelado.Equals(false) || s.FechaTerminoConvenio >= DateTime.Now)).ToList();
         }
 
         // Consulta el Convenio Laboral
