@@ -17,7 +17,7 @@ namespace Nova.Models
     {  
         public static bool EsMandoMedio()
         {
-            if (Seguridad.Identidad.Usuario().Plazas_stDistribucionPlazaCategoria.Plazas_ctCategoria.Convenios_stRelacionConvenioLaboral.Catalogos_ctRelacionLaboral.RelacionLaboral == "MANDO MEDIO" || true)
+            if (Seguridad.Identidad.Usuario().Plazas_stDistribucionPlazaCategoria.Plazas_ctCategoria.Convenios_stRelacionConvenioLaboral.Catalogos_ctRelacionLaboral.RelacionLaboral == "MANDO MEDIO")
             {
                 return true;
             }
@@ -146,8 +146,8 @@ namespace Nova.Models
                     int _mesactual = Libraries.ConvertToInt.ConvertToInt32(nmes);
                     for (int _cont = 1; _cont <= _mesactual; _cont++)
                     {
-                        _programa += (decimal)DataBinder.Eval(_temporal.DataItem, "Programado" + Nova.Libraries.Meses.NombreAbreviadoMayusculaPrimerLetra(_cont));
-                        _realiza += (decimal)DataBinder.Eval(_temporal.DataItem, "Realizado" + Nova.Libraries.Meses.NombreAbreviadoMayusculaPrimerLetra(_cont));
+                        _programa += Convert.ToDecimal(DataBinder.Eval(_temporal.DataItem, "Programado" + Nova.Libraries.Meses.NombreAbreviadoMayusculaPrimerLetra(_cont)));
+                        _realiza += Convert.ToDecimal(DataBinder.Eval(_temporal.DataItem, "Realizado" + Nova.Libraries.Meses.NombreAbreviadoMayusculaPrimerLetra(_cont)));
                     }
                     if (_programa > _realiza)
 
@@ -2046,11 +2046,12 @@ namespace Nova.Models
             item.PrespuestoDisponible = prespuestoasignado - prespuestoejercido;
 
             item.AñoVigente = añoactual;
-            item.NumberPages = (int)Math.Round((double)(realecordscount / RecordsPerPage), 0);
+            item.NumberPages = (int)Math.Ceiling((double)realecordscount / RecordsPerPage);
 
             item.PageNumber = pagenum;
             item.RecordsPerPage = RecordsPerPage;
 
+            db.Close();
             return item;
         }
 

@@ -230,11 +230,13 @@ namespace Nova.Tests
             Firmado("MstAdministrador");
             Assert.Equal("Admin", ((RedirectToRouteResult)productos.Index()).RouteValues["action"]);
 
-            // Sin el rol: responsable de su área (EsMandoMedio siempre responde que sí) y la página sin filtros de administrador.
+            // Sin el rol: "Usuario" si su relación laboral es BASE, "Responsable" si es MANDO MEDIO; la página sin filtros de administrador.
             Firmado();
-            Assert.Equal("Responsable", new PoaMir().setRol());
+            Assert.Equal("Usuario", new PoaMir().setRol());
             Assert.IsType<ViewResult>(productos.Index());
             Assert.Equal("Index", ((RedirectToRouteResult)productos.Admin()).RouteValues["action"]);
+            ((Seguridad.Convenios_stConvenioLaboralTrabajadorCategoria)HttpContext.Current.Session["Usuario"]).Plazas_stDistribucionPlazaCategoria.Plazas_ctCategoria.Convenios_stRelacionConvenioLaboral.Catalogos_ctRelacionLaboral.RelacionLaboral = "MANDO MEDIO";
+            Assert.Equal("Responsable", new PoaMir().setRol());
         }
     }
 }
