@@ -16,9 +16,12 @@ namespace Nova.Models
         /// </summary>
         public static List<Procesos_ctProcesosActividad> ObtenProcesosPadre()
         {
-            return db.Procesos_ctProcesosActividad.Select(
-                ProcesoActividad => ProcesoActividad
-                ).ToList();
+            using (var db = new Nova.Models.bdNovaEntities())
+            {
+                return db.Procesos_ctProcesosActividad.Select(
+                    ProcesoActividad => ProcesoActividad
+                    ).ToList();
+            }
         }
     }
 }
