@@ -621,8 +621,8 @@ namespace Nova.Models
             var arraypadres = new Int16[5];
             var resultchilds = "";
             // Example with 7 parents: the first ul holds parents 1 to 5, then their five child
-            // blocks follow. Parents 6 and 7 open a second ul, and only a full group of five
-            // closes a ul and writes its child blocks.
+            // blocks follow. Parents 6 and 7 open a second ul, which is closed after the loop,
+            // followed by their child blocks.
             foreach (var i in padres)
             {
                 Countfilaspadres = Countfilaspadres + 1;
@@ -650,8 +650,13 @@ namespace Nova.Models
                     resultchilds += getMenuProcesosHijos(arraypadres);
                 }
             }
-            // Parents left after the last full group of five have their li written, but no closing
-            // ul and no child blocks are added for them.
+            // Parents left after the last full group of five get their ul closed and their child
+            // blocks written here.
+            if (Countfilaspadres > 0)
+            {
+                resultchilds += "</ul>";
+                resultchilds += getMenuProcesosHijos(arraypadres.Take(Countfilaspadres).ToArray());
+            }
             return resultchilds;
         }
 
@@ -665,8 +670,8 @@ namespace Nova.Models
             // For each parent id, this writes a hide script, a clearing div, and a "submenu{id}"
             // div holding that parent's children.
             var resulthtml = "";
-            // Every slot of the array is visited, so all five entries are rendered, including any
-            // slot the caller did not set in this round.
+            // Every slot of the array is visited; the caller passes only the ids of the current
+            // group.
             foreach (var idpadre in arrayPadres)
             {
                 // The hide script comes before the div it targets. It still works because the
@@ -699,8 +704,11 @@ namespace Nova.Models
                         resulthtml += "</ul>";
                     }
                 }
-                // The submenu div closes after the last child, whether or not the last ul was
-                // closed.
+                // A ul left open by a last group of fewer than five is closed before the submenu div.
+                if (Countfilas > 0)
+                {
+                    resulthtml += "</ul>";
+                }
                 resulthtml += "</div>";
             }
 
@@ -806,8 +814,8 @@ namespace Nova.Models
                 result.EsCompletado = true;
                 result.Error = false;
             }
-            // This second check always runs, and its outcome overwrites the EsCompletado and Error
-            // values set by the first check.
+            // This second check always runs. A warning it finds overwrites the first check's
+            // values, but it marks the step complete only when the first check passed.
             var queryResult = (from catalogo in bdcontext.Procesos_ctProcesosActividad
                                where catalogo.IdProcesoActividadPadre == id && catalogo.DiaEjecucion != null
                                select new
@@ -833,7 +841,7 @@ namespace Nova.Models
 
                 }
             }
-            else
+            else if (queryResultPadre == null)
             {
                 result.EsCompletado = true;
                 result.Error = false;
