@@ -260,7 +260,7 @@ namespace Nova.Models
                         // Copies the dot plus exactly totaldecimales digits from the grade text.
                         // For example, 8.50m with mask "99.99" gives "8.50", and 8.567m gives
                         // "8.56".
-                        calificacionns += califixacion.Substring(posicioncentecimalcali, totaldecimales + 1);
+                        calificacionns += califixacion.Substring(posicioncentecimalcali).PadRight(totaldecimales + 1, '0').Substring(0, totaldecimales + 1);
                     }
 
                 }
