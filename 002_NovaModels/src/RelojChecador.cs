@@ -190,7 +190,8 @@ namespace Nova.Models
             // window is fixed at construction time, and an instance kept alive past midnight keeps
             // the old set. An exemption that starts later today is left out until a new instance
             // is built.
-            Nomina_RelojChecadorLibre = bd.Nomina_RelojChecadorLibre.Where(d => (d.FechaInicio <= DateTime.Now && d.FechaTermino >= DateTime.Now) || (d.FechaInicio <= DateTime.Now && d.FechaTermino == null)).ToList();
+            var hoy = DateTime.Today;
+            Nomina_RelojChecadorLibre = bd.Nomina_RelojChecadorLibre.Where(d => (d.FechaInicio <= DateTime.Now && d.FechaTermino >= hoy) || (d.FechaInicio <= DateTime.Now && d.FechaTermino == null)).ToList();
 
             // Schedule configuration, clock areas, special schedules and the area-to-place links
             // are loaded in full, with no date or status filter. Checks against them run on these
