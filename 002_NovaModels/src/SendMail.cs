@@ -1322,7 +1322,7 @@ p:first-child{border-top:1px solid #cbcbd7}.one-col-feature blockquote p:last-ch
             SmtpClient smtp = new SmtpClient(); //Se crea una instancia de la clase SmtpClient para enviar un mensaje de correo electrónico.     
             // Login sent to the SMTP server when Send runs. If authentication fails, Send throws
             // and the message is not delivered.
-            smtp.Credentials = new NetworkCredential("sugerencias@colegio.example", "SMTP_PASSWORD");//credenciales de usuario
+            smtp.Credentials = new NetworkCredential(System.Configuration.ConfigurationManager.AppSettings["CorreoSugerenciasUsuario"], System.Configuration.ConfigurationManager.AppSettings["CorreoSugerenciasPassword"]);//credenciales de usuario
             smtp.Host = "smtp.gmail.com"; //obtiene o establece el nombre o la dirección de IP del host que se usa para el envío de los mensajes SMTP
             // Port 587 is the submission port, where the connection starts in plain text and is
             // then upgraded with STARTTLS. SmtpClient's EnableSsl performs exactly that upgrade.
