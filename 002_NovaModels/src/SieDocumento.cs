@@ -83,13 +83,12 @@ namespace Nova.Models
             return parenresult;
         }
         /// <summary>
-        /// Returns null when no row matches. SingleOrDefault throws if more than one period exists
-        /// for the given IdDocumento.
+        /// Returns null when no row matches. Looks up the period by its IdDocumentoFecha.
         /// </summary>
         public static Byte[] getArchivo(int Id)
         {
             bdNovaEntities db = new bdNovaEntities();
-            byte[] Archivo = db.SieDocumentoFecha.Where(a => a.IdDocumento == Id).Select(s => s.ArchivoAsignado).SingleOrDefault();
+            byte[] Archivo = db.SieDocumentoFecha.Where(a => a.IdDocumentoFecha == Id).Select(s => s.ArchivoAsignado).SingleOrDefault();
             return Archivo;
         }
     }
@@ -98,13 +97,12 @@ namespace Nova.Models
     {
 
         /// <summary>
-        /// Looks up by IdDocumentoFecha. It returns null if no unit has the period, and throws if
-        /// more than one unit has it.
+        /// Looks up by IdDocumentoEstructura. It returns null if no assignment has that key.
         /// </summary>
         public static Byte[] getArchivoReportado(int Id)
         {
             bdNovaEntities db = new bdNovaEntities();
-            byte[] Archivo = db.SieDocumentoEstructura.Where(a => a.IdDocumentoFecha == Id).Select(s => s.ArchivoReportado).SingleOrDefault();
+            byte[] Archivo = db.SieDocumentoEstructura.Where(a => a.IdDocumentoEstructura == Id).Select(s => s.ArchivoReportado).SingleOrDefault();
             return Archivo;
         }
     }
