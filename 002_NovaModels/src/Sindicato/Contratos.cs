@@ -574,7 +574,7 @@ namespace Nova.Models.Sindicato
                         long parte = numero % 1000;
                         if (parte == 1 && nivelMil == 0)
                         {
-                            resultado = miles[nivelMil] + " " + resultado;
+                            resultado = "uno " + miles[nivelMil] + " " + resultado;
                         }
                         else if (parte > 0)
                         {
