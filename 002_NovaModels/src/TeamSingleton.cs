@@ -38,10 +38,13 @@ namespace Nova.Models
                     // later call that day from querying again.
                     if (System.DateTime.Now.Day == 1)
                     {
-                        if (instance.regenerar == false)
+                        lock (syncRoot)
                         {
-                            instance.getDirectivos();
-                            instance.regenerar = true;
+                            if (instance.regenerar == false)
+                            {
+                                instance.getDirectivos();
+                                instance.regenerar = true;
+                            }
                         }
                     }
                     else {
