@@ -12,7 +12,7 @@ namespace Nova.Models.Trabajador
     public static class Comprobante
     {
         /// <summary>
-        /// Every method shares this one static connection.
+        /// Shared static connection; the methods below each use their own instance.
         /// </summary>
         public static DapperQuery dp = new DapperQuery("bdNovaEntities");
 
@@ -22,6 +22,7 @@ namespace Nova.Models.Trabajador
             string selectQuery = @"select Año from Nomina_stNominaTrabajadorHistorial 
                                         where Año>=2025 and IdTrabajador=@IdTrabajador 
                                         group by Año order by Año desc";
+            var dq = new DapperQuery("bdNovaEntities");
             try
             {
                 var parameters = new
@@ -29,7 +30,7 @@ namespace Nova.Models.Trabajador
                     IdTrabajador = idTrabajador
                 };
                 var resultado = await SqlMapper.QueryAsync<int>(
-                    dp.connection, selectQuery, parameters
+                    dq.connection, selectQuery, parameters
                 );
 
             if (resultado == null)
@@ -37,7 +38,6 @@ namespace Nova.Models.Trabajador
                 throw new Exception("No se encontraron registros para el trabajador");
             }
 
-            dp.Close();
             return resultado;
         }
         catch (SqlException e)
@@ -47,6 +47,10 @@ namespace Nova.Models.Trabajador
         catch (Exception e)
         {
             throw new Exception($"Error al tratar de obtener el campo años. ", e);
+        }
+        finally
+        {
+            dq.Close();
         }
     }
 
@@ -71,6 +75,7 @@ namespace Nova.Models.Trabajador
                           group by QuincenaMes,MesNomina,GrupoPagoNomina,TipoNomina,EtiquetaReporte,a.IdNominaTrabajador
                           ,c.UUID,c.ErrorSistema,c.EsCancelado
                             order by QuincenaMes,EtiquetaReporte,TipoNomina";
+        var dq = new DapperQuery("bdNovaEntities");
         try
         {
             var parameters = new
@@ -79,7 +84,7 @@ namespace Nova.Models.Trabajador
                 Año = año
             };
             var resultado = await SqlMapper.QueryAsync<ComprobantePago>(
-                dp.connection, selectQuery, parameters
+                dq.connection, selectQuery, parameters
             );
 
             // An empty result becomes an exception. The general catch below then wraps it again,
@@ -99,6 +104,10 @@ namespace Nova.Models.Trabajador
         {
             throw new Exception($"Error al tratar de obtener los datos.", e);
         }
+        finally
+        {
+            dq.Close();
+        }
 
     }
 
@@ -109,6 +118,7 @@ namespace Nova.Models.Trabajador
         string selectQuery = $@"SELECT PDF FROM {bd}.dbo.Nomina_stNominaXMLPDF 
                            WHERE IdNominaTrabajador = @IdNominaTrabajador AND UUID = @UUID";
 
+        var dq = new DapperQuery("bdNovaEntities");
         try
         {
             var parameters = new
@@ -119,7 +129,7 @@ namespace Nova.Models.Trabajador
             // Returns the PDF column of the first matching row. The result is null when no row
             // matches or the stored PDF is NULL.
             var resultado = await SqlMapper.ExecuteScalarAsync<byte[]>(
-                dp.connection, selectQuery, parameters
+                dq.connection, selectQuery, parameters
             );
 
             // A missing row and a NULL PDF both end in this same exception.
@@ -134,6 +144,10 @@ namespace Nova.Models.Trabajador
         catch (Exception e)
         {
             throw new Exception($"Error al obtener el comprobante PDF", e);
+        }
+        finally
+        {
+            dq.Close();
         }
 
     }
