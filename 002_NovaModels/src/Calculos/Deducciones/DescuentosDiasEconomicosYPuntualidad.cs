@@ -215,22 +215,20 @@ namespace Nova.Models.Calculos.Deducciones
                     //Multiplicamos el numero de dias y ya con esto podemos calcular el gran total del pago.
                     decimal ImporteDescuentoPagoIndebido = (SueldoDiario + ImporteQuinquenioDia) * totalDiasARestar;
 
-                    if (DiscapacitadoPorcen > 0)
-                        ImporteDescuentoPagoIndebido = (DiscapacitadoPorcen * ImporteDescuentoPagoIndebido) / 100;
-
                     decimal ImporteGasAdministrativoDia = 0;
-                    if (oPercepcionesDevengadasEspecialesTrabajador != null)
+                    if (oPercepcionesDevengadasEspecialesTrabajador != null && NominaTrabajador.PercepcionPersonalizada.Any(c => c.Percepciones_ctPercepcion.Percepcion == "GASTO ADMINISTRATIVO"))
                     {
                         //obtenemos el importe de gasto administrativo
                         var oPercepcionPersonalizada = NominaTrabajador.PercepcionPersonalizada.Where(
                             c => c.Percepciones_ctPercepcion.Percepcion == "GASTO ADMINISTRATIVO").FirstOrDefault();
 
                         //En caso de que sea discapacitado se le aplica el descuento necesario
+                        decimal importepersonalizado = oPercepcionPersonalizada.Importe;
                         if (DiscapacitadoPorcen > 0)
-                            oPercepcionPersonalizada.Importe = (DiscapacitadoPorcen * oPercepcionPersonalizada.Importe) / 100;
+                            importepersonalizado = (DiscapacitadoPorcen * importepersonalizado) / 100;
 
                         //Lo dividimos en 15 porque es su pago diario, porque es division de quincena
-                        MontoPercepcionDia = oPercepcionPersonalizada.Importe / 15;
+                        MontoPercepcionDia = importepersonalizado / 15;
                         ImporteGasAdministrativoDia = MontoPercepcionDia * totalDiasARestar;
                     }
 
@@ -275,9 +273,9 @@ namespace Nova.Models.Calculos.Deducciones
                         NominaTrabajador.ListaDeduccionesTrabajadores.Add(deduccionesTrabajador);
                         aplicoPagoGasCalcAdmin = true;
                     }
-                    // A payment record is added whenever either amount is positive, so that days
+                    // A payment record is added only when a deduction line was added, so that days
                     // deducted this time are counted as earlier payments.
-                    if (ImporteDescuentoPagoIndebido > 0 || ImporteGasAdministrativoDia > 0)
+                    if (aplicoPagoGasCalcAdmin)
                     {
 
                         Nomina_PagosDiasEconomicosyPuntualidad Nomina_PagosDiasEconomicosyPuntualidad = new Nomina_PagosDiasEconomicosyPuntualidad();
