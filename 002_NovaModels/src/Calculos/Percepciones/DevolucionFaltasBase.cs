@@ -41,7 +41,7 @@ namespace Nova.Models.Calculos.Percepciones
                 var perPlanNomSueldo = NominaTrabajador.PlantillaNominaPercepciones.Where(x => x.Percepciones_ctPercepcion.Percepcion == "SUELDO").FirstOrDefault();
                 // Unlike the category-based rule, each line here is filed under its own earning's
                 // template entry, not under "DEVOLUCIÓN FALTA".
-                if (perPlanNomSueldo != null)
+                if (perPlanNomSueldo != null && eficienciaPorHora != null)
                 {
                     // Daily salary is minimum hours times hourly cost, e.g. 8 * 50 = 400 per day.
                     perNomTraSueldo.Importe = (decimal)eficienciaPorHora.Plazas_ctCategoria.Catalogos_ctJornadaLaboral.HorasMinimo * eficienciaPorHora.CostoPorHora * numeroDiasFalta;
