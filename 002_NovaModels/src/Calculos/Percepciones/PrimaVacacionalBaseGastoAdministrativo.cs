@@ -83,12 +83,14 @@ namespace Nova.Models.Calculos.Percepciones {
                             // must be present when a worker is listed.
                             if (TrabajadoresC != null) {
                                 Percepciones_stPercepcionesPersonalizadas CpPersonalizadas = NominaTrabajador.PercepcionPersonalizada.Where(c => c.Percepciones_ctPercepcion.Percepcion == "GASTO ADMINISTRATIVO").FirstOrDefault();
-                                // The percentage is applied to the stored customized amount, so
-                                // later readers of that object see the reduced value.
-                                if (valorApoyo > 0) CpPersonalizadas.Importe = valorApoyo * CpPersonalizadas.Importe / 100;
+                                if (CpPersonalizadas == null) return;
+                                // The percentage is applied to a copy; the stored customized
+                                // amount is left as it is.
+                                decimal importepersonalizado = CpPersonalizadas.Importe;
+                                if (valorApoyo > 0) importepersonalizado = valorApoyo * importepersonalizado / 100;
                                 // The expense is prorated to the premium days. For example, 1500 /
                                 // 15 × 8 = 800.
-                                decimal importequincenal = CpPersonalizadas.Importe / 15 * DiasAcalcular;
+                                decimal importequincenal = importepersonalizado / 15 * DiasAcalcular;
                                 PercepcionesNominaTrabajador PercepcionesTrabajadorGA = new PercepcionesNominaTrabajador();
                                 PercepcionesTrabajadorGA.Importe = importequincenal;
                                 PercepcionesTrabajadorGA.IdConvenioLaboralTrabajadorCategoria = ConvenioLaboralTrabajadorCategoria.IdConvenioLaboralTrabajadorCategoria;
