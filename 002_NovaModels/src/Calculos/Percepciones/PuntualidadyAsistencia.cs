@@ -139,18 +139,14 @@ namespace Nova.Models.Calculos.Percepciones
                                     if (PorporcentajeApoyo > 0)
                                     {
                                         // With study support, both daily components are scaled by
-                                        // the percentage here, and the product is scaled again
-                                        // below, so the percentage is applied twice; e.g. 50%
-                                        // yields a quarter of the full amount.
+                                        // the percentage here; e.g. 50% yields half the full
+                                        // amount.
                                         ImportePlazaCostoHora = (PorporcentajeApoyo * ImportePlazaCostoHora) / 100;
                                         ImporteQuinquenio = (PorporcentajeApoyo * ImporteQuinquenio) / 100;
                                     }
                                     // Amount = (daily pay + daily seniority premium) * days; e.g.
                                     // (400.98 + 20) * 7.5 = 3157.35.
                                     decimal ImporteTotal = (ImportePlazaCostoHora + ImporteQuinquenio) * (Total);
-                                   
-                                    if (PorporcentajeApoyo > 0)
-                                            ImporteTotal = (PorporcentajeApoyo * ImporteTotal) / 100;
 
                                     PercepcionesNominaTrabajador.Importe = ImporteTotal;
                                     // Zero or negative amounts are dropped so no empty or negative
