@@ -417,8 +417,8 @@ and Incidencia in('LICENCIA SIN GOCE DE SUELDO PARA ATENDER SITUACIONES PERSONAL
 
                                 }
                                 // Workers with an administrative fee get a share of the GASTO
-                                // ADMINISTRATIVO already in this payroll's perceptions. That
-                                // perception must be added before this rule runs.
+                                // ADMINISTRATIVO already in this payroll's perceptions; without it
+                                // nothing is added.
                                 if (gasto != null)
                                 {
 
@@ -426,7 +426,7 @@ and Incidencia in('LICENCIA SIN GOCE DE SUELDO PARA ATENDER SITUACIONES PERSONAL
                                     var PrimaGasto = NominaTrabajador.ListaPercepcionesTrabajadores.Where(v => v.IdPlantillaNominaPercepcion == IdPlantillaNominaPercepcion && v.IdConvenioLaboralTrabajadorCategoria == ConvenioLaboralTrabajadorCategoria.IdConvenioLaboralTrabajadorCategoria).FirstOrDefault();
                                     // The fee is treated as a 15-day amount and prorated by
                                     // premium days. For example, 300 / 15 × 8 = 160.
-                                    decimal Gasto = ((PrimaGasto.Importe / 15) * Formula);
+                                    decimal Gasto = PrimaGasto != null ? ((PrimaGasto.Importe / 15) * Formula) : 0;
                                     PercepcionesNominaTrabajador PrimaVacacionalGastoAdministativo = new PercepcionesNominaTrabajador();
                                     PrimaVacacionalGastoAdministativo.Importe = Gasto;
                                     PrimaVacacionalGastoAdministativo.IdConvenioLaboralTrabajadorCategoria = ConvenioLaboralTrabajadorCategoria.IdConvenioLaboralTrabajadorCategoria;
