@@ -88,6 +88,18 @@ namespace Nova.Tests
             Assert.Throws<ArgumentOutOfRangeException>(() => c.PrimeraMayus(""));
         }
 
+        [Fact]
+        public void HorasOcupadasIncluyenLasReservadasUnaVez()
+        {
+            var lunes = new DateTime(2025, 3, 24);
+            var c = new SeleccionController();
+            var bd = new bdNovaEntities { Kardex_CitasContratacion = new Citas(
+                new Kardex_CitasContratacion { IdKardexSolicitudEvaluacion = 1, CicloEscolar = "2025-2026", FechaCita = lunes, HoraCita = new TimeSpan(10, 0, 0) }) };
+            typeof(SeleccionController).GetField("db", BindingFlags.NonPublic | BindingFlags.Instance | BindingFlags.DeclaredOnly).SetValue(c, bd);
+            var horas = (List<cb<string>>)c.GetAvailableHours("2025-03-24").Data;
+            Assert.Equal(new[] { "10:00" }, horas.Select(h => h.Item1));
+        }
+
         static string Mensaje(JsonResult r)
         {
             Assert.False((bool)r.Data.GetType().GetProperty("success").GetValue(r.Data));

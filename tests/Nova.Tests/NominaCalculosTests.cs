@@ -140,5 +140,75 @@ namespace Nova.Tests
             new ApoyoCulturaDeporte().Calcular(Convenio(), nt, "INCAPACIDADES");
             Assert.Equal(200m, Assert.Single(nt.ListaPercepcionesTrabajadoresCCTIMSS).Importe);
         }
+
+        [Fact]
+        public void AnticipoAguinaldoEsEl30PorCientoYNoFallaSinDiasEfectivos()
+        {
+            var nt = Nomina(new DateTime(2024, 8, 1), new DateTime(2024, 8, 15), "ANTICIPO DE AGUINALDO");
+            nt.PlantillaNominaPercepciones[0].Calcular = true;
+            nt.Nomina_stNomina.Catalogos_ctQuincenaMes = new Catalogos_ctQuincenaMes { QuincenaMes = "15" };
+            nt.Nomina_stNomina.Nomina_ctPlantillaNomina = new Nomina_ctPlantillaNomina { Plantilla = "SUELDO", Convenios_stRelacionConvenioLaboral = new Convenios_stRelacionConvenioLaboral { Catalogos_ctRelacionLaboral = new Catalogos_ctRelacionLaboral { RelacionLaboral = "BASE" } } };
+            nt.TrabajadoresConAnticipoAguinaldo.Add(new Percepciones_stPercepcionesConcedidas { IdTrabajador = 7 });
+            nt.ParametrosRelacionesLaborales.Add(new Catalogos_ctParametrosRelacionLaboral { DiasAguinaldo = 40, Convenios_stRelacionConvenioLaboral = new Convenios_stRelacionConvenioLaboral { RelacionConvenioLaboral = "BASE" } });
+            // 7500 en 15 días efectivos son 500 diarios; 40 días de aguinaldo al 30 %: 6000
+            nt.ListaAguinaldoTrabajadores.Add(new AguinaldoTrabajadores { IdTrabajador = 7, RelacionConvenioLaboral = "BASE", DiasEfectivosLaborados = 15, SueldoBrutoQuinquenioDiario = 7500m });
+            // Un renglón sin días efectivos no aporta nada
+            nt.ListaAguinaldoTrabajadores.Add(new AguinaldoTrabajadores { IdTrabajador = 7, RelacionConvenioLaboral = "BASE", DiasEfectivosLaborados = 0 });
+
+            new AguinaldoAnticipo().Calcular(Convenio(), nt, (string)null);
+
+            Assert.Equal(6000m, Math.Round(Assert.Single(nt.ListaPercepcionesTrabajadores).Importe, 2));
+        }
+
+        [Fact]
+        public void EstimuloAntiguedadDocenteA35AñosPaga70Dias()
+        {
+            var convenio = Convenio();
+            convenio.Plazas_stDistribucionPlazaCategoria.Plazas_ctCategoria.EsHomologado = true;
+            var nt = Nomina(new DateTime(2024, 1, 16), new DateTime(2024, 1, 31), "ESTÍMULO DE ANTIGUEDAD", "SUELDO JORNADA");
+            nt.TrabajadorAntiguedad.Lista.Add(new Antiguedad { IdTrabajador = 7, FechaIngreso = new DateTime(1989, 1, 20), Years = 35 });
+            // 8250 de sueldo de jornada en la quincena: 550 diarios
+            nt.ListaPercepcionesTrabajadores.Add(new PercepcionesNominaTrabajador { IdConvenioLaboralTrabajadorCategoria = 5, IdPlantillaNominaPercepcion = 2, Importe = 8250m });
+
+            new EstimuloAntiguedadDocente().Calcular(convenio, nt, (string)null);
+
+            Assert.Equal(2, nt.ListaPercepcionesTrabajadores.Count);
+            Assert.Equal(38500m, nt.ListaPercepcionesTrabajadores[1].Importe);   // 550 * 70
+        }
+
+        [Fact]
+        public void AyudaDespensaSinRenglonOrdinarioNoFalla()
+        {
+            // Nómina de partes proporcionales: el único renglón de despensa es de esa plantilla
+            var nt = Nomina(new DateTime(2024, 3, 1), new DateTime(2024, 3, 15), "AYUDA PARA DESPENSA");
+            nt.PlantillaNominaPercepciones[0].Nomina_ctPlantillaNomina = new Nomina_ctPlantillaNomina { Plantilla = "PARTES PROPORCIONALES" };
+            nt.Nomina_stNomina.Nomina_ctPlantillaNomina = new Nomina_ctPlantillaNomina { Plantilla = "PARTES PROPORCIONALES", Convenios_stRelacionConvenioLaboral = new Convenios_stRelacionConvenioLaboral { RelacionConvenioLaboral = "BASE" } };
+
+            new AyudaDespensa().Calcular(Convenio(), nt);
+
+            Assert.Empty(nt.ListaPercepcionesTrabajadores);
+        }
+
+        [Fact]
+        public void AguinaldoExentoNoPasaDelAguinaldo()
+        {
+            var nt = Nomina(new DateTime(2023, 12, 16), new DateTime(2023, 12, 31), "AGUINALDO", "AGUINALDO EXENTO");
+            foreach (var p in nt.PlantillaNominaPercepciones)
+            {
+                p.Calcular = true;
+                p.Nomina_ctPlantillaNomina = new Nomina_ctPlantillaNomina();
+            }
+            nt.Nomina_stNomina.Catalogos_ctQuincenaMes = new Catalogos_ctQuincenaMes { QuincenaMes = "24" };
+            nt.Nomina_stNomina.Nomina_ctPlantillaNomina = new Nomina_ctPlantillaNomina { Plantilla = "SUELDO" };
+            nt.ctUMA = new Catalogos_ctUnidadMedidaActualizacion { Monto = 100m };
+            nt.ParametrosRelacionesLaborales.Add(new Catalogos_ctParametrosRelacionLaboral { DiasAguinaldo = 40, Convenios_stRelacionConvenioLaboral = new Convenios_stRelacionConvenioLaboral { RelacionConvenioLaboral = "BASE" } });
+            // Una sola quincena: 1500 en 15 días son 100 diarios; sus 16 días naturales a 40/365 dan 175.34
+            nt.TrabajadorNominaParaAguinaldo.Add(new TrabajadorNominaParaAguinaldo { IdTrabajador = 7, RelacionConvenioLaboral = "BASE", FechaInicio = new DateTime(2023, 12, 16), FechaTermino = new DateTime(2023, 12, 31), DiasEfectivosLaborados = 15, Importe = 1500m });
+
+            new Aguinaldo().Calcular(Convenio(), nt, (string)null);
+
+            // Todo es exento (menos de 30 UMA), y el exento es el aguinaldo, no las 30 UMA (3000)
+            Assert.Equal(175.34m, Math.Round(Assert.Single(nt.ListaPercepcionesTrabajadores).Importe, 2));
+        }
     }
 }

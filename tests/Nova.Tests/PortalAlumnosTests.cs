@@ -119,5 +119,16 @@ namespace Nova.Tests
             Assert.Equal(new DateTime(2024, 3, 4), dias[0]);
             Assert.Equal(new DateTime(2024, 3, 10), dias[6]);
         }
+
+        [Fact]
+        public void PagosYBoletasDeGrupoPidenSesion()
+        {
+            Contexto.Nuevo();
+            foreach (var accion in new[] { Contexto.Accion(new AlumnosIngresosController(), "Pagos"), Contexto.Accion(new TutorController(), "Boletas"), Contexto.Accion(new AsignaturasController(), "Boletas") })
+            {
+                new AutorizeMvc().OnActionExecuting(accion);
+                Assert.IsType<HttpUnauthorizedResult>(accion.Result);
+            }
+        }
     }
 }
