@@ -1,5 +1,6 @@
 using System;
 using System.Collections.Generic;
+using System.Linq;
 using System.Globalization;
 using System.Threading;
 using Nova.Libraries;
@@ -210,5 +211,141 @@ namespace Nova.Tests
             // Todo es exento (menos de 30 UMA), y el exento es el aguinaldo, no las 30 UMA (3000)
             Assert.Equal(175.34m, Math.Round(Assert.Single(nt.ListaPercepcionesTrabajadores).Importe, 2));
         }
-    }
+
+        // Falta del trabajador 7 en el convenio-categoría indicado, categoría de plaza 9
+        static IncidenciaPermiso_stIncidenciaTrabajador Falta(long id, int convenio, DateTime inicio, DateTime termino, short horas = 0)
+        {
+            return new IncidenciaPermiso_stIncidenciaTrabajador
+            {
+                IdIncidenciaTrabajador = id, IdConvenioLaboralTrabajadorCategoria = convenio, FechaInicio = inicio, FechaTermino = termino, Horas = horas,
+                QuincenaParaNomina = "05", AñoParaNomina = 2024,
+                Catalogos_ctTipoIncidencia = new Catalogos_ctTipoIncidencia { Incidencia = "FALTA INJUSTIFICADA", Catalogos_ctTipoIncidenciaPermiso = new Catalogos_ctTipoIncidenciaPermiso { TipoIncidenciaPermiso = "INCIDENCIA" } },
+                Convenios_stConvenioLaboralTrabajadorCategoria = new Convenios_stConvenioLaboralTrabajadorCategoria
+                {
+                    IdConvenioLaboralTrabajadorCategoria = convenio,
+                    Convenios_stConvenioLaboralTrabajador = new Convenios_stConvenioLaboralTrabajador { IdTrabajador = 7 },
+                    Plazas_stDistribucionPlazaCategoria = new Plazas_stDistribucionPlazaCategoria { IdCategoria = 9 }
+                }
+            };
+        }
+
+        static Nomina_stNominaTrabajador NominaFaltas(string plantilla, params string[] deducciones)
+        {
+            var nt = Nomina(new DateTime(2024, 3, 1), new DateTime(2024, 3, 15));
+            nt.Nomina_stNomina.Año = 2024;
+            nt.Nomina_stNomina.Catalogos_ctQuincenaMes = new Catalogos_ctQuincenaMes { QuincenaMes = "05" };
+            nt.Nomina_stNomina.Nomina_ctPlantillaNomina = new Nomina_ctPlantillaNomina { Plantilla = plantilla };
+            nt.DiasPagados = 15;
+            short id = 1;
+            foreach (var d in deducciones)
+                nt.PlantillaNominaDeducciones.Add(new Deducciones_stPlantillaNominaDeducciones { IdPlantillaNominaDeduccion = id, IdDeduccion = (short)(100 + id++), Deducciones_ctDeduccion = new Deducciones_ctDeduccion { Deduccion = d } });
+            nt.ListaVariablesNominaTrabajador.Add(new VariablesNominaTrabajador { IdConvenioLaboralTrabajadorCategoria = 5, Concepto = "DIASLABORADOS", Importe = 15 });
+            nt.Plazas_ctCostoHoraJornadaTodos.Add(new Plazas_ctCostoHoraJornada { IdCategoria = 9, CostoPorHora = 50m, FechaInicio = new DateTime(2024, 1, 1), FechaTermino = new DateTime(2024, 12, 31), Plazas_ctCategoria = new Plazas_ctCategoria { Catalogos_ctJornadaLaboral = new Catalogos_ctJornadaLaboral { HorasMinimo = 8 } } });
+            return nt;
+        }
+
+        [Fact]
+        public void FaltasBaseCuentaLosDiasDeTodasLasFaltas()
+        {
+            var nt = NominaFaltas("BASE", "FALTA SUELDO");
+            nt.IncidenciaTrabajador.Add(Falta(1, 5, new DateTime(2024, 3, 4), new DateTime(2024, 3, 4)));
+            nt.IncidenciaTrabajador.Add(Falta(2, 5, new DateTime(2024, 3, 6), new DateTime(2024, 3, 7)));
+
+            new Nova.Models.Calculos.Deducciones.FaltasBase().Calcular(Convenio(), nt);
+
+            // 1 + 2 días: 8 h * 50 * 3 = 1200, y el total de faltas de la quincena es 3
+            Assert.Equal(1200m, Assert.Single(nt.ListaDeduccionesTrabajadores).Importe);
+            Assert.Equal(3m, Assert.Single(nt.ListaVariablesNominaTrabajador, v => v.Concepto == "TOTAL_FALTAS_QNA").Importe);
+            Assert.Equal(12, nt.DiasPagados);
+        }
+
+        [Fact]
+        public void FaltasBaseEnDosCategoriasSeDescuentanUnaVez()
+        {
+            var nt = NominaFaltas("BASE", "FALTA SUELDO");
+            nt.IncidenciaTrabajador.Add(Falta(1, 5, new DateTime(2024, 3, 4), new DateTime(2024, 3, 4)));
+            nt.IncidenciaTrabajador.Add(Falta(2, 6, new DateTime(2024, 3, 6), new DateTime(2024, 3, 6)));
+
+            new Nova.Models.Calculos.Deducciones.FaltasBase().Calcular(Convenio(), nt);
+
+            // Dos faltas de un día, 400 cada una: 800 en total y 2 días menos, no el doble
+            Assert.Equal(800m, nt.ListaDeduccionesTrabajadores.Sum(d => d.Importe));
+            Assert.Equal(2m, Assert.Single(nt.ListaVariablesNominaTrabajador, v => v.Concepto == "TOTAL_FALTAS_QNA").Importe);
+            Assert.Equal(13, nt.DiasPagados);
+        }
+
+        [Fact]
+        public void FaltasDocentesContratoSoloDescuentaLasFaltasDeSuCategoria()
+        {
+            var nt = NominaFaltas("SUELDO DOCENTES", "FALTA SUELDO", "FALTA AYUDA PARA MATERIAL DIDÁCTICO DOCENTE");
+            nt.PlantillaNominaPercepciones.Add(new Percepciones_stPlantillaNominaPercepciones { IdPlantillaNominaPercepcion = 1, Percepciones_ctPercepcion = new Percepciones_ctPercepcion { Percepcion = "SUELDO" } });
+            nt.ListaPercepcionesTrabajadores.Add(new PercepcionesNominaTrabajador { IdConvenioLaboralTrabajadorCategoria = 5, IdPlantillaNominaPercepcion = 1, Importe = 8000m });
+            nt.ListaVariablesNominaTrabajador.Add(new VariablesNominaTrabajador { IdConvenioLaboralTrabajadorCategoria = 5, Concepto = "HorasSemanaMes", Importe = 20 });
+            nt.IncidenciaTrabajador.Add(Falta(1, 5, new DateTime(2024, 3, 4), new DateTime(2024, 3, 4), 2));
+            nt.IncidenciaTrabajador.Add(Falta(2, 6, new DateTime(2024, 3, 6), new DateTime(2024, 3, 6), 3));
+
+            new Nova.Models.Calculos.Deducciones.FaltasDocentesContrato().Calcular(Convenio(), nt);
+
+            // Solo las 2 horas de la categoría 5: 8000 * 2 / 20 / 2 = 400
+            Assert.Equal(400m, Assert.Single(nt.ListaDeduccionesTrabajadores).Importe);
+        }
+
+        [Fact]
+        public void FaltasBaseConAyudaTransporteSinSuDeduccion()
+        {
+            var nt = NominaFaltas("BASE", "FALTA SUELDO");
+            nt.PlantillaNominaPercepciones.Add(new Percepciones_stPlantillaNominaPercepciones { IdPlantillaNominaPercepcion = 1, Importe = 300m, Percepciones_ctPercepcion = new Percepciones_ctPercepcion { Percepcion = "AYUDA PARA TRANSPORTE" } });
+            nt.IncidenciaTrabajador.Add(Falta(1, 5, new DateTime(2024, 3, 4), new DateTime(2024, 3, 4)));
+
+            new Nova.Models.Calculos.Deducciones.FaltasBase().Calcular(Convenio(), nt);
+
+            Assert.Equal(400m, Assert.Single(nt.ListaDeduccionesTrabajadores).Importe);
+        }
+    
+
+        [Fact]
+        public void CreditoPorPorcentajeDelSueldoBruto()
+        {
+            // Crédito que no es INFONAVIT, de 10% del sueldo bruto de 10000, con 8000 de neto disponible
+            var nt = Nomina(new DateTime(2024, 3, 1), new DateTime(2024, 3, 15));
+            nt.Nomina_stNomina.Nomina_ctPlantillaNomina = new Nomina_ctPlantillaNomina { Plantilla = "ORDINARIA", AplicaCalculoCreditos = true };
+            nt.Nomina_stNomina.Catalogos_ctQuincenaMes = new Catalogos_ctQuincenaMes { QuincenaMes = "05" };
+            nt.SueldoBruto = 10000m;
+            nt.DiasPagados = 15;
+            nt.ListaVariablesNominaTrabajador.Add(new VariablesNominaTrabajador { IdConvenioLaboralTrabajadorCategoria = 5, Concepto = "SUELDO REMANENTE PENSION", Importe = 8000m });
+            nt.ListaVariablesNominaTrabajador.Add(new VariablesNominaTrabajador { IdConvenioLaboralTrabajadorCategoria = 5, Concepto = "DIASLABORADOS", Importe = 15 });
+            nt.CreditosTrabajador.Add(new Creditos_stCreditoTrabajador
+            {
+                IdCreditoTrabajador = 3,
+                IdTrabajador = 7,
+                Porcentaje = 10m,
+                Catalogos_ctTipoCredito = new Catalogos_ctTipoCredito { TipoCredito = "CRÉDITO NÓMINA", Deducciones_ctDeduccion = new Deducciones_ctDeduccion { Deduccion = "CRÉDITO" } },
+                Creditos_ctCreditoTipoDescuento = new Creditos_ctCreditoTipoDescuento { CreditoTipoDescuento = "QUINCENAL" }
+            });
+
+            new Nova.Models.Calculos.Deducciones.Credito().Calcular(Convenio(), nt);
+
+            Assert.Equal(1000m, Assert.Single(nt.ListaCreditosTrabajador).Importe);
+            Assert.Empty(nt.ListaCreditosTrabajadorNoAplicados);
+        }
+
+        [Fact]
+        public void SueldoDocenteInterinoNoSumaHorasDeOtraCargaConLaMismaFechaDeInicio()
+        {
+            var nt = Nomina(new DateTime(2024, 3, 1), new DateTime(2024, 3, 15), "SUELDO DOCENTE");
+            nt.PlantillaNominaPercepciones[0].Percepciones_ctPercepcion.EsVariable = false;
+            nt.Plazas_ctCostoHoraJornadaVigentes.Add(new Plazas_ctCostoHoraJornada { IdCategoria = 9, CostoPorHora = 100m });
+            nt.ListaVariablesNominaTrabajador.Add(new VariablesNominaTrabajador { IdConvenioLaboralTrabajadorCategoria = 5, Concepto = "DIASLABORADOS", Importe = 15 });
+            nt.ctCicloescolar.Add(new ctCicloescolar { IdCicloEscolar = 1, Nombre = "2023-2024" });
+            nt.HorariosVigenteAnteriorTrabajador.TieneHorario = true;
+            // Dos cargas que empiezan el mismo día: 10 horas hasta el 10 de marzo y 5 horas hasta junio
+            nt.HorariosVigenteAnteriorTrabajador.NominaHorariosDocentesDetalle.Add(new NominaHorariosDocentesDetalle { IdCicloEscolar = 1, TipoHoras = "HORAS CLASE", Horas = 10, Aplicado = false, FechaInicioPago = new DateTime(2024, 2, 1), FechaFinalPago = new DateTime(2024, 3, 10) });
+            nt.HorariosVigenteAnteriorTrabajador.NominaHorariosDocentesDetalle.Add(new NominaHorariosDocentesDetalle { IdCicloEscolar = 1, TipoHoras = "HORAS CLASE", Horas = 5, Aplicado = false, FechaInicioPago = new DateTime(2024, 2, 1), FechaFinalPago = new DateTime(2024, 6, 30) });
+
+            new SueldoDocenteInterino().Calcular(Convenio(), nt);
+
+            // (10 + 5) horas * 2 * 100, no el doble
+            Assert.Equal(3000m, Assert.Single(nt.ListaPercepcionesTrabajadores).Importe);
+        }
+}
 }

@@ -130,5 +130,15 @@ namespace Nova.Tests
                 Assert.IsType<HttpUnauthorizedResult>(accion.Result);
             }
         }
-    }
+    
+
+        [Fact]
+        public void PermisoRechazaAQuienNoTraeRol()
+        {
+            Contexto.Nuevo();
+            HttpContext.Current.User = new ClaimsPrincipal(new ClaimsIdentity(new[] { new Claim(ClaimTypes.Name, "x@x.mx") }, "Forms"));
+            var kardex = Contexto.Accion(new AsignaturasController(), "Kardex");
+            Assert.Throws<ApplicationException>(() => new HasPermissionAttribute("Alumnos").OnActionExecuting(kardex));
+        }
+}
 }

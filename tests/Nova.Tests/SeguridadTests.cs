@@ -131,5 +131,24 @@ namespace Nova.Tests
             cache.RolesUsuarioCategoria.Clear();
             Assert.Throws<ApplicationException>(() => Identidad.Roles());
         }
-    }
+    
+
+        [Fact]
+        public void PermisosSatelitesConElUsuarioEnOtrasMayusculas()
+        {
+            // La sesión es de "Ana@Escuela.example"; la caché guarda el nombre en minúsculas.
+            var cache = Cache(false);
+            ((Convenios_stConvenioLaboralTrabajadorCategoria)HttpContext.Current.Session["Usuario"]).Catalogos_ctEstructuraOrganica = new Catalogos_ctEstructuraOrganica { IdModalidadEstudio = 2 };
+            var rol = Menu("Poa", "ALL", 6, 70, "Poa", "p");
+            rol.Aplicacion = "Poa";
+            rol.Grupo = "Administrador Poa";
+            rol.IdRole = 8;
+            cache.RolesUsuarioKardex.Add(rol);
+
+            var permisos = Identidad.PermisosSatelites("Poa");
+            Assert.Equal("8", permisos.IdRole);
+            Assert.Equal("True", permisos.Administrador);
+            Assert.Equal("ana@escuela.example", permisos.Nombre);
+        }
+}
 }
