@@ -21,7 +21,7 @@ namespace Nova.Tests
         [Fact]
         public void AriesBuscaElCertificadoPorFolio()
         {
-            // J1: MiCertificadoController.Folio
+            // MiCertificadoController.Folio
             var ctx = new bdAriesEntities();
             var id = "A123";
             var sql = ctx.Certificacion_stCertificadoAlumno.Where(x => x.Folio == id).ToString();
@@ -33,7 +33,7 @@ namespace Nova.Tests
         [Fact]
         public void NovaBuscaLaAsignacionDeGrupoYLosAccesos()
         {
-            // J24: RolAplicacionController.EliminarCategoria e Index
+            // RolAplicacionController.EliminarCategoria e Index
             var bd = new bdNovaEntities();
             short idgr = 2, idcat = 5;
             var sql = bd.GrupoRolAplicacionCategoria.Where(f => f.IdGrupo == idgr && f.IdCategoria == idcat).ToString();
