@@ -22,7 +22,7 @@ namespace Nova.Controllers
             ObtenDatosPorTipoRelacion();
             ObtenerDatosActualizadosStatus();
             ObtenDatosPorAreaConocimientoCategoria();
-            return Json(new bo<bool, string>(true, "Datos cargados!"), JsonRequestBehavior.AllowGet);
+            return Json(new Tuple<bool, string>(true, "Datos cargados!"), JsonRequestBehavior.AllowGet);
         }
 
         public void ObtenerDatosActualizadosStatus()

@@ -74,7 +74,7 @@ namespace Nova.Controllers.Credenciales
                 System.Diagnostics.Debug.WriteLine("StackTrace: " + ex.StackTrace);
                 // The error payload pairs true with the exception message. The client has to tell
                 // this shape apart from the normal list.
-                var aList = new bl<bool, string>(true, "Error interno del servidor: " + ex.Message);
+                var aList = new Tuple<bool, string>(true, "Error interno del servidor: " + ex.Message);
                 var jsonResult = new JsonResult
                 {
                     Data = aList,
