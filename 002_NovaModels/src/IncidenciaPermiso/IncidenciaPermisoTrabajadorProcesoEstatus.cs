@@ -90,9 +90,9 @@ namespace Nova.Models.IncidenciaPermiso
 
         public ProcesoStatusHelper(List<Models.IncidenciaPermiso_stIncidenciaTrabajadorProcesoEstatus> procesos)
         {
-            IsRevisado = procesos.Any(p => p.IdProcesosEstatus == 1);
-            IsAutorizado = procesos.Any(p => p.IdProcesosEstatus == 2);
-            IsCerrado = procesos.Any(p => p.IdProcesosEstatus == 3);
+            IsRevisado = procesos.Any(p => p.IdProcesosEstatus == (int)IncidenciasProcesosEstatus.REVISADO);
+            IsAutorizado = procesos.Any(p => p.IdProcesosEstatus == (int)IncidenciasProcesosEstatus.AUTORIZADO);
+            IsCerrado = procesos.Any(p => p.IdProcesosEstatus == (int)IncidenciasProcesosEstatus.CERRADO);
         }
 
         /// <summary>
