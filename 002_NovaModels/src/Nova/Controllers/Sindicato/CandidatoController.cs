@@ -278,7 +278,7 @@ namespace Nova.Controllers.Sindicato
             int IdKardex = model.IdKardexCandidato;
             List<Kardex_PreguntaAdicionalContratoRespuesta> contestada = dbNova.Kardex_PreguntaAdicionalContratoRespuesta.Where(x => ((x.IdKardexSolicitudEvaluacion == model.IdKardexSolicitudEvaluacion) && x.Kardex_PreguntaAdicionalContrato.Kardex_KardexEncuesta.IdKardexEncuesta == (int)Encuesta.SatisfaccionContratacion)).ToList();
             if (contestada.Count > 0) throw new ArgumentException("El token ya no es válido!");
-            List<Kardex_PreguntaAdicionalContrato> preguntas = dbNova.Kardex_PreguntaAdicionalContrato.Where(x => x.Kardex_KardexEncuesta.IdKardexEncuesta == 3).ToList();
+            List<Kardex_PreguntaAdicionalContrato> preguntas = dbNova.Kardex_PreguntaAdicionalContrato.Where(x => x.Kardex_KardexEncuesta.IdKardexEncuesta == (int)Encuesta.SatisfaccionContratacion).ToList();
             ViewBag.IdKardex = IdKardex;
             ViewBag.IdKardexSolicitudEvaluacion = model.IdKardexSolicitudEvaluacion;
             Session["IdKardexSolicitudEvaluacionToken"] = model.IdKardexSolicitudEvaluacion;
