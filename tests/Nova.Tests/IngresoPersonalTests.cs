@@ -96,7 +96,7 @@ namespace Nova.Tests
             var bd = new bdNovaEntities { Kardex_CitasContratacion = new Citas(
                 new Kardex_CitasContratacion { IdKardexSolicitudEvaluacion = 1, CicloEscolar = "2025-2026", FechaCita = lunes, HoraCita = new TimeSpan(10, 0, 0) }) };
             typeof(SeleccionController).GetField("db", BindingFlags.NonPublic | BindingFlags.Instance | BindingFlags.DeclaredOnly).SetValue(c, bd);
-            var horas = (List<cb<string>>)c.GetAvailableHours("2025-03-24").Data;
+            var horas = (List<Tuple<string>>)c.GetAvailableHours("2025-03-24").Data;
             Assert.Equal(new[] { "10:00" }, horas.Select(h => h.Item1));
         }
 

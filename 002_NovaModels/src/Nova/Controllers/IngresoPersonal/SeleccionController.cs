@@ -55,7 +55,7 @@ namespace Nova.Controllers.IngresoPersonal
 
             var list = horas.GroupBy(x => x.HoraCita)
                             .Where(g => g.Count() >= 1)
-                            .Select(c => new cb<string>(c.Key.ToString("h\\:mm")))
+                            .Select(c => new Tuple<string>(c.Key.ToString("h\\:mm")))
                             .ToList();
 
             return Json(list, JsonRequestBehavior.AllowGet);
