@@ -53,12 +53,14 @@ namespace Nova.Tests
                 new Kardex_CitasContratacion { IdKardexSolicitudEvaluacion = 1, CicloEscolar = "2025-2026", FechaCita = lunes, HoraCita = new TimeSpan(10, 0, 0) }) };
             typeof(SeleccionController).GetField("db", BindingFlags.NonPublic | BindingFlags.Instance | BindingFlags.DeclaredOnly).SetValue(c, bd);
             Func<long, int, int, string> agenda = (id, hora, minuto) => Mensaje(c.CrearCita(new Kardex_CitasContratacionDto
-            { IdKardexSolicitudEvaluacion = id, CicloEscolar = "2025-2026", FechaCita = lunes, HoraCita = new TimeSpan(hora, minuto, 0) }));
+            { IdKardexSolicitudEvaluacion = id, CicloEscolar = "2025-2026", FechaCita = lunes, HoraCita = new TimeSpan(hora, minuto, 0) }, null));
 
             Assert.StartsWith("Ya tienes una cita", agenda(1, 12, 0));
             Assert.StartsWith("Ya existe una cita reservada", agenda(2, 10, 0));
             Assert.StartsWith("La hora de la cita debe estar entre", agenda(2, 8, 59));
             Assert.StartsWith("La hora de la cita debe estar entre", agenda(2, 17, 0));
+            // Una hora libre sin el token de la liga no agenda
+            Assert.Equal(403, Assert.Throws<HttpException>(() => agenda(2, 11, 0)).GetHttpCode());
         }
 
         [Fact]

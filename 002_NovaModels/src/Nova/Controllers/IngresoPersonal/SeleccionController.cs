@@ -6,6 +6,7 @@ using System.Data.Entity;
 using System.Globalization;
 using System.Linq;
 using System.Transactions;
+using System.Web;
 using System.Web.Mvc;
 
 namespace Nova.Controllers.IngresoPersonal
@@ -244,7 +245,7 @@ namespace Nova.Controllers.IngresoPersonal
 
         [AllowAnonymous]
         [HttpPost]
-        public JsonResult CrearCita(Kardex_CitasContratacionDto cita)
+        public JsonResult CrearCita(Kardex_CitasContratacionDto cita, string token)
         {
             cita.FechaRegistro = DateTime.Now;
             cita.FechaUltimaModificacion = DateTime.Now;
@@ -290,6 +291,9 @@ namespace Nova.Controllers.IngresoPersonal
                     return JsonView(false, "La hora de la cita debe estar entre las 9 am y las 5 pm.");
                 }
 
+                // La cita es de la solicitud del token de la liga
+                if (IngresoPersonal.ObtenKardexSolicitudEvaluaciones(token).IdKardexSolicitudEvaluacion != cita.IdKardexSolicitudEvaluacion)
+                    throw new HttpException(403, "No estas autorizado para realizar esta acción");
 
                 cita.FechaRegistro = DateTime.Now;
 
