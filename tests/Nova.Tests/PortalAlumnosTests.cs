@@ -121,14 +121,21 @@ namespace Nova.Tests
         }
 
         [Fact]
-        public void PagosYBoletasDeGrupoPidenSesion()
+        public void PagosBoletasDeGrupoYFotografiasPidenSesion()
         {
             Contexto.Nuevo();
-            foreach (var accion in new[] { Contexto.Accion(new AlumnosIngresosController(), "Pagos"), Contexto.Accion(new TutorController(), "Boletas"), Contexto.Accion(new AsignaturasController(), "Boletas") })
+            foreach (var accion in new[] { Contexto.Accion(new AlumnosIngresosController(), "Pagos"), Contexto.Accion(new AlumnosIngresosController(), "LineaCaptura"), Contexto.Accion(new TutorController(), "Boletas"), Contexto.Accion(new AsignaturasController(), "Boletas"),
+                Contexto.Accion(new TutorController(), "getFotografia"), Contexto.Accion(new AsignaturasController(), "getFotografia") })
             {
                 new AutorizeMvc().OnActionExecuting(accion);
                 Assert.IsType<HttpUnauthorizedResult>(accion.Result);
             }
+            // Con sesión, solo la fotografía propia
+            Lista<SeguridadTutores.Tutores>(new List<SeguridadTutores.catalogoAlumnos> { new SeguridadTutores.catalogoAlumnos { Curp = "BBBB010101MOCXXX02", CorreoElectronicoTutor = "x@x.mx" } });
+            Lista<SeguridadAlumnos.Alumnos>(new List<SeguridadAlumnos.catalogoAlumnos> { new SeguridadAlumnos.catalogoAlumnos { Curp = "BBBB010101MOCXXX02", CorreoElectronico = "x@x.mx" } });
+            Firmado("Tutores");
+            Assert.Equal(403, ((HttpStatusCodeResult)new TutorController().getFotografia("AAAA010101HOCXXX01")).StatusCode);
+            Assert.Equal(403, ((HttpStatusCodeResult)new AsignaturasController().getFotografia("AAAA010101HOCXXX01")).StatusCode);
         }
     
 

@@ -248,7 +248,7 @@ namespace Nova.Controllers.Alumnos
             return View();
         }
 
-        [AllowAnonymous]
+        [AlumnosAuthorize(), HasPermission("Alumnos")]
         public JsonResult LineaCaptura(string id, string curp)
         {
             AlumnosIngresos Lineacaptura = new AlumnosIngresos();

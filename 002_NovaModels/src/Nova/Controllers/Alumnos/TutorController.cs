@@ -169,9 +169,11 @@ namespace Nova.Controllers.Alumnos
                 foto = Convert.ToBase64String(Data);
             return Json(new { data = foto, j = JsonRequestBehavior.DenyGet });
         }
-        [AllowAnonymous]
+        [TutoresAuthorize, HasPermission("Tutores")]
         public ActionResult getFotografia(string id)
         {
+            if (Nova.Models.Usuario.Tutor()?.Curp != id)
+                return new HttpStatusCodeResult(403);
             DapperQuery connection = new DapperQuery("bdAriesEntities");
             string query = @"select Curp
       ,Foto

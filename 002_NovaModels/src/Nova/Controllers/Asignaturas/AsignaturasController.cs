@@ -245,9 +245,12 @@ namespace Nova.Controllers.Asignaturas
             return Json(new { base64 = foto, JsonRequestBehavior.AllowGet });
         }
 
-        [AllowAnonymous]
+        [AlumnosAuthorize]
+        [HasPermission("Alumnos")]
         public ActionResult getFotografia(string id)
         {
+            if (Usuario.Alumno()?.Curp != id)
+                return new HttpStatusCodeResult(403);
             DapperQuery dpq = new DapperQuery("bdAriesEntities");
             string query = "select Curp\r\n      ,Foto\r\n      ," +
                            "TipoImagen\r\n      ,QrCodigo\r\n" +
