@@ -118,6 +118,8 @@ namespace Nova.Tests
             Assert.Equal(7, dias.Count);
             Assert.Equal(new DateTime(2024, 3, 4), dias[0]);
             Assert.Equal(new DateTime(2024, 3, 10), dias[6]);
+            // El domingo es de la semana que termina ese día
+            Assert.Equal(new DateTime(2024, 3, 4), DocentesController.DiasSemana("2024-03-10")[0]);
         }
 
         [Fact]

@@ -44,7 +44,8 @@ namespace Nova.Controllers.Acreditacion
         public static List<DateTime> DiasSemana(string date)
         {
             DateTime actual = Convert.ToDateTime(date);
-            int week = (int)actual.DayOfWeek;
+            // El domingo es el último día de su semana
+            int week = actual.DayOfWeek == DayOfWeek.Sunday ? 7 : (int)actual.DayOfWeek;
             int weekstart = (-1) * (week - 1);
 
             DateTime startOfWeek = actual.AddDays(weekstart);
