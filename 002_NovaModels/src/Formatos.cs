@@ -19,10 +19,10 @@ namespace Nova.Models
     {
         public static string getMes(int num)
         {
-            var dtinfo = CultureInfo.CurrentCulture.DateTimeFormat;
             // Sets the culture of the calling thread, and the change lasts for that thread's later
             // work.
             System.Threading.Thread.CurrentThread.CurrentCulture = new CultureInfo("es-MX");
+            var dtinfo = CultureInfo.CurrentCulture.DateTimeFormat;
             // num runs from 1 to 12. Month 13 gives an empty string in Gregorian cultures, and
             // values outside the range throw.
             string mes = dtinfo.GetAbbreviatedMonthName(num);
@@ -35,8 +35,8 @@ namespace Nova.Models
         /// </summary>
         public static string getMesName(int num)
         {
-            var dtinfo = CultureInfo.CurrentCulture.DateTimeFormat;
             Thread.CurrentThread.CurrentCulture = new CultureInfo("es-MX");
+            var dtinfo = CultureInfo.CurrentCulture.DateTimeFormat;
             string mes = dtinfo.GetMonthName(num);
             return CultureInfo.CurrentCulture.TextInfo.ToTitleCase(mes);
         }

@@ -68,9 +68,15 @@ namespace Nova.Tests
             Assert.Equal("FEBRERO", Meses.GetNombreMes(2));
 
             var cultura = Thread.CurrentThread.CurrentCulture;
-            Thread.CurrentThread.CurrentCulture = new CultureInfo("es-MX");
             try
             {
+                // Formatos da el mes en español aunque el hilo traiga otra cultura
+                Thread.CurrentThread.CurrentCulture = new CultureInfo("en-US");
+                Assert.Equal("Marzo", Formatos.getMesName(3));
+                Thread.CurrentThread.CurrentCulture = new CultureInfo("en-US");
+                Assert.Equal(new CultureInfo("es-MX").DateTimeFormat.GetAbbreviatedMonthName(3), Formatos.getMes(3));
+
+                Thread.CurrentThread.CurrentCulture = new CultureInfo("es-MX");
                 Assert.Equal("MARZO", Meses.Nombre(3));
                 Assert.Equal("Desconocido", Meses.Nombre(14));
             }
