@@ -114,6 +114,10 @@ namespace Nova.Controllers.Kardex
             string json = "El Grado académico ha sido editado existosamente!";
             Kardex_stGradoAcademicoFotografia fotografia = new Kardex_stGradoAcademicoFotografia();
             int categoria = Identidad.Usuario().IdConvenioLaboralTrabajadorCategoria;
+            // Solo un documento del expediente de quien tiene la sesión, como en Edit (GET)
+            int idkardex = Identidad.Usuario().Convenios_stConvenioLaboralTrabajador.Kardex_ctTrabajador.IdKardex;
+            if (kardex_DocumentosExpediente.IdKardex != idkardex || !db.Kardex_DocumentosExpediente.Any(d => d.IdKardexDocumentosExpediente == kardex_DocumentosExpediente.IdKardexDocumentosExpediente && d.IdKardex == idkardex))
+                return new HttpStatusCodeResult(HttpStatusCode.Forbidden);
             string Ciclo = Models.Kardex.cicloescolar.GetCiclosEscolares().Where(z => z.IdCicloEscolar == IdCicloEscolar).FirstOrDefault().CicloEscolar;
             DateTime fechaselect = Convert.ToDateTime(DateTime.Now.ToString("yyyy/MM/dd"));
             if (ModelState.IsValid)
