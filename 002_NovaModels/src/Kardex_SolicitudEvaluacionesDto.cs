@@ -47,6 +47,9 @@ namespace Nova.Models
             this.IdRelacionLaboral = solicitudEvaluaciones.IdRelacionLaboral;
             this.HorasSemanaMes = solicitudEvaluaciones.HorasSemanaMes;
             this.CicloEscolar = solicitudEvaluaciones.CicloEscolar;
+            this.NumeroOficioAcademico = solicitudEvaluaciones.NumeroOficioAcademico;
+            this.NumeroOficioAcademicoHorasExcedentes = solicitudEvaluaciones.NumeroOficioAcademicoHorasExcedentes;
+            this.HorasExcedentes = solicitudEvaluaciones.HorasExcedentes;
             // Starts as an empty list, never null, so callers can add or enumerate straight away.
             this.TareasTerminadas = new List<Kardex_stAspiranteProceso>();
         }
