@@ -168,6 +168,11 @@ namespace Nova.Models
             // throws. Its date argument comes from ToShortDateString, so its format follows the
             // current culture.
             string tmpCurp = getCurp(this.Nombre, this.ApellidoPaterno, this.ApellidoMaterno, this.FechaNacimiento.ToShortDateString(), this.Sexo, this.IdEstadoNacimiento).Substring(0, 14);
+            if (!CURP.StartsWith(tmpCurp))
+            {
+                parenresult.IsValid = false;
+                parenresult.Mensaje = "La CURP no corresponde al nombre, fecha de nacimiento, sexo y estado de nacimiento";
+            }
 
             #region 
             // A missing email is stored as an empty string rather than null.
