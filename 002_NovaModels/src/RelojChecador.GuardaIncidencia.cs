@@ -124,9 +124,9 @@ namespace Nova.Models {
                 }
                 catch (Exception ex)
                 {
-                    // Save failures are swallowed: the caller gets no error and the row stays
-                    // unchanged.
-                    var traza = ex.Message;
+                    // El error se registra y sigue al llamador
+                    log.Error(ex.Message, ex);
+                    throw;
                 }
             }            
             else
@@ -241,9 +241,9 @@ namespace Nova.Models {
             }
             catch (Exception ex)
             {
-                // Exceptions are discarded, so the caller cannot tell whether the incident was
-                // stored.
-                var traza = ex.Message;
+                // El error se registra y sigue al llamador
+                log.Error(ex.Message, ex);
+                throw;
             }
         }
 
