@@ -7,6 +7,9 @@ using System.Web;
 
 public class UrlEncryptor
 { 
+    // Llave de las ligas, de Web.config
+    static readonly string llave = System.Configuration.ConfigurationManager.AppSettings["LlaveLigas"];
+
     public string EncryptedQueryString { get; set; }
 
     public UrlEncryptor(object parameters)
@@ -43,7 +46,7 @@ public class UrlEncryptor
         }
 
         var rawQueryString = queryString.ToString().TrimEnd('&');
-        var key = "MySecretKey123";
+        var key = llave;
 
         var encryptedString = SimpleXOREncryption.Encrypt(rawQueryString, key);
 
@@ -54,7 +57,7 @@ public class UrlEncryptor
 
     public static string DecryptQueryString(string encryptedQueryString)
     {
-        var key = "MySecretKey123";
+        var key = llave;
 
         string encryptedBase64String = Encoding.UTF8.GetString(Convert.FromBase64String(HttpUtility.UrlDecode(encryptedQueryString)));
 

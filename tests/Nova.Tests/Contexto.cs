@@ -20,7 +20,7 @@ namespace Nova.Tests
     {
         /// <summary>
         /// Bajo Mono, armar un HttpContext o usar HttpUtility cambia la configuración a la de System.Web, sin
-        /// las cadenas de App.config; EF guarda las cadenas la primera vez que se usa: se le hace leerlas antes.
+        /// las cadenas ni los appSettings de App.config; EF guarda las cadenas la primera vez que se usa: se le hace leerlas antes.
         /// </summary>
         static Contexto()
         {
@@ -28,6 +28,8 @@ namespace Nova.Tests
             HttpContext.Current = null;
             using (var bd = new Nova.Models.bdNovaEntities())
                 bd.Database.Connection.ToString();
+            // Lo mismo con la llave de las ligas
+            System.Runtime.CompilerServices.RuntimeHelpers.RunClassConstructor(typeof(UrlEncryptor).TypeHandle);
             HttpContext.Current = actual;
         }
 

@@ -321,7 +321,7 @@ namespace Nova.Libraries
 
     public class Cifrado
     {
-        static byte[] bytes = System.Text.Encoding.ASCII.GetBytes("CHANGEME");
+        static byte[] bytes = System.Text.Encoding.ASCII.GetBytes(System.Configuration.ConfigurationManager.AppSettings["LlaveCifrado"]);
         public static string Encrypt(string originalString)
         {
             if (String.IsNullOrEmpty(originalString))
