@@ -335,6 +335,39 @@ namespace Nova.Tests
             Assert.Empty(nt.ListaCreditosTrabajadorNoAplicados);
         }
 
+        // Nómina de sueldo (sin CCT) del 1 al 15 de marzo con 10000 de percepciones y las pensiones del trabajador 7
+        static Nomina_stNominaTrabajador NominaPension(params Pensiones_stPensionesTrabajador[] pensiones)
+        {
+            var nt = Nomina(new DateTime(2024, 3, 1), new DateTime(2024, 3, 15));
+            nt.Nomina_stNomina.Nomina_ctPlantillaNomina = new Nomina_ctPlantillaNomina { Plantilla = "SUELDO", AplicaCalculoPension = true, Convenios_stRelacionConvenioLaboral = new Convenios_stRelacionConvenioLaboral { RelacionConvenioLaboral = "BASE" } };
+            nt.Nomina_stNomina.Nomina_ctTipoNomina = new Nomina_ctTipoNomina { TipoNomina = "ORDINARIA" };
+            nt.Nomina_stNomina.Nomina_ctTipoCalculo = new Nomina_ctTipoCalculo { TipoCalculo = "NORMAL" };
+            nt.DiasNomina = 15;
+            nt.ListaVariablesNominaTrabajador.Add(new VariablesNominaTrabajador { IdConvenioLaboralTrabajadorCategoria = 5, Concepto = "DIASLABORADOS", Importe = 15 });
+            nt.ListaPercepcionesTrabajadores.Add(new PercepcionesNominaTrabajador { IdConvenioLaboralTrabajadorCategoria = 5, Importe = 10000m });
+            foreach (var p in pensiones)
+                p.IdTrabajador = 7;
+            nt.PensionesTrabajadores.AddRange(pensiones);
+            nt.PensionesTrabajador.AddRange(pensiones);
+            new Nova.Models.Calculos.Deducciones.Pension().Calcular(Convenio(), nt);
+            return nt;
+        }
+
+        static decimal RemanentePension(Nomina_stNominaTrabajador nt) => Assert.Single(nt.ListaVariablesNominaTrabajador, v => v.Concepto == "SUELDO REMANENTE PENSION").Importe;
+
+        [Fact]
+        public void PensionPorcentajeYCuotaFijaDescuentanCadaUnaLoSuyo()
+        {
+            // 30 % de 10000, luego 500 fijos, luego 10 % de lo que queda (6500)
+            var nt = NominaPension(
+                new Pensiones_stPensionesTrabajador { IdPensionTrabajador = 1, Porcentaje = 0.3m, EsAplicado = true, FechaInicio = new DateTime(2024, 1, 1) },
+                new Pensiones_stPensionesTrabajador { IdPensionTrabajador = 2, CuotaFija = 500m, EsAplicado = true, FechaInicio = new DateTime(2024, 1, 2) },
+                new Pensiones_stPensionesTrabajador { IdPensionTrabajador = 3, Porcentaje = 0.1m, EsAplicado = true, FechaInicio = new DateTime(2024, 1, 3) });
+
+            Assert.Equal(new[] { 3000m, 500m, 650m }, nt.ListaPensionesTrabajador.Select(p => p.Importe));
+            Assert.Equal(5850m, RemanentePension(nt));
+        }
+
         [Fact]
         public void SueldoDocenteInterinoNoSumaHorasDeOtraCargaConLaMismaFechaDeInicio()
         {

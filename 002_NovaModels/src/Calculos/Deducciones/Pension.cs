@@ -246,6 +246,8 @@ namespace Nova.Models.Calculos.Deducciones
                             Pensiones_stPensionesTrabajador pensiontrabajador = (from f in NominaTrabajador.PensionesTrabajadores where f.IdPensionTrabajador == item.IdPensionTrabajador && f.IdTrabajador == ConvenioLaboralTrabajadorCategoria.Convenios_stConvenioLaboralTrabajador.IdTrabajador select f).FirstOrDefault();
                             decimal impDeduc;
                             impDeduc = 0;
+                            // La cuota es de cada pensión: no se arrastra la de la anterior
+                            cuota = 0;
 
                             // Si tiene la característica de que sólo se aplica a sueldo, y este no existe, termina
                             bool noAplicaSoloSueldo = true;
@@ -289,6 +291,8 @@ namespace Nova.Models.Calculos.Deducciones
                                     {
                                         impDeduc = item.CuotaFija.Value;
                                     }
+                                    // La cuota fija también sale del remanente
+                                    cuota = impDeduc;
                                 }
                                 else if (item.Porcentaje != null)
                                 {
