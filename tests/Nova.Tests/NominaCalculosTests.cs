@@ -197,6 +197,27 @@ namespace Nova.Tests
         }
 
         [Fact]
+        public void ValesDespensaYLosDeSpdSePaganUnaVezATrabajadoresExceptuados()
+        {
+            foreach (var trabajador in new[] { 3247, 3480 })
+            {
+                var convenio = Convenio();
+                convenio.Convenios_stConvenioLaboralTrabajador.IdTrabajador = trabajador;
+                var nt = Nomina(new DateTime(2024, 3, 1), new DateTime(2024, 3, 15), "VALES DE DESPENSA");
+                nt.PlantillaNominaPercepciones[0].Calcular = true;
+                nt.PlantillaNominaPercepciones[0].Percepciones_ctPercepcion.EsVariable = false;
+                nt.Plazas_ctCostoHoraJornadaVigentes.Add(new Plazas_ctCostoHoraJornada { IdCategoria = 9, CostoValesDespensa = 10m });
+                nt.ListaVariablesNominaTrabajador.Add(new VariablesNominaTrabajador { IdConvenioLaboralTrabajadorCategoria = 5, Concepto = "DIASLABORADOS", Importe = 15 });
+
+                new ValesDespensa().Calcular(convenio, nt, (string)null);
+                new ValesDespensaSpd().Calcular(convenio, nt, (string)null);
+
+                // Una sola vez: 10 * 7 * 15
+                Assert.Equal(1050m, Assert.Single(nt.ListaPercepcionesTrabajadores).Importe);
+            }
+        }
+
+        [Fact]
         public void AguinaldoExentoNoPasaDelAguinaldo()
         {
             var nt = Nomina(new DateTime(2023, 12, 16), new DateTime(2023, 12, 31), "AGUINALDO", "AGUINALDO EXENTO");

@@ -14,7 +14,7 @@ namespace Nova.Models.Calculos.Percepciones
         public void Calcular(Convenios_stConvenioLaboralTrabajadorCategoria ConvenioLaboralTrabajadorCategoria, Nomina_stNominaTrabajador NominaTrabajador, string per = "")
         {
             // Workers listed here are skipped; ValesDespensaSpd handles the opposite list.
-            int[] trabajadoresF = { 3480 };
+            int[] trabajadoresF = { 3480, 3247 };
 
             if (!trabajadoresF.Contains(ConvenioLaboralTrabajadorCategoria.Convenios_stConvenioLaboralTrabajador.IdTrabajador))
             {

@@ -14,7 +14,7 @@ namespace Nova.Models.Calculos.Percepciones
         public void Calcular(Convenios_stConvenioLaboralTrabajadorCategoria ConvenioLaboralTrabajadorCategoria, Nomina_stNominaTrabajador NominaTrabajador, string per = null)
         {
             // Only the worker IDs in this array get vouchers through this rule.
-            int[] trabajadores = { 3247 };
+            int[] trabajadores = { 3247, 3480 };
             if (trabajadores.Contains(ConvenioLaboralTrabajadorCategoria.Convenios_stConvenioLaboralTrabajador.IdTrabajador))
             {
 
