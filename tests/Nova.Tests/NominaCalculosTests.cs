@@ -149,6 +149,22 @@ namespace Nova.Tests
         }
 
         [Fact]
+        public void PercepcionPersonalizadaEnIncapacidadesSeProrrateaPorDiasLaborados()
+        {
+            var nt = Nomina(new DateTime(2024, 3, 1), new DateTime(2024, 3, 15));
+            nt.DiasNomina = 15;
+            nt.Nomina_stNomina.IdPlantillaNomina = 3;
+            nt.PlantillaNominaPercepcionesRelacionLaboral.Add(new Percepciones_stPlantillaNominaPercepciones { IdPlantillaNominaPercepcion = 1, IdPercepcion = 40, Percepciones_ctPercepcion = new Percepciones_ctPercepcion { IdPercepcion = 40, Percepcion = "GASTO ADMINISTRATIVO" } });
+            nt.PercepcionPersonalizada.Add(new Percepciones_stPercepcionesPersonalizadas { IdPercepcion = 40, IdPlantillaNomina = 3, IdConvenioLaboralTrabajadorCategoria = 5, FechaInicioPercepcion = new DateTime(2024, 1, 1), Importe = 1500m });
+            nt.ListaVariablesNominaTrabajador.Add(new VariablesNominaTrabajador { IdConvenioLaboralTrabajadorCategoria = 5, Concepto = "DIASLABORADOS", Importe = 10 });
+
+            new PercepcionPersonalizada().Calcular(Convenio(), nt, "INCAPACIDADES", "GASTO ADMINISTRATIVO");
+
+            // 1500 en 10 de los 15 días de la nómina
+            Assert.Equal(1000m, Assert.Single(nt.ListaPercepcionesTrabajadoresCCTIMSS).Importe);
+        }
+
+        [Fact]
         public void AnticipoAguinaldoEsEl30PorCientoYNoFallaSinDiasEfectivos()
         {
             var nt = Nomina(new DateTime(2024, 8, 1), new DateTime(2024, 8, 15), "ANTICIPO DE AGUINALDO");

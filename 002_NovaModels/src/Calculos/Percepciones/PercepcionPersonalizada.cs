@@ -63,9 +63,9 @@ namespace Nova.Models.Calculos.Percepciones
                             }
                             if (PercepcionPer.FechaInicioPercepcion <= NominaTrabajador.Nomina.FechaInicio && z == true)
                             {
-                                // Amount is scaled by days worked over the DIASLABORADOS value, so
-                                // that variable must be nonzero or the decimal division throws.
-                                percepcionTrabajador.Importe = (diasLaborados * PercepcionPer.Importe) / diasLaboradosAux.Importe;
+                                // Amount is scaled by days worked over the payroll days, as in the
+                                // regular mode. Example: 1500 with 10 of 15 days gives 1000.
+                                percepcionTrabajador.Importe = (diasLaborados * PercepcionPer.Importe) / (decimal)NominaTrabajador.DiasNomina;
                                 percepcionTrabajador.EsGrabable = NominaTrabajador.PlantillaNominaPercepcionesRelacionLaboral.Where(x => x.Percepciones_ctPercepcion.Percepcion == concepto).FirstOrDefault().Percepciones_ctPercepcion.EsGravable;
                                 percepcionTrabajador.EsPrevisionSocial = NominaTrabajador.PlantillaNominaPercepcionesRelacionLaboral.Where(x => x.Percepciones_ctPercepcion.Percepcion == concepto).FirstOrDefault().Percepciones_ctPercepcion.EsPrevisionSocial;
                                 percepcionTrabajador.TratamientoEspecialIncapacidadesSueldoIsr = NominaTrabajador.PlantillaNominaPercepcionesRelacionLaboral.Where(x => x.Percepciones_ctPercepcion.Percepcion == concepto).FirstOrDefault().Percepciones_ctPercepcion.TratamientoEspecialIncapacidadesSueldoIsr;
