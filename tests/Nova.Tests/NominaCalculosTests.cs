@@ -406,6 +406,16 @@ namespace Nova.Tests
         }
 
         [Fact]
+        public void PensionNoAplicadaQueEmpiezaDespuesDeLaNominaNoSubeElRemanente()
+        {
+            // Empieza el 6 de marzo: sin ajuste, y el 30 % de 10000 deja 7000
+            var nt = NominaPension(new Pensiones_stPensionesTrabajador { IdPensionTrabajador = 1, Porcentaje = 0.3m, EsAplicado = false, FechaInicio = new DateTime(2024, 3, 6) });
+
+            Assert.Equal(3000m, Assert.Single(nt.ListaPensionesTrabajador).Importe);
+            Assert.Equal(7000m, RemanentePension(nt));
+        }
+
+        [Fact]
         public void SueldoDocenteInterinoNoSumaHorasDeOtraCargaConLaMismaFechaDeInicio()
         {
             var nt = Nomina(new DateTime(2024, 3, 1), new DateTime(2024, 3, 15), "SUELDO DOCENTE");

@@ -333,13 +333,12 @@ namespace Nova.Models.Calculos.Deducciones
                                 {
                                     // Si la fecha inicio de la nómina es posterior a la fecha inicio de la pensión
                                     //hace un ajuste        
-                                    cantDiasProp = (decimal)(NominaTrabajador.Nomina.FechaInicio - item.FechaInicio).TotalDays;
+                                    cantDiasProp = Math.Max(0, (decimal)(NominaTrabajador.Nomina.FechaInicio - item.FechaInicio).TotalDays);
                                     // Prorates the deduction by the days between the pension start
                                     // and the pay-run start. For example, a deduction of 3000 over
                                     // a 15-day run with a 5-day gap gives an AJUSTE of 1000. When
-                                    // the pension starts after the run, the day count is negative:
-                                    // no AJUSTE is recorded, and subtracting the negative amount
-                                    // raises the remainder.
+                                    // the pension starts after the run, the day count is zero: no
+                                    // AJUSTE is recorded and the remainder is left as it is.
                                     aux = impDeduc / (decimal)NominaTrabajador.DiasNomina * cantDiasProp;
                                     if (aux > 0)
                                     {
