@@ -50,10 +50,17 @@ namespace Nova.Models.Calculos.Deducciones
                         //obtiene los dias de la incapacidad que se han tomado anteriormente
                         if (incidencia.EsSubsecuente)
                         {
-                            // A follow-on leave reads the full-pay days already logged on its
-                            // parent leave, so the first three days are shared across the whole
-                            // chain and not restarted with each extension.
-                            DiasTomados = _NovaEntities.Nomina_IncidenciaPermisoCalculo.Where(z => z.IdIncidenciaTrabajador == incidencia.IdIncidenciaTrabajadorPadre).Select(z => z.DiasPagados100).Sum();
+                            // A follow-on leave reads the full-pay days already logged on itself
+                            // and on every earlier leave of its chain, so the first three days are
+                            // shared across the whole chain and not restarted with each extension.
+                            DiasTomados = _NovaEntities.Nomina_IncidenciaPermisoCalculo.Where(z => z.IdIncidenciaTrabajador == incidencia.IdIncidenciaTrabajador).Select(z => z.DiasPagados100).Sum();
+                            // Se sube por la cadena hasta la incapacidad inicial
+                            long? idPadre = incidencia.IdIncidenciaTrabajadorPadre;
+                            while (idPadre != null)
+                            {
+                                DiasTomados += _NovaEntities.Nomina_IncidenciaPermisoCalculo.Where(z => z.IdIncidenciaTrabajador == idPadre).Select(z => z.DiasPagados100).Sum();
+                                idPadre = _NovaEntities.IncidenciaPermiso_stIncidenciaTrabajador.Where(i => i.IdIncidenciaTrabajador == idPadre).Select(i => i.IdIncidenciaTrabajadorPadre).FirstOrDefault();
+                            }
                         }
                         else
                         {
