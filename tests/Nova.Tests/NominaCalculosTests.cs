@@ -165,6 +165,25 @@ namespace Nova.Tests
         }
 
         [Fact]
+        public void GuarderiaAjustaDesdeLaFechaDeAplicacionDelHijo()
+        {
+            var nt = Nomina(new DateTime(2024, 3, 1), new DateTime(2024, 3, 15), "GUARDERIA", "AJUSTE");
+            nt.PlantillaNominaPercepciones[0].Importe = 900m;
+            nt.PlantillaNominaPercepciones[1].Percepciones_ctPercepcion.EsVariable = false;
+            nt.DiasNomina = 15;
+            nt.ListaVariablesNominaTrabajador.Add(new VariablesNominaTrabajador { IdConvenioLaboralTrabajadorCategoria = 5, Concepto = "DIASLABORADOS", Importe = 15 });
+            nt.Plazas_ctCategoria.Add(new Plazas_ctCategoria { CalcularNominaDiasCalendario = true });
+            // Guardería concedida desde enero; el hijo se aplica el 25 de febrero
+            nt.PercepcionesConcedidas.Add(new Percepciones_stPercepcionesConcedidas { IdTrabajador = 7, FechaInicio = new DateTime(2024, 1, 1), Percepciones_ctPercepcion = new Percepciones_ctPercepcion { Percepcion = "GUARDERIA" } });
+            nt.TrabajadoresVigentesKardex_stDatosFamiliares.Add(new Kardex_stDatosFamiliares { IdKardexFamiliares = 11, EsAutorizado = true, Kardex_ctParentesco = new Kardex_ctParentesco { Parentesco = "HIJO" }, FechaNacimiento = new DateTime(2022, 5, 10), FechaAplicacion = new DateTime(2024, 2, 25) });
+
+            new Guarderia().Calcular(Convenio(), nt, (string)null);
+
+            // 900 de la quincena y el ajuste de 5 días (del 25 de febrero al 1 de marzo) a 60 diarios
+            Assert.Equal(new[] { 900m, 300m }, nt.ListaPercepcionesTrabajadores.Select(p => p.Importe));
+        }
+
+        [Fact]
         public void AnticipoAguinaldoEsEl30PorCientoYNoFallaSinDiasEfectivos()
         {
             var nt = Nomina(new DateTime(2024, 8, 1), new DateTime(2024, 8, 15), "ANTICIPO DE AGUINALDO");

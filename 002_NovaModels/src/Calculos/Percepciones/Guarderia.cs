@@ -101,7 +101,7 @@ namespace Nova.Models.Calculos.Percepciones
                         {
                             // The back-day adjustment applies only to children not yet adjusted
                             // and with an application date. The day count itself is measured from
-                            // the start date of the granted perception.
+                            // the later of the child's application date and the grant start.
                             if (item.FechaAplicacion != null)
                             {
 
@@ -109,19 +109,21 @@ namespace Nova.Models.Calculos.Percepciones
                                 int Diasasumar = 0;
                                 int Diasextra = 0;
                                 Plazas_ctCategoria Categoria = NominaTrabajador.Plazas_ctCategoria.Where(s => s.IdCategoria == ConvenioLaboralTrabajadorCategoria.Plazas_stDistribucionPlazaCategoria.IdCategoria).FirstOrDefault();
-                                // This counts calendar days from the grant start to the payroll
-                                // start. If the grant starts after the payroll start, the result
-                                // is negative and only lowers the adjustment.
-                                decimal diasAjuste = (decimal)(NominaTrabajador.Nomina_stNomina.FechaInicio - percepcion.FechaInicio).TotalDays;
+                                // Los días atrasados corren desde la fecha del hijo, si es posterior a la concesión
+                                DateTime inicioAjuste = item.FechaAplicacion.Value > percepcion.FechaInicio ? item.FechaAplicacion.Value : percepcion.FechaInicio;
+                                // This counts calendar days from that date to the payroll start.
+                                // If it is after the payroll start, the result is negative and
+                                // only lowers the adjustment.
+                                decimal diasAjuste = (decimal)(NominaTrabajador.Nomina_stNomina.FechaInicio - inicioAjuste).TotalDays;
                                
                                 // Categories not paid on calendar days use 30-day months. For
                                 // example, over a span that holds one 31-day month, the 31st is
                                 // removed, and the February shortfall is added back.
                                 if (!Categoria.CalcularNominaDiasCalendario)
                                 {
-                                    Mesescon31dias = Libraries.Meses.NumeroDeMesesCon31Dias(percepcion.FechaInicio, NominaTrabajador.Nomina_stNomina.FechaInicio);
+                                    Mesescon31dias = Libraries.Meses.NumeroDeMesesCon31Dias(inicioAjuste, NominaTrabajador.Nomina_stNomina.FechaInicio);
                                     //se suman los dias que yan son de febrero
-                                    Diasasumar = Meses.SumarDiasSiEsFebreroa30(percepcion.FechaInicio, NominaTrabajador.Nomina_stNomina.FechaInicio);
+                                    Diasasumar = Meses.SumarDiasSiEsFebreroa30(inicioAjuste, NominaTrabajador.Nomina_stNomina.FechaInicio);
                                 }
 
                                 diasAjuste = diasAjuste - Mesescon31dias + Diasasumar;
