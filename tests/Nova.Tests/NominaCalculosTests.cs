@@ -274,6 +274,25 @@ namespace Nova.Tests
             Assert.Equal(175.34m, Math.Round(Assert.Single(nt.ListaPercepcionesTrabajadores).Importe, 2));
         }
 
+        [Fact]
+        public void AguinaldoDeGastoAdministrativoSinExentoPagaTodoGravado()
+        {
+            var nt = Nomina(new DateTime(2023, 12, 16), new DateTime(2023, 12, 31), "AGUINALDO");
+            nt.PlantillaNominaPercepciones[0].Calcular = true;
+            nt.PlantillaNominaPercepciones[0].Nomina_ctPlantillaNomina = new Nomina_ctPlantillaNomina();
+            nt.Nomina_stNomina.Catalogos_ctQuincenaMes = new Catalogos_ctQuincenaMes { QuincenaMes = "24" };
+            nt.Nomina_stNomina.Nomina_ctPlantillaNomina = new Nomina_ctPlantillaNomina { Plantilla = "AGUINALDO GASTO ADMINISTRATIVO" };
+            nt.ctUMA = new Catalogos_ctUnidadMedidaActualizacion { Monto = 100m };
+            nt.ParametrosRelacionesLaborales.Add(new Catalogos_ctParametrosRelacionLaboral { DiasAguinaldo = 40, Convenios_stRelacionConvenioLaboral = new Convenios_stRelacionConvenioLaboral { RelacionConvenioLaboral = "BASE" } });
+            // 7500 de gasto administrativo en 15 días: 500 diarios; 16 días naturales a 40/365 dan 876.71
+            nt.TrabajadorNominaParaAguinaldoGastoAdmivo.Add(new TrabajadorNominaParaAguinaldo { IdTrabajador = 7, RelacionConvenioLaboral = "BASE", FechaInicio = new DateTime(2023, 12, 16), FechaTermino = new DateTime(2023, 12, 31), DiasEfectivosLaborados = 15, Importe = 7500m });
+
+            new Aguinaldo().Calcular(Convenio(), nt, (string)null);
+
+            // Sin renglón exento, el aguinaldo entero es gravado: no se le quitan las 30 UMA (3000)
+            Assert.Equal(876.71m, Math.Round(Assert.Single(nt.ListaPercepcionesTrabajadores).Importe, 2));
+        }
+
         // Falta del trabajador 7 en el convenio-categoría indicado, categoría de plaza 9
         static IncidenciaPermiso_stIncidenciaTrabajador Falta(long id, int convenio, DateTime inicio, DateTime termino, short horas = 0)
         {

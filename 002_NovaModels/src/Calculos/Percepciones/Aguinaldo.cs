@@ -126,9 +126,11 @@ namespace Nova.Models.Calculos.Percepciones
                                 NominaTrabajador.ListaVariablesNominaTrabajador.Add(variable);
 
                                 // The exempt part, 30 times the UMA amount, is taken off the
-                                // taxable bonus. The taxable line is added only when a positive
-                                // amount remains.
-                                PercepcionTrabajador.Importe = PercepcionTrabajador.Importe - (30 * NominaTrabajador.ctUMA.Monto);
+                                // taxable bonus, except on administrative-expense payrolls, which
+                                // add no exempt line. The taxable line is added only when a
+                                // positive amount remains.
+                                if (!NominaTrabajador.Nomina_stNomina.Nomina_ctPlantillaNomina.Plantilla.Contains("GASTO ADMINISTRATIVO"))
+                                    PercepcionTrabajador.Importe = PercepcionTrabajador.Importe - (30 * NominaTrabajador.ctUMA.Monto);
                                 PercepcionTrabajador.EsPrevisionSocial = NominaTrabajador.PlantillaNominaPercepciones.Where(x => x.Percepciones_ctPercepcion.Percepcion == "AGUINALDO").FirstOrDefault().Percepciones_ctPercepcion.EsPrevisionSocial;
                                 if (PercepcionTrabajador.Importe > 0)
                                     NominaTrabajador.ListaPercepcionesTrabajadores.Add(PercepcionTrabajador);
