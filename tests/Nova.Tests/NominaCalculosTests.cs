@@ -454,6 +454,35 @@ namespace Nova.Tests
         }
 
         [Fact]
+        public void SueldoDiferenciasCreditosDejaElDescuentoEnLaListaDeCreditos()
+        {
+            // 10000 de percepciones menos 1500 de ISR; crédito de 500 fijos con 2000 de saldo
+            var nt = Nomina(new DateTime(2024, 3, 1), new DateTime(2024, 3, 15), "SUBSIDIO PARA EL EMPLEO ENTREGADO");
+            nt.Nomina_stNomina.Nomina_ctPlantillaNomina = new Nomina_ctPlantillaNomina { Plantilla = "SUELDO", AplicaCalculoCreditos = true };
+            nt.Nomina_stNomina.Catalogos_ctQuincenaMes = new Catalogos_ctQuincenaMes { QuincenaMes = "05" };
+            nt.DiasPagados = 15;
+            nt.PlantillaNominaDeducciones.Add(new Deducciones_stPlantillaNominaDeducciones { IdPlantillaNominaDeduccion = 1, Deducciones_ctDeduccion = new Deducciones_ctDeduccion { Deduccion = "ISR" } });
+            nt.ListaDeduccionesTrabajadores.Add(new DeduccionesNominaTrabajador { IdConvenioLaboralTrabajadorCategoria = 5, IdPlantillaNominaDeduccion = 1, Importe = 1500m });
+            nt.ListaPercepcionesTrabajadores.Add(new PercepcionesNominaTrabajador { IdConvenioLaboralTrabajadorCategoria = 5, IdPlantillaNominaPercepcion = 9, Importe = 10000m });
+            nt.CreditosTrabajador.Add(new Creditos_stCreditoTrabajador
+            {
+                IdCreditoTrabajador = 3,
+                IdTrabajador = 7,
+                CuotaFija = 500m,
+                Saldo = 2000m,
+                Catalogos_ctTipoCredito = new Catalogos_ctTipoCredito { TipoCredito = "CRÉDITO NÓMINA", Deducciones_ctDeduccion = new Deducciones_ctDeduccion { Deduccion = "CRÉDITO" } },
+                Creditos_ctCreditoTipoDescuento = new Creditos_ctCreditoTipoDescuento { CreditoTipoDescuento = "QUINCENAL" }
+            });
+
+            typeof(Sueldo).GetMethod("CalcularDiferenciasCreditos", System.Reflection.BindingFlags.NonPublic | System.Reflection.BindingFlags.Instance)
+                .Invoke(new Sueldo(), new object[] { Convenio(), nt, null });
+
+            var credito = Assert.Single(nt.ListaCreditosTrabajador);
+            Assert.Equal(500m, credito.Importe);
+            Assert.Equal(1500m, credito.Saldo);
+        }
+
+        [Fact]
         public void SueldoDocenteInterinoNoSumaHorasDeOtraCargaConLaMismaFechaDeInicio()
         {
             var nt = Nomina(new DateTime(2024, 3, 1), new DateTime(2024, 3, 15), "SUELDO DOCENTE");

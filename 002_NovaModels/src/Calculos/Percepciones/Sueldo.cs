@@ -222,6 +222,9 @@ namespace Nova.Models.Calculos.Percepciones
 
                         RestanteImpuesto -= c;
                     }
+                    // El descuento y su saldo van a la lista de créditos, como en Credito; los de devolución no se descuentan
+                    if (deduccion.Importe > 0 && !item.EsParaDevolucion)
+                        NominaTrabajador.ListaCreditosTrabajador.Add(deduccion);
 
                     if(c > 0)
                     {
