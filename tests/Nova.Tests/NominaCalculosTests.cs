@@ -474,12 +474,18 @@ namespace Nova.Tests
                 Creditos_ctCreditoTipoDescuento = new Creditos_ctCreditoTipoDescuento { CreditoTipoDescuento = "QUINCENAL" }
             });
 
-            typeof(Sueldo).GetMethod("CalcularDiferenciasCreditos", System.Reflection.BindingFlags.NonPublic | System.Reflection.BindingFlags.Instance)
-                .Invoke(new Sueldo(), new object[] { Convenio(), nt, null });
+            var calcula = typeof(Sueldo).GetMethod("CalcularDiferenciasCreditos", System.Reflection.BindingFlags.NonPublic | System.Reflection.BindingFlags.Instance);
+            calcula.Invoke(new Sueldo(), new object[] { Convenio(), nt, null });
 
             var credito = Assert.Single(nt.ListaCreditosTrabajador);
             Assert.Equal(500m, credito.Importe);
             Assert.Equal(1500m, credito.Saldo);
+
+            // Con el remanente que dejó la pensión (8000), ese es el neto disponible
+            nt.ListaCreditosTrabajador.Clear();
+            nt.ListaVariablesNominaTrabajador.Add(new VariablesNominaTrabajador { IdConvenioLaboralTrabajadorCategoria = 5, Concepto = "SUELDO REMANENTE PENSION", Importe = 8000m });
+            calcula.Invoke(new Sueldo(), new object[] { Convenio(), nt, null });
+            Assert.Equal(500m, Assert.Single(nt.ListaCreditosTrabajador).Importe);
         }
 
         [Fact]

@@ -29,8 +29,8 @@ namespace Nova.Models.Calculos.Percepciones
                 RestanteImpuesto = 0;
                 string mes = NominaTrabajador.Nomina.Catalogos_ctQuincenaMes.QuincenaMes;
                 // The net amount available for withholdings is only computed when no "SUELDO
-                // REMANENTE PENSION" variable exists. Otherwise RestanteImpuesto stays 0, and no
-                // credit can be applied below.
+                // REMANENTE PENSION" variable exists. Otherwise that variable's amount is used, as
+                // in Credito.
                 Nova.Models.Nomina.VariablesNominaTrabajador variable = NominaTrabajador.ListaVariablesNominaTrabajador.Where(c => c.Concepto == "SUELDO REMANENTE PENSION" && c.IdConvenioLaboralTrabajadorCategoria == ConvenioLaboralTrabajadorCategoria.IdConvenioLaboralTrabajadorCategoria).FirstOrDefault();
                 if (variable == null)
                 {
@@ -85,6 +85,8 @@ namespace Nova.Models.Calculos.Percepciones
                     
                     RestanteImpuesto = restanteD;
                 }
+                else
+                    RestanteImpuesto = variable.Importe;
 
                 List<Creditos_stCreditoTrabajador> creditos = NominaTrabajador.CreditosTrabajador.Where(s => s.IdTrabajador == ConvenioLaboralTrabajadorCategoria.Convenios_stConvenioLaboralTrabajador.IdTrabajador).ToList();
                 foreach (Creditos_stCreditoTrabajador item in creditos)
