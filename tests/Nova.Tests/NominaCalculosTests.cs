@@ -252,8 +252,8 @@ namespace Nova.Tests
             }
         }
 
-        [Fact]
-        public void AguinaldoExentoNoPasaDelAguinaldo()
+        // Nómina de aguinaldo de la segunda quincena de diciembre con la plantilla indicada y la UMA en 100
+        static Nomina_stNominaTrabajador NominaAguinaldo(string plantilla)
         {
             var nt = Nomina(new DateTime(2023, 12, 16), new DateTime(2023, 12, 31), "AGUINALDO", "AGUINALDO EXENTO");
             foreach (var p in nt.PlantillaNominaPercepciones)
@@ -262,33 +262,31 @@ namespace Nova.Tests
                 p.Nomina_ctPlantillaNomina = new Nomina_ctPlantillaNomina();
             }
             nt.Nomina_stNomina.Catalogos_ctQuincenaMes = new Catalogos_ctQuincenaMes { QuincenaMes = "24" };
-            nt.Nomina_stNomina.Nomina_ctPlantillaNomina = new Nomina_ctPlantillaNomina { Plantilla = "SUELDO" };
+            nt.Nomina_stNomina.Nomina_ctPlantillaNomina = new Nomina_ctPlantillaNomina { Plantilla = plantilla };
             nt.ctUMA = new Catalogos_ctUnidadMedidaActualizacion { Monto = 100m };
             nt.ParametrosRelacionesLaborales.Add(new Catalogos_ctParametrosRelacionLaboral { DiasAguinaldo = 40, Convenios_stRelacionConvenioLaboral = new Convenios_stRelacionConvenioLaboral { RelacionConvenioLaboral = "BASE" } });
-            // Una sola quincena: 1500 en 15 días son 100 diarios; sus 16 días naturales a 40/365 dan 175.34
-            nt.TrabajadorNominaParaAguinaldo.Add(new TrabajadorNominaParaAguinaldo { IdTrabajador = 7, RelacionConvenioLaboral = "BASE", FechaInicio = new DateTime(2023, 12, 16), FechaTermino = new DateTime(2023, 12, 31), DiasEfectivosLaborados = 15, Importe = 1500m });
+            return nt;
+        }
 
-            new Aguinaldo().Calcular(Convenio(), nt, (string)null);
-
-            // Todo es exento (menos de 30 UMA), y el exento es el aguinaldo, no las 30 UMA (3000)
-            Assert.Equal(175.34m, Math.Round(Assert.Single(nt.ListaPercepcionesTrabajadores).Importe, 2));
+        static TrabajadorNominaParaAguinaldo QuincenaAguinaldo(decimal importe)
+        {
+            return new TrabajadorNominaParaAguinaldo { IdTrabajador = 7, RelacionConvenioLaboral = "BASE", FechaInicio = new DateTime(2023, 12, 16), FechaTermino = new DateTime(2023, 12, 31), DiasEfectivosLaborados = 15, Importe = importe };
         }
 
         [Fact]
-        public void AguinaldoDeGastoAdministrativoSinExentoPagaTodoGravado()
+        public void AguinaldoExentoNoPasaDelAguinaldoYSinExentoTodoEsGravado()
         {
-            var nt = Nomina(new DateTime(2023, 12, 16), new DateTime(2023, 12, 31), "AGUINALDO");
-            nt.PlantillaNominaPercepciones[0].Calcular = true;
-            nt.PlantillaNominaPercepciones[0].Nomina_ctPlantillaNomina = new Nomina_ctPlantillaNomina();
-            nt.Nomina_stNomina.Catalogos_ctQuincenaMes = new Catalogos_ctQuincenaMes { QuincenaMes = "24" };
-            nt.Nomina_stNomina.Nomina_ctPlantillaNomina = new Nomina_ctPlantillaNomina { Plantilla = "AGUINALDO GASTO ADMINISTRATIVO" };
-            nt.ctUMA = new Catalogos_ctUnidadMedidaActualizacion { Monto = 100m };
-            nt.ParametrosRelacionesLaborales.Add(new Catalogos_ctParametrosRelacionLaboral { DiasAguinaldo = 40, Convenios_stRelacionConvenioLaboral = new Convenios_stRelacionConvenioLaboral { RelacionConvenioLaboral = "BASE" } });
-            // 7500 de gasto administrativo en 15 días: 500 diarios; 16 días naturales a 40/365 dan 876.71
-            nt.TrabajadorNominaParaAguinaldoGastoAdmivo.Add(new TrabajadorNominaParaAguinaldo { IdTrabajador = 7, RelacionConvenioLaboral = "BASE", FechaInicio = new DateTime(2023, 12, 16), FechaTermino = new DateTime(2023, 12, 31), DiasEfectivosLaborados = 15, Importe = 7500m });
-
+            var nt = NominaAguinaldo("SUELDO");
+            // Una sola quincena: 1500 en 15 días son 100 diarios; sus 16 días naturales a 40/365 dan 175.34
+            nt.TrabajadorNominaParaAguinaldo.Add(QuincenaAguinaldo(1500m));
             new Aguinaldo().Calcular(Convenio(), nt, (string)null);
+            // Todo es exento (menos de 30 UMA), y el exento es el aguinaldo, no las 30 UMA (3000)
+            Assert.Equal(175.34m, Math.Round(Assert.Single(nt.ListaPercepcionesTrabajadores).Importe, 2));
 
+            nt = NominaAguinaldo("AGUINALDO GASTO ADMINISTRATIVO");
+            // 7500 de gasto administrativo en 15 días: 500 diarios; 16 días naturales a 40/365 dan 876.71
+            nt.TrabajadorNominaParaAguinaldoGastoAdmivo.Add(QuincenaAguinaldo(7500m));
+            new Aguinaldo().Calcular(Convenio(), nt, (string)null);
             // Sin renglón exento, el aguinaldo entero es gravado: no se le quitan las 30 UMA (3000)
             Assert.Equal(876.71m, Math.Round(Assert.Single(nt.ListaPercepcionesTrabajadores).Importe, 2));
         }
