@@ -212,8 +212,7 @@ namespace Nova.Models.Calculos.Percepciones
                                         decimal fac = 0.0328767123287671232876712329m;
                                         Console.WriteLine(string.Format("fac   {0}", fac));
 
-                                        // The bonus days are scaled by fac and by 25%; diasPrima is
-                                        // then fixed at 3 further below.
+                                        // The bonus days are scaled by fac and by 25%.
                                         diasPrima = diasPago * fac * Convert.ToDecimal(0.25);
                                     }
                                 }
@@ -243,14 +242,13 @@ namespace Nova.Models.Calculos.Percepciones
                                 decimal Percepcion;
                                 decimal total;
 
-                                if (aplicaPrima)
+                                if (diasPrima == 0)
                                 {
-                                    decimal valor = 3.000m;
+                                    decimal valor = Primavac * 0.25m;
                                     Console.WriteLine(string.Format("fac   {0}", valor));
-                                    // diasPrima is fixed at 3. This
-                                    // replaces any value set by the day-count branch above, so
-                                    // Percepcion = factor * 3.
-                                    diasPrima = 3.000m;
+                                    // Without a day count from the branch above, the bonus is
+                                    // 25% of the Primavac days. For example 12 days give 3.
+                                    diasPrima = valor;
                                 }
 
                                 Percepcion = factor * diasPrima;
