@@ -83,8 +83,8 @@ namespace Nova.Models
         }
 
         /// <summary>
-        /// Lists every authorised schedule for one employee, newest school cycle first, then by
-        /// subject order.
+        /// Lists every authorised schedule of the teacher with kardex id, newest school cycle first,
+        /// then by subject order.
         /// </summary>
         public static List<DocentesHorarios> Horarios(int id)
         {
@@ -110,7 +110,8 @@ namespace Nova.Models
             "inner join ctCampus l on l.idcampus=k.IdCampus\r\n" + 
             "inner join ctGrupoNombre m on m.IdGrupoNombre=k.IdGrupoNombre\r\n" + 
             "inner join Acreditacion_ctCurso o on o.IdCurso=a.IdCurso\r\n" + 
-            "where a.Autorizado=1 and a.IdEmpleado=@id"  +
+            "inner join fnObtenDocenteTodos() z on z.IdEmpleado=a.IdEmpleado\r\n" + 
+            "where a.Autorizado=1 and z.IdNova=@id"  +
             " order by a.IdCicloEscolar desc,c.Orden";
             var docentes = (List<DocentesHorarios>)sqlQuery.connection.Query<DocentesHorarios>(strQuery, new { id });
             foreach(var série in docentes)

@@ -11,7 +11,7 @@ namespace Nova.Controllers.Acreditacion
     {
         public ActionResult Index()
         {
-            List<DocentesHorarios> l = Docentes.Horarios(889);
+            List<DocentesHorarios> l = Docentes.Horarios(Seguridad.Identidad.Usuario().Convenios_stConvenioLaboralTrabajador.Kardex_ctTrabajador.IdKardex);
 
             ViewBag.ciclos = l.GroupBy(f => f.CicloEscolar).Select(g => g.Key).ToArray();
             return View(l);
