@@ -14,9 +14,9 @@ namespace Nova.Models
         /// </summary>
         public static List<Poa_PrespuestoFederalEstatal> Prespuesto()
         {
-            // Estatal and Federal are always returned as 0.0 here. A project with several area
-            // budget rows for the year is repeated once per row on the q2 join. A project with no
-            // ceiling row, or no programmed budget, is left out by the inner join.
+            // Estatal and Federal are always returned as 0.0 here. The ceiling is the sum of the
+            // project's area budget rows for the year. A project with no ceiling row, or no
+            // programmed budget, is left out by the inner join.
             string query = @"select
 q1.IdProyectos
 ,Año
@@ -62,9 +62,9 @@ f.IdProyectos
   inner join Poa_Proyectos f on f.IdProyectos = e.IdProyectos
   where d.AñoMir in (select Año from Poa_SistemaAñoVigente)
   group by f.IdProyectos,m.Partida,m.CapituloInterno ) as q1
-  inner join (select presupuesto, IdProyectos from Poa_ProyectosAñoAreaPresupuesto tt  inner join
+  inner join (select sum(presupuesto) as presupuesto, IdProyectos from Poa_ProyectosAñoAreaPresupuesto tt  inner join
  Poa_ProyectosAño gg on tt.IdProyectosAño= gg.IdProyectosAño
- where gg.AñoProyectos in (select Año from Poa_SistemaAñoVigente)) as q2
+ where gg.AñoProyectos in (select Año from Poa_SistemaAñoVigente) group by IdProyectos) as q2
  on q1.IdProyectos = q2.IdProyectos";
             // Opens a connection with the bdNovaEntities connection string; it must be closed even
             // when empty so the connection is released.
