@@ -12,7 +12,7 @@ namespace Nova.Models
     /// (FechaAtendido), with an optional delegation. Each stage's fields stay null until it
     /// happens.
     /// </summary>
-    public class SieEventos 
+    public partial class SieEventos 
     {
         public short IdEvento { get; set; }
         public short IdEstructuraOrganicaInformo { get; set; }

@@ -8,7 +8,7 @@ namespace Nova.Models
     /// Required rules for events are kept on SieEventosMetaData and matched to properties by name.
     /// </summary>
     [MetadataType(typeof(SieEventosMetaData))]
-    public class SieEventosValidation
+    public partial class SieEventos
     {
     }
 
