@@ -485,10 +485,11 @@ namespace Nova.Models.Permuta
         }
 
         /// <summary>
-        /// A single context instance shared by every static method for the life of the application
-        /// domain; entities it tracks stay cached between calls.
+        /// One context per thread, so two requests never share it; the lookups above project
+        /// their columns and track no entities.
         /// </summary>
-        public static bdNovaEntities db = new bdNovaEntities();
+        public static bdNovaEntities db { get { return contexto ?? (contexto = new bdNovaEntities()); } }
+        [ThreadStatic] static bdNovaEntities contexto;
 
     }
 }
