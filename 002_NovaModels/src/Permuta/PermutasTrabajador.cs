@@ -274,9 +274,8 @@ namespace Nova.Models.Permuta
         //Lista los Convenios l
         public static List<vwIdConvenioLaboralTrabajadorCategoria> GetPermutas22(DbSet<vwIdConvenioLaboralTrabajadorCategoria> PermutaTrabajador)
         {
-            // Unlike GetPermutas, this does not filter by worker and compares the status group
-            // with "ALTAS".
-            return PermutaTrabajador.Where(s => s.GrupoEstatusTrabajador == "ALTAS"
+            // Unlike GetPermutas, this does not filter by worker.
+            return PermutaTrabajador.Where(s => s.GrupoEstatusTrabajador == "ALTA"
           && (s.EsCancelado.Equals(false) || s.FechaTerminoConvenio >= DateTime.Now)).ToList();
         }
 
