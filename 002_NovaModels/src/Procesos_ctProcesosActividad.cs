@@ -894,9 +894,8 @@ namespace Nova.Models
         private static ValidacionProcesosActividad reglaEstatusTrabajadores(bdNovaEntities bdcontext, Int16 id, string controladoraccion)
         {
             var result = new ValidacionProcesosActividad();
-            // This checks the Catalogos_ctInstitucionFinanciera table, not a table of worker
-            // statuses, even though the message below refers to EstatusTrabajadores.
-            var queryResult = bdcontext.Catalogos_ctInstitucionFinanciera.FirstOrDefault();
+            // The step passes as soon as one worker-status record exists.
+            var queryResult = bdcontext.Catalogos_ctEstatusTrabajador.FirstOrDefault();
             if (queryResult == null)
             {
                 result.EsCompletado = false;
