@@ -188,8 +188,8 @@ namespace Nova.Models.Calculos
                     var idConvenioLaboralTrabajadorCategoria = item.IdConvenioLaboralTrabajadorCategoria;
                     var idTrabajador = item.Convenios_stConvenioLaboralTrabajador.IdTrabajador;
 
-                    // This call passes the worker id, while CalcularSueldo and
-                    // CalcularAyudaDespensa pass the category id to the same method.
+                    // This call passes the worker id, as CalcularSueldo and
+                    // CalcularAyudaDespensa do.
                     NominaTrabajador.setIncidenciaTrabajador(idTrabajador);
                     NominaTrabajador.setParametrosCreditosTrabajador(idTrabajador);
                     NominaTrabajador.setPensionesTrabajador(idTrabajador);
