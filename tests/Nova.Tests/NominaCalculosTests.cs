@@ -406,6 +406,12 @@ namespace Nova.Tests
 
             Assert.Equal(1000m, Assert.Single(nt.ListaCreditosTrabajador).Importe);
             Assert.Empty(nt.ListaCreditosTrabajadorNoAplicados);
+
+            // En las diferencias de créditos de Sueldo también es el 10 %, no 10 veces el bruto
+            nt.ListaCreditosTrabajador.Clear();
+            typeof(Sueldo).GetMethod("CalcularDiferenciasCreditos", System.Reflection.BindingFlags.NonPublic | System.Reflection.BindingFlags.Instance)
+                .Invoke(new Sueldo(), new object[] { Convenio(), nt, null });
+            Assert.Equal(1000m, Assert.Single(nt.ListaCreditosTrabajador).Importe);
         }
 
         // Nómina de sueldo (sin CCT) del 1 al 15 de marzo con 10000 de percepciones y las pensiones del trabajador 7

@@ -188,8 +188,8 @@ namespace Nova.Models.Calculos.Percepciones
                     else
                     {
                         // Other credits apply while a balance remains, except "SEGURO DE VIDA",
-                        // which always applies. A Porcentaje is multiplied by SueldoBruto as
-                        // stored, not divided by 100.
+                        // which always applies. A Porcentaje is stored as a whole number and
+                        // divided by 100, as in Credito.
                         if (item.Saldo != 0 || item.Catalogos_ctTipoCredito.Deducciones_ctDeduccion.Deduccion == "SEGURO DE VIDA")
                         {
                             if (item.VecesSalarioMinimo != null)
@@ -197,7 +197,7 @@ namespace Nova.Models.Calculos.Percepciones
                             else if (item.CuotaFija != null)
                                 c += (decimal)item.CuotaFija;
                             else if (item.Porcentaje != null)
-                                c += (decimal)item.Porcentaje * NominaTrabajador.SueldoBruto;
+                                c += (decimal)item.Porcentaje / 100 * NominaTrabajador.SueldoBruto;
 
                             if (item.Creditos_ctCreditoTipoDescuento.CreditoTipoDescuento == "MENSUAL")
                             {
