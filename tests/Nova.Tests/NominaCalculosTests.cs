@@ -414,6 +414,37 @@ namespace Nova.Tests
             Assert.Equal(1000m, Assert.Single(nt.ListaCreditosTrabajador).Importe);
         }
 
+        [Fact]
+        public void CreditoDevueltoQueTerminoAntesDeLaUmiVigenteUsaLaUmiHistorica()
+        {
+            // INFONAVIT mensual de 2 veces la UMI, terminado el 20 de enero; la UMI de enero es 100 y desde febrero 110
+            var nt = Nomina(new DateTime(2024, 3, 1), new DateTime(2024, 3, 15), "DEVOLUCIÓN");
+            nt.PlantillaNominaPercepciones[0].Percepciones_ctPercepcion.EsVariable = false;
+            nt.Nomina_stNomina.Año = 2024;
+            nt.Nomina_stNomina.Nomina_ctPlantillaNomina = new Nomina_ctPlantillaNomina { Plantilla = "ORDINARIA", AplicaCalculoCreditos = true };
+            nt.Nomina_stNomina.Catalogos_ctQuincenaMes = new Catalogos_ctQuincenaMes { QuincenaMes = "05" };
+            nt.DiasPagados = 15;
+            nt.ListaVariablesNominaTrabajador.Add(new VariablesNominaTrabajador { IdConvenioLaboralTrabajadorCategoria = 5, Concepto = "SUELDO REMANENTE PENSION", Importe = 8000m });
+            nt.ListaVariablesNominaTrabajador.Add(new VariablesNominaTrabajador { IdConvenioLaboralTrabajadorCategoria = 5, Concepto = "DIASLABORADOS", Importe = 15 });
+            nt.ctUMI = new Catalogos_ctUnidadMixtaInfonavit { Monto = 110m, FechaInicio = new DateTime(2024, 2, 1), FechaTermino = new DateTime(2024, 12, 31) };
+            nt.ctUMIHistorial.Add(new Catalogos_ctUnidadMixtaInfonavit { Monto = 100m, FechaInicio = new DateTime(2023, 2, 1), FechaTermino = new DateTime(2024, 1, 31) });
+            nt.CreditosTrabajador.Add(new Creditos_stCreditoTrabajador
+            {
+                IdCreditoTrabajador = 3,
+                IdTrabajador = 7,
+                VecesSalarioMinimo = 2m,
+                EsParaDevolucion = true,
+                FechaTermino = new DateTime(2024, 1, 20),
+                Catalogos_ctTipoCredito = new Catalogos_ctTipoCredito { TipoCredito = "INFONAVIT" },
+                Creditos_ctCreditoTipoDescuento = new Creditos_ctCreditoTipoDescuento { CreditoTipoDescuento = "MENSUAL" }
+            });
+
+            new Nova.Models.Calculos.Deducciones.Credito().Calcular(Convenio(), nt);
+
+            // 12 días de enero a 100 y los otros 29 a 110: 100 * 2 / 2 / 15 * 12 + 110 * 2 / 2 / 15 * 29 + 3.75
+            Assert.Equal(296.42m, Assert.Single(nt.ListaPercepcionesTrabajadores).Importe);
+        }
+
         // Nómina de sueldo (sin CCT) del 1 al 15 de marzo con 10000 de percepciones y las pensiones del trabajador 7
         static Nomina_stNominaTrabajador NominaPension(params Pensiones_stPensionesTrabajador[] pensiones)
         {

@@ -934,14 +934,15 @@ namespace Nova.Models.Calculos.Deducciones
                                             decimal valorumidevuelto = decimal.Zero;
                                             // A credit that ended before the current UMI took
                                             // effect uses the historical UMI that was in force on
-                                            // its end date.
+                                            // its end date, for the days from that end date to the
+                                            // end of the historical UMI.
                                             if (item.FechaTermino.Value < NominaTrabajador.ctUMI.FechaInicio)
                                             {
                                                 Catalogos_ctUnidadMixtaInfonavit ctUMI = NominaTrabajador.ctUMIHistorial.Where(a => a.FechaInicio <= item.FechaTermino && item.FechaTermino <= a.FechaTermino).FirstOrDefault();
                                                 if (ctUMI != null)
                                                 {
                                                     valorumidevuelto = ctUMI.Monto;
-                                                    mesesResta = (item.FechaTermino.Value.AddDays(-1) - ctUMI.FechaTermino).TotalDays;
+                                                    mesesResta = (ctUMI.FechaTermino - item.FechaTermino.Value.AddDays(-1)).TotalDays;
                                                 }
                                             }
 
@@ -956,6 +957,10 @@ namespace Nova.Models.Calculos.Deducciones
                                             decimal montoDevolucion = 0;
                                             if (diasEnPeriodo > 0)
                                             {
+                                                // Refund = importeCredito / 15 * elapsed days,
+                                                // rounded to 2 decimals. Example: 150 / 15 * 10 = 100.
+                                                montoDevolucion = decimal.Round(importeCredito / 15 * (decimal)diasEnPeriodo, 2);
+                                                // Con UMI histórica, el mensual por veces salario devuelve cada UMI por sus días.
                                                 if (mesesResta > 0)
                                                 {
                                                     decimal importemonto = decimal.Zero;
@@ -967,6 +972,7 @@ namespace Nova.Models.Calculos.Deducciones
                                                             dias3 = diasEnPeriodo - mesesResta;
                                                             importemonto = valorumidevuelto * valor1 / 2 /15*(int)mesesResta;
                                                             importemonto += NominaTrabajador.ctUMI.Monto * valor1 / 2/15*(int)(dias3)+ 3.75m;
+                                                            montoDevolucion = decimal.Round(importemonto, 2);
                                                         }
                                                         else
                                                         {
@@ -974,17 +980,13 @@ namespace Nova.Models.Calculos.Deducciones
                                                         }
                                                     }
                                                 }
-                                                else
-                                                    montoDevolucion = decimal.Round(importeCredito / 15 * (decimal)diasEnPeriodo, 2);
                                             }
 
-                                            // Refund = importeCredito / 15 * elapsed days, rounded
-                                            // to 2 decimals. Example: 150 / 15 * 10 = 100. The
+                                            // The refund is paid as a DEVOLUCIÓN perception. The
                                             // CREDITOSDEVUELTOS variable records the credit id so
                                             // that it is not returned again.
                                             if (montoDevolucion > decimal.Zero)
                                             {
-                                                montoDevolucion = decimal.Round(importeCredito / 15 * (decimal)diasEnPeriodo, 2);
                                                 Nova.Models.Nomina.PercepcionesNominaTrabajador percepcion = new Nova.Models.Nomina.PercepcionesNominaTrabajador();
                                                 percepcion.IdConvenioLaboralTrabajadorCategoria = ConvenioLaboralTrabajadorCategoria.IdConvenioLaboralTrabajadorCategoria;
                                                 percepcion.IdNomina = NominaTrabajador.IdNomina;
