@@ -124,7 +124,7 @@ namespace Nova.Models.Calculos.Deducciones
                         }
 
                         // FirstOrDefault returns null when no current hourly cost matches the
-                        // category. The cost lines below then throw.
+                        // category. The cost then stays 0.
                         var HoraCategoria =
                                NominaTrabajador.Plazas_ctCostoHoraJornadaVigentes.Where(d =>
                                    d.IdCategoria
@@ -134,9 +134,9 @@ namespace Nova.Models.Calculos.Deducciones
 
                         // Cost = minimum daily hours × hourly cost × days. For example, 8 × 50 × 3
                         // = 1200.
-                        if (DiasIncapacidad > 0)
+                        if (HoraCategoria != null && DiasIncapacidad > 0)
                             Faltas2 = HoraCategoria.Plazas_ctCategoria.Catalogos_ctJornadaLaboral.HorasMinimo * HoraCategoria.CostoPorHora * DiasIncapacidad;
-                        else
+                        else if (HoraCategoria != null)
                             Faltas2 = HoraCategoria.Plazas_ctCategoria.Catalogos_ctJornadaLaboral.HorasMinimo * HoraCategoria.CostoPorHora * DiasIncapacidad2;
 
                         Nova.Models.Nomina.VariablesNominaTrabajador VariablesNomina = new Nomina.VariablesNominaTrabajador();
