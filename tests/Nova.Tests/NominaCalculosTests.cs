@@ -541,5 +541,21 @@ namespace Nova.Tests
             // (10 + 5) horas * 2 * 100, no el doble
             Assert.Equal(3000m, Assert.Single(nt.ListaPercepcionesTrabajadores).Importe);
         }
+
+        [Fact]
+        public void SueldoDocenteInterinoSinHorarioPagaSusHorasDePago()
+        {
+            var nt = Nomina(new DateTime(2024, 3, 1), new DateTime(2024, 3, 15), "SUELDO DOCENTE");
+            nt.PlantillaNominaPercepciones[0].Percepciones_ctPercepcion.EsVariable = false;
+            nt.Plazas_ctCostoHoraJornadaVigentes.Add(new Plazas_ctCostoHoraJornada { IdCategoria = 9, CostoPorHora = 100m });
+            nt.ListaVariablesNominaTrabajador.Add(new VariablesNominaTrabajador { IdConvenioLaboralTrabajadorCategoria = 5, Concepto = "DIASLABORADOS", Importe = 15 });
+            nt.HorariosVigenteAnteriorTrabajador.TieneHorario = false;
+            nt.ListaNomina_DocentesHorasPago.Add(new Nomina_DocentesHorasPago { IdConvenioLaboralTrabajadorCategoria = 5, TotalHorasPago = 10 });
+
+            new SueldoDocenteInterino().Calcular(Convenio(), nt);
+
+            // 10 horas * 2 * 100 en los 15 días
+            Assert.Equal(2000m, Assert.Single(nt.ListaPercepcionesTrabajadores).Importe);
+        }
 }
 }

@@ -10,7 +10,8 @@ namespace Nova.Models.Calculos.Percepciones
     /// <summary>
     /// Salary perception for interim teachers. It reads the teacher's schedule loads that touch the
     /// payroll period, totals their weekly hours, records those totals as payroll variables, and
-    /// adds either a "SUELDO DOCENTE" perception or an "AJUSTE" perception for each load.
+    /// adds either a "SUELDO DOCENTE" perception or an "AJUSTE" perception for each load. Without
+    /// a schedule, the paid hours give the "SUELDO DOCENTE" perception.
     /// </summary>
     public class SueldoDocenteInterino : IPercepcionBehavior
     {
@@ -61,13 +62,23 @@ namespace Nova.Models.Calculos.Percepciones
                 // Weekly hour limit. A single load above it stops the whole calculation at the
                 // check below.
                 int MaximoHoras = 40;
-                // Without a schedule, TotalHorasTrabajadas is filled, but the perception code
-                // lives only in the schedule branch. This path therefore adds no perception.
+                // Without a schedule, the paid hours give the salary perception, with the same
+                // formula as a load.
                 if (!u.TieneHorario)
                 {
                     if(HorasplazaProfeSigejLANRAREX != null)
                     {
                         TotalHorasTrabajadas = HorasplazaProfeSigejLANRAREX.TotalHorasPago.Value;
+                        Nomina.PercepcionesNominaTrabajador percepcion = new Nomina.PercepcionesNominaTrabajador();
+                        percepcion.IdNomina = NominaTrabajador.IdNomina;
+                        percepcion.IdPlantillaNominaPercepcion = NominaTrabajador.PlantillaNominaPercepciones.Where(x => x.Percepciones_ctPercepcion.Percepcion == "SUELDO DOCENTE").FirstOrDefault().IdPlantillaNominaPercepcion;
+                        percepcion.IdConvenioLaboralTrabajadorCategoria = ConvenioLaboralTrabajadorCategoria.IdConvenioLaboralTrabajadorCategoria;
+                        percepcion.Importe = Math.Round(costo.CostoPorHora * TotalHorasTrabajadas * 2 / 15 * DIASLABORADOS,4);
+                        percepcion.Tipo = "NORMAL";
+                        percepcion.EsGrabable = NominaTrabajador.PlantillaNominaPercepciones.Where(x => x.Percepciones_ctPercepcion.Percepcion == "SUELDO DOCENTE").FirstOrDefault().Percepciones_ctPercepcion.EsGravable;
+                        percepcion.EsVariable = NominaTrabajador.PlantillaNominaPercepciones.Where(x => x.Percepciones_ctPercepcion.Percepcion == "SUELDO DOCENTE").FirstOrDefault().Percepciones_ctPercepcion.EsVariable.Value;
+                        percepcion.EsPrevisionSocial = NominaTrabajador.PlantillaNominaPercepciones.Where(x => x.Percepciones_ctPercepcion.Percepcion == "SUELDO DOCENTE").FirstOrDefault().Percepciones_ctPercepcion.EsPrevisionSocial;
+                        NominaTrabajador.ListaPercepcionesTrabajadores.Add(percepcion);
                     }
                 }
                 else
