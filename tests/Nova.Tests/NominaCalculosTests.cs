@@ -545,8 +545,9 @@ namespace Nova.Tests
         [Fact]
         public void SueldoDocenteInterinoSinHorarioPagaSusHorasDePago()
         {
-            var nt = Nomina(new DateTime(2024, 3, 1), new DateTime(2024, 3, 15), "SUELDO DOCENTE");
+            var nt = Nomina(new DateTime(2024, 3, 1), new DateTime(2024, 3, 15), "SUELDO DOCENTE", "AYUDA PARA MATERIAL DIDÁCTICO DOCENTE");
             nt.PlantillaNominaPercepciones[0].Percepciones_ctPercepcion.EsVariable = false;
+            nt.PlantillaNominaPercepciones[1].Importe = 12.5m;
             nt.Plazas_ctCostoHoraJornadaVigentes.Add(new Plazas_ctCostoHoraJornada { IdCategoria = 9, CostoPorHora = 100m });
             nt.ListaVariablesNominaTrabajador.Add(new VariablesNominaTrabajador { IdConvenioLaboralTrabajadorCategoria = 5, Concepto = "DIASLABORADOS", Importe = 15 });
             nt.HorariosVigenteAnteriorTrabajador.TieneHorario = false;
@@ -556,6 +557,10 @@ namespace Nova.Tests
 
             // 10 horas * 2 * 100 en los 15 días
             Assert.Equal(2000m, Assert.Single(nt.ListaPercepcionesTrabajadores).Importe);
+
+            // La ayuda para material también sale de esas horas: 10 * 12.50 en los 15 días
+            new AyudaMaterialDidacticoDocenteInterino().Calcular(Convenio(), nt);
+            Assert.Equal(new[] { 2000m, 125m }, nt.ListaPercepcionesTrabajadores.Select(p => p.Importe));
         }
 }
 }

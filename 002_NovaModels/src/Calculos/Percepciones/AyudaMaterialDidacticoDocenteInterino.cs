@@ -58,12 +58,22 @@ namespace Nova.Models.Calculos.Percepciones
 
 
                 // Without a current or previous schedule, the pay hours come from the agreement's
-                // DocentesHorasPago record. No payment line is built on this path.
+                // DocentesHorasPago record and give the payment line with the same formula as a
+                // charge.
                 if (!horariosvigenteanterior.TieneHorario)
                 {
                     if (NominaHorariosDocentesCategoria != null)
                     {
                         totalHorasPago = NominaHorariosDocentesCategoria.TotalHorasPago.Value;
+                        Nomina.PercepcionesNominaTrabajador percepcion = new Nomina.PercepcionesNominaTrabajador();
+                        percepcion.IdConvenioLaboralTrabajadorCategoria = ConvenioLaboralTrabajadorCategoria.IdConvenioLaboralTrabajadorCategoria;
+                        percepcion.IdNomina = NominaTrabajador.IdNomina;
+                        percepcion.IdPlantillaNominaPercepcion = NominaTrabajador.PlantillaNominaPercepciones.Where(x => x.Percepciones_ctPercepcion.Percepcion == "AYUDA PARA MATERIAL DIDÁCTICO DOCENTE").FirstOrDefault().IdPlantillaNominaPercepcion;
+                        percepcion.EsGrabable = NominaTrabajador.PlantillaNominaPercepciones.Where(x => x.Percepciones_ctPercepcion.Percepcion == "AYUDA PARA MATERIAL DIDÁCTICO DOCENTE").FirstOrDefault().Percepciones_ctPercepcion.EsGravable;
+                        percepcion.EsPrevisionSocial = NominaTrabajador.PlantillaNominaPercepciones.Where(x => x.Percepciones_ctPercepcion.Percepcion == "AYUDA PARA MATERIAL DIDÁCTICO DOCENTE").FirstOrDefault().Percepciones_ctPercepcion.EsPrevisionSocial;
+                        decimal percepcionXHora = NominaTrabajador.PlantillaNominaPercepciones.Where(x => x.Percepciones_ctPercepcion.Percepcion == "AYUDA PARA MATERIAL DIDÁCTICO DOCENTE").FirstOrDefault().Importe.Value;
+                        percepcion.Importe = decimal.Round(((totalHorasPago * percepcionXHora) / 15) * diasLaboradosCalculo, 4);
+                        if (percepcion.Importe > 0) NominaTrabajador.ListaPercepcionesTrabajadores.Add(percepcion);
                     }
                 }
                 else {
