@@ -367,6 +367,8 @@ namespace Nova.Tests
 
             // Solo las 2 horas de la categoría 5: 8000 * 2 / 20 / 2 = 400
             Assert.Equal(400m, Assert.Single(nt.ListaDeduccionesTrabajadores).Importe);
+            // El total de faltas de la quincena cuenta días, como en las otras reglas, no las 20 horas
+            Assert.Equal(1m, Assert.Single(nt.ListaVariablesNominaTrabajador, v => v.Concepto == "TOTAL_FALTAS_QNA").Importe);
         }
 
         [Fact]

@@ -30,6 +30,7 @@ namespace Nova.Models.Calculos.Deducciones
                         if (Faltas > 0)
                         {
                             TimeSpan Dias;
+                            int DiasFaltas = 0;
                             int HorasFaltaTrabajador = 0;
                             VariablesNominaTrabajador variablehorasexcedentes = NominaTrabajador.ListaVariablesNominaTrabajador.Where(v => v.IdConvenioLaboralTrabajadorCategoria == ConvenioLaboralTrabajadorCategoria.IdConvenioLaboralTrabajadorCategoria && v.Concepto == "HorasExcedentes").FirstOrDefault();
                             VariablesNominaTrabajador variablehorasclub = NominaTrabajador.ListaVariablesNominaTrabajador.Where(v => v.IdConvenioLaboralTrabajadorCategoria == ConvenioLaboralTrabajadorCategoria.IdConvenioLaboralTrabajadorCategoria && v.Concepto == "HorasClub").FirstOrDefault();
@@ -92,10 +93,11 @@ namespace Nova.Models.Calculos.Deducciones
                                 FaltasTrabajador faltasueldo = new FaltasTrabajador();
                                 FaltasTrabajador faltasueldoclub = new FaltasTrabajador();
                                 FaltasTrabajador materialderdidacticopl = new FaltasTrabajador();
-                                // The length of the absence is computed but not used. The amount
-                                // depends only on falta.Horas. A missing FechaTermino counts as
-                                // the start date.
+                                // The length of the absence only adds to the day count; the
+                                // amount depends only on falta.Horas. A missing FechaTermino
+                                // counts as the start date.
                                 Dias = falta.FechaTermino.GetValueOrDefault(falta.FechaInicio) - falta.FechaInicio;
+                                DiasFaltas += Dias.Days + 1;
                                 HorasFaltaTrabajador = falta.Horas;
                                 if (falta.Catalogos_ctTipoIncidencia.Incidencia.Contains("CLUB"))
                                 {
@@ -159,18 +161,17 @@ namespace Nova.Models.Calculos.Deducciones
                             VariablesNominaTrabajador totalfaltas = NominaTrabajador.ListaVariablesNominaTrabajador.Where(x => x.Concepto == "TOTAL_FALTAS_QNA" && x.IdConvenioLaboralTrabajadorCategoria == ConvenioLaboralTrabajadorCategoria.IdConvenioLaboralTrabajadorCategoria).FirstOrDefault();
                             if (totalfaltas != null)
                             {
-                                // The hour base is accumulated, not the deduction amount. An
-                                // existing TOTAL_FALTAS_QNA variable grows by sueldototal on each
-                                // run for this category, even though the amounts were already
-                                // summed into deductions.
-                                totalfaltas.Importe += sueldototal;
+                                // Days of absence, as in the other absence rules. An existing
+                                // TOTAL_FALTAS_QNA variable grows by them on each run for this
+                                // category.
+                                totalfaltas.Importe += DiasFaltas;
                             }
                             else
                             {
                                 VariablesNominaTrabajador vntsueldo = new VariablesNominaTrabajador();
                                 vntsueldo.IdConvenioLaboralTrabajadorCategoria = ConvenioLaboralTrabajadorCategoria.IdConvenioLaboralTrabajadorCategoria;
                                 vntsueldo.Concepto = "TOTAL_FALTAS_QNA";
-                                vntsueldo.Importe = sueldototal;
+                                vntsueldo.Importe = DiasFaltas;
                                 NominaTrabajador.ListaVariablesNominaTrabajador.Add(vntsueldo);
                             }
                         }
