@@ -384,17 +384,24 @@ namespace Nova.Tests
         }
     
 
+        // Nómina ordinaria del 1 al 15 de marzo que calcula créditos, con 8000 de neto disponible tras la pensión
+        static Nomina_stNominaTrabajador NominaCredito(params string[] percepciones)
+        {
+            var nt = Nomina(new DateTime(2024, 3, 1), new DateTime(2024, 3, 15), percepciones);
+            nt.Nomina_stNomina.Nomina_ctPlantillaNomina = new Nomina_ctPlantillaNomina { Plantilla = "ORDINARIA", AplicaCalculoCreditos = true };
+            nt.Nomina_stNomina.Catalogos_ctQuincenaMes = new Catalogos_ctQuincenaMes { QuincenaMes = "05" };
+            nt.DiasPagados = 15;
+            nt.ListaVariablesNominaTrabajador.Add(new VariablesNominaTrabajador { IdConvenioLaboralTrabajadorCategoria = 5, Concepto = "SUELDO REMANENTE PENSION", Importe = 8000m });
+            nt.ListaVariablesNominaTrabajador.Add(new VariablesNominaTrabajador { IdConvenioLaboralTrabajadorCategoria = 5, Concepto = "DIASLABORADOS", Importe = 15 });
+            return nt;
+        }
+
         [Fact]
         public void CreditoPorPorcentajeDelSueldoBruto()
         {
             // Crédito que no es INFONAVIT, de 10% del sueldo bruto de 10000, con 8000 de neto disponible
-            var nt = Nomina(new DateTime(2024, 3, 1), new DateTime(2024, 3, 15));
-            nt.Nomina_stNomina.Nomina_ctPlantillaNomina = new Nomina_ctPlantillaNomina { Plantilla = "ORDINARIA", AplicaCalculoCreditos = true };
-            nt.Nomina_stNomina.Catalogos_ctQuincenaMes = new Catalogos_ctQuincenaMes { QuincenaMes = "05" };
+            var nt = NominaCredito();
             nt.SueldoBruto = 10000m;
-            nt.DiasPagados = 15;
-            nt.ListaVariablesNominaTrabajador.Add(new VariablesNominaTrabajador { IdConvenioLaboralTrabajadorCategoria = 5, Concepto = "SUELDO REMANENTE PENSION", Importe = 8000m });
-            nt.ListaVariablesNominaTrabajador.Add(new VariablesNominaTrabajador { IdConvenioLaboralTrabajadorCategoria = 5, Concepto = "DIASLABORADOS", Importe = 15 });
             nt.CreditosTrabajador.Add(new Creditos_stCreditoTrabajador
             {
                 IdCreditoTrabajador = 3,
@@ -420,14 +427,9 @@ namespace Nova.Tests
         public void CreditoDevueltoQueTerminoAntesDeLaUmiVigenteUsaLaUmiHistorica()
         {
             // INFONAVIT mensual de 2 veces la UMI, terminado el 20 de enero; la UMI de enero es 100 y desde febrero 110
-            var nt = Nomina(new DateTime(2024, 3, 1), new DateTime(2024, 3, 15), "DEVOLUCIÓN");
+            var nt = NominaCredito("DEVOLUCIÓN");
             nt.PlantillaNominaPercepciones[0].Percepciones_ctPercepcion.EsVariable = false;
             nt.Nomina_stNomina.Año = 2024;
-            nt.Nomina_stNomina.Nomina_ctPlantillaNomina = new Nomina_ctPlantillaNomina { Plantilla = "ORDINARIA", AplicaCalculoCreditos = true };
-            nt.Nomina_stNomina.Catalogos_ctQuincenaMes = new Catalogos_ctQuincenaMes { QuincenaMes = "05" };
-            nt.DiasPagados = 15;
-            nt.ListaVariablesNominaTrabajador.Add(new VariablesNominaTrabajador { IdConvenioLaboralTrabajadorCategoria = 5, Concepto = "SUELDO REMANENTE PENSION", Importe = 8000m });
-            nt.ListaVariablesNominaTrabajador.Add(new VariablesNominaTrabajador { IdConvenioLaboralTrabajadorCategoria = 5, Concepto = "DIASLABORADOS", Importe = 15 });
             nt.ctUMI = new Catalogos_ctUnidadMixtaInfonavit { Monto = 110m, FechaInicio = new DateTime(2024, 2, 1), FechaTermino = new DateTime(2024, 12, 31) };
             nt.ctUMIHistorial.Add(new Catalogos_ctUnidadMixtaInfonavit { Monto = 100m, FechaInicio = new DateTime(2023, 2, 1), FechaTermino = new DateTime(2024, 1, 31) });
             nt.CreditosTrabajador.Add(new Creditos_stCreditoTrabajador
